@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(ParticleSystem))]
+public class ParticleMask : MonoBehaviour
+{
+
+	RectMask2D mask;
+	List<Material> renderers = new List<Material>();
+
+	void Awake()
+	{
+		var allParticleRenderer = GetComponentsInChildren<ParticleSystem>();
+		foreach (var ps in allParticleRenderer)
+		{
+			// Renderer.material gives each renderer its own instance, so setting clip values here
+			// leaves the shared asset untouched.
+			renderers.Add(ps.GetComponent<Renderer>().material);
+		}
+		mask = GetComponentInParent<RectMask2D>();
+		// A RectMask2D and a ScrollRect must exist in the parents. Scrolling moves the mask's
+		// corners, so the clip is recomputed on every scroll change.
+		GetComponentInParent<ScrollRect>().onValueChanged.AddListener( e => {
+			setClip();
+		});
+		setClip();
+	}
+
+	void setClip()
+	{
+		Vector3[] worldCorners = new Vector3[4];
+		mask.GetComponent<RectTransform>().GetWorldCorners(worldCorners);
+		// Corner 0 is bottom-left and corner 2 is top-right, giving (minX, minY, maxX, maxY) in
+		// world space.
+		var clipRect = new Vector4(worldCorners[0].x, worldCorners[0].y, worldCorners[2].x, worldCorners[2].y);
+		renderers.ForEach(x => {
+			x.SetVector("_ClipRect", clipRect);
+			x.SetFloat("_UseClipRect", 1);
+		});
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class PlugSetSortOrder : MonoBehaviour
+{
+    private UnityEngine.Rendering.SortingGroup m_Sort;
+    // Use this for initialization
+    private void Start()
+    {
+        m_Sort = GetComponent<UnityEngine.Rendering.SortingGroup>();
+    }
+    private void SetSortOrder(int sort)
+    {
+        // Not called in the shown code.
+        m_Sort.sortingOrder = sort;
+    }
+}
