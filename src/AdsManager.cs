@@ -77,7 +77,11 @@ public class AdsManager : MonoBehaviour
         BonusLevelOverNext = 13,
         BonusLevelOverMoreCoin = 14,
         GamePlaySkip = 15,
-        GameOverSkip = 16
+        GameOverSkip = 16,
+        Mt110Continue = 17,
+        Mt110Skip = 18,
+        SinbadEarnTimes = 19,
+        WinMoreCoin = 20
 
     }
 
@@ -193,7 +197,7 @@ public class AdsManager : MonoBehaviour
     /// onOpenMsg runs only on failure, before the floating tip is shown; onCoseMsg is never called
     /// here.
     /// </summary>
-    public static bool ShowRewardAds(ERewardVideoType type, Action onRewardStart, Action<bool> onRewardClose, Action onOpenMsg,Action onCoseMsg)
+    public static bool ShowRewardAds(ERewardVideoType type, Action onRewardStart, Action<bool> onRewardClose, Action onOpenMsg = null,Action onCoseMsg = null)
     {
         m_RewardVideoType = type;
 

@@ -309,7 +309,7 @@ public partial class GameData
     /// </summary>
     /// <param name="num"></param>
     /// <param name="startPos"></param>
-    public static void SetCoin(int num, UnityEngine.Vector3? startPos, bool isAdd = true)
+    public static void SetCoin(int num, UnityEngine.Vector3? startPos = null, bool isAdd = true)
     {
         // When isAdd is true, num is a delta and may be negative. Otherwise it replaces the
         // balance. Nothing here stops the total from going below zero.

@@ -225,7 +225,7 @@ public class GameManager : PBase {
 	}
 
 	List<int> List_PlugSequence = new List<int>();
-	public void AddPlugSequence(int? index) {
+	public void AddPlugSequence(int? index = null) {
 		if (index != null) {
 			List_PlugSequence.Add((int)index);
 		}

@@ -70,8 +70,8 @@ public class UICertification : UIWindowBase
         // The window closes before the result arrives; the outcome appears only as a tip.
         Close();
         AntiAddictSystem.DoAuthentication(Input_Name.text, Input_Identity.text,
-            Succeed: () => { UIManager.Instance.CreatFloatingTips("实名认证成功"); },
-            Failure: () => { UIManager.Instance.CreatFloatingTips("实名认证失败"); });
+            Success: () => { UIManager.Instance.CreatFloatingTips("实名认证成功"); },
+            Failed: () => { UIManager.Instance.CreatFloatingTips("实名认证失败"); });
     }
     public void ButtonEvent_SureLogout()
     {

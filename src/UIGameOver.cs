@@ -424,7 +424,7 @@ public class UIGameOver : UIWindowBase
         }
 
         // After the final configured level, return to the main menu instead of loading another.
-        if (GameManager.CurrentLevel == LevelSetting.Instance.Levels[LevelSetting.Instance.Levels.Length - 1])
+        if (GameManager.CurrentLevel == LevelSetting.Instance.Levels[LevelSetting.Instance.Levels.Count - 1])
         {
             UIManager.Instance.ReturnMainMenu();
         }
@@ -458,9 +458,9 @@ public class UIGameOver : UIWindowBase
             LevelDataManager.Instance.SetLevelClear(GameManager.CurrentLevel.Index);
             // Skipping the final level sets the index past the end and resets the last-played
             // value to 0.
-            if (GameManager.CurrentLevel.Index >= LevelSetting.Instance.Levels.Length - 1)
+            if (GameManager.CurrentLevel.Index >= LevelSetting.Instance.Levels.Count - 1)
             {
-                GameData.SetLevelIndex(LevelSetting.Instance.Levels.Length);
+                GameData.SetLevelIndex(LevelSetting.Instance.Levels.Count);
                 GameData.SetLevelLastPlay(0);
             }
             else

@@ -181,11 +181,11 @@ public class UIGamePlay : UIWindowBase
 			LevelDataManager.Instance.SetLevelClear(GameManager.CurrentLevel.Index);
 
 			//最后一关时重刷
-			if (GameManager.CurrentLevel.Index >= LevelSetting.Instance.Levels.Length - 1)
+			if (GameManager.CurrentLevel.Index >= LevelSetting.Instance.Levels.Count - 1)
 			{
 				// Past the final level the saved index is set to the level count and the
 				// last-played level wraps to 0.
-				GameData.SetLevelIndex(LevelSetting.Instance.Levels.Length);
+				GameData.SetLevelIndex(LevelSetting.Instance.Levels.Count);
 				GameData.SetLevelLastPlay(0);
 			}
 			else

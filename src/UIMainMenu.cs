@@ -30,12 +30,12 @@ public class UIMainMenu : UIWindowBase
 
 		// A saved index above the level count is clamped to it, and a last-played index past the
 		// end wraps to 0.
-		if (GameData.GetLevelIndex() > LevelSetting.Instance.Levels.Length)
+		if (GameData.GetLevelIndex() > LevelSetting.Instance.Levels.Count)
 		{
-			GameData.SetLevelIndex(LevelSetting.Instance.Levels.Length);
+			GameData.SetLevelIndex(LevelSetting.Instance.Levels.Count);
 		}
 
-		if (GameData.GetLevelLastPlay() >= LevelSetting.Instance.Levels.Length)
+		if (GameData.GetLevelLastPlay() >= LevelSetting.Instance.Levels.Count)
 		{
 			GameData.SetLevelLastPlay(0);
 		}
@@ -45,7 +45,7 @@ public class UIMainMenu : UIWindowBase
 		LevelConfig ConfigLevel = null;
 		// An index equal to the level count means every level is cleared, so the last played level
 		// is shown instead.
-		if (GameData.GetLevelIndex() < LevelSetting.Instance.Levels.Length)
+		if (GameData.GetLevelIndex() < LevelSetting.Instance.Levels.Count)
 		{
 			ConfigLevel = LevelSetting.Instance.GetLevelByIndex(GameData.GetLevelIndex());
 			GameData.SetLevelLastPlay(ConfigLevel.Index);
@@ -67,7 +67,7 @@ public class UIMainMenu : UIWindowBase
 
 		// The shop appears only on the normal Android build, and not once both the no-ads purchase
 		// and the bundle are owned.
-		if (GameSetting.AppPlatform != EAppPlatform.Android_Normal || (GameData.GetNoAds() && GameData.GetBuyBundle()))
+		if (GameSetting.AppPlatform != PlatformVersion.ChineseAndroid || (GameData.GetNoAds() && GameData.GetBuyBundle()))
 		{
 			Btn_Shop.gameObject.SetActive(false);
 		}
@@ -75,7 +75,7 @@ public class UIMainMenu : UIWindowBase
 		{
 			Btn_Shop.gameObject.SetActive(true);
 		}
-		Btn_NoAds.gameObject.SetActive(GameSetting.AppPlatform == EAppPlatform.Android_Normal && !GameData.GetNoAds());
+		Btn_NoAds.gameObject.SetActive(GameSetting.AppPlatform == PlatformVersion.ChineseAndroid && !GameData.GetNoAds());
 		Btn_OppoMore.gameObject.SetActive(false);
 
 		UIManager.CreatPlayerInfoItem(Root_PlayerInfo);

@@ -176,7 +176,7 @@ public class UIManager : MonoBehaviour
                 break;
             case MuseumSceneManager.EStartMode.Tourist:
                 // Tourist mode uses the interview window class with a different prefab.
-                OpenWindow<UIMuseumInterview>(EUIName.MuseumTourist, null);
+                OpenWindow<UIMuseumTourist>(EUIName.MuseumTourist, null);
                 break;
         }
     }
@@ -301,7 +301,7 @@ public class UIManager : MonoBehaviour
     /// <summary>
     /// 創建飄浮文字
     /// </summary>
-    public void CreatFloatingTips(string txt)
+    public void CreatFloatingTips(string txt, Sprite icon = null, Vector3? position = null, float scale = 1f)
     {
         OpenWindow<UIFloatingTips>(EUIName.FloatingTips, (win) =>
         {

@@ -115,7 +115,7 @@ public class UIMuseum : UIWindowBase {
 
         // Coming from game over with an award to show, the bottom panel is closed so the awarded
         // exhibit can be revealed.
-        if (MuseumSceneManager.StartType == MuseumSceneManager.EStartType.GameOver && !string.IsNullOrEmpty(MuseumSceneManager.ShowAwardKey))
+        if (MuseumSceneManager.StartType == MuseumSceneManager.EStartMode.Normal && !string.IsNullOrEmpty(MuseumSceneManager.ShowAwardKey))
         {
             StartCoroutine(AddMotionHideBottom(0.5f, null));
         }

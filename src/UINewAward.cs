@@ -10,7 +10,7 @@ public class UINewAward : UIWindowBase
     /// Skin icons are shown at native size inside their parent frame; normal icons use the fixed
     /// image. Closes itself after 2 s.
     /// </summary>
-    public void Open(Sprite icon,bool isSkin)
+    public void Open(Sprite icon,bool isSkin = true)
     {
         Im_IconNormal.gameObject.SetActive(!isSkin);
         Im_IconSkin.transform.parent.gameObject.SetActive(isSkin);

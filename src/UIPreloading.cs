@@ -29,15 +29,15 @@ public class UIPreloading : UIWindowBase
         if (config == null)
         {
             //检测关卡是否配置错误
-            if (GameData.GetLevelIndex() > LevelSetting.Instance.Levels.Length)
+            if (GameData.GetLevelIndex() > LevelSetting.Instance.Levels.Count)
             {
-                GameData.SetLevelIndex(LevelSetting.Instance.Levels.Length);
+                GameData.SetLevelIndex(LevelSetting.Instance.Levels.Count);
             }
-            if (GameData.GetLevelLastPlay() >= LevelSetting.Instance.Levels.Length)
+            if (GameData.GetLevelLastPlay() >= LevelSetting.Instance.Levels.Count)
             {
                 GameData.SetLevelLastPlay(0);
             }
-            if (GameData.GetLevelIndex() < LevelSetting.Instance.Levels.Length)
+            if (GameData.GetLevelIndex() < LevelSetting.Instance.Levels.Count)
             {
                 config = LevelSetting.Instance.GetLevelByIndex(GameData.GetLevelIndex());
                 GameData.SetLevelLastPlay(config.Index);

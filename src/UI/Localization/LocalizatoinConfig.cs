@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
 using UnityEngine;
 using UI.Localization;
 #if UNITY_EDITOR
@@ -8,12 +10,25 @@ using UnityEditor;
 namespace UI.Localization
 {
     /// <summary> 本地化字串 ScriptableObject </summary>
+    /// <summary>
+    /// Asset holding one string per language. Each field is tagged with the language it serves.
+    /// </summary>
+    [CreateAssetMenu(menuName = "Game Config/Localization Config")]
     public class LocalizatoinConfig : LocalizationObject<string>
     {
+        /// <summary>
+        /// English is the language used as the default.
+        /// </summary>
         public override SystemLanguage DefaultLanguage { get { return SystemLanguage.English; } }
-        protected override Dictionary<SystemLanguage, System.Reflection.FieldInfo> TranslationFieldMap
+
+        /// <summary>
+        /// Built once per type by reflection and shared by every asset, not rebuilt per instance.
+        /// </summary>
+        private static readonly Dictionary<SystemLanguage, FieldInfo> FieldMap = CreateTranslationFieldMap<LocalizatoinConfig>();
+
+        protected override Dictionary<SystemLanguage, FieldInfo> TranslationFieldMap
         {
-            get { return CreateTranslationFieldMap<LocalizatoinConfig>(); }
+            get { return FieldMap; }
         }
 
         [TextArea(3, 10)]
@@ -48,5 +63,40 @@ namespace UI.Localization
             hasChanged = false;
         }
 #endif
+
+        #region Validate
+
+        /// <summary>
+        /// Conditional: calls are stripped where UNITY_EDITOR is undefined, so callers compile but
+        /// do nothing there.
+        /// </summary>
+        [Conditional("UNITY_EDITOR")]
+        public void AddValidateAction(System.Action action)
+        {
+        }
+
+        [Conditional("UNITY_EDITOR")]
+        public void RemoveValidateAction(System.Action action)
+        {
+        }
+
+        #endregion
+
+        void Awake()
+        {
+        }
+
+        private void OnDestroy()
+        {
+        }
+
+        /// <summary>
+        /// Editor menu that registers this asset with the setting.
+        /// </summary>
+        [ContextMenu("Add To Setting")]
+        void AddToSetting()
+        {
+            LocalizationSetting.Instance.AddConfig(this);
+        }
     }
 }

@@ -1,0 +1,10 @@
+/// <summary>
+/// The kind of an award (AwardConfig.AwardType).
+/// </summary>
+public enum EAwarType
+{
+    Coin,
+    Diamond,
+    Skin,
+    Equip,
+}

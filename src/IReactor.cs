@@ -1,0 +1,7 @@
+/// <summary>
+/// Something that reacts to a ReactivityTrigger.
+/// </summary>
+public interface IReactor
+{
+    void TriggerReact(ReactivityTrigger.EReact type);
+}
