@@ -18,7 +18,7 @@ public class ButtonSoundEffect : MonoBehaviour
                 {
                     // Nomal is the only type. A type added without a case here plays nothing.
                     case ButtonType.Nomal:
-                        Common.PlaySoundEffect("SFX:button");
+                        Common.PlaySoundEffect("Common:button");
                         break;
                 }
             }

@@ -58,7 +58,7 @@ public class FluidUnit : MonoBehaviour
         {
             // Uses transform after Delet; this works because Destroy only takes effect at the end
             // of the frame.
-            GameObject obj = Instantiate(Resources.Load<GameObject>("Objectitem/Stone"), transform.parent);
+            GameObject obj = Instantiate(Resources.Load<GameObject>("ObjectItem/Stone"), transform.parent);
             obj.transform.position = transform.position;
         }
     }
@@ -72,7 +72,7 @@ public class FluidUnit : MonoBehaviour
         if (Random.Range(1, 11) <= 3)
         {
             Common.PlaySoundEffect("Common:bubble");
-            GameObject obj = Instantiate(Resources.Load<GameObject>("Objectitem/Bubble"), transform.parent);
+            GameObject obj = Instantiate(Resources.Load<GameObject>("ObjectItem/Bubble"), transform.parent);
             obj.transform.position = transform.position;
             return true;
         }

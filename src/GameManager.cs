@@ -146,8 +146,12 @@ public class GameManager : PBase {
 	}
 
 	public void CheckLevelTarget(float delay) {
-		// Invoke by name calls the parameterless overload after delay seconds.
-		Invoke("CheckLevelTarget", delay);
+		// Invoke finds its target by name, so the delayed check has a name of its own.
+		Invoke("CheckLevelTargetDelayed", delay);
+	}
+
+	void CheckLevelTargetDelayed() {
+		CheckLevelTarget();
 	}
 
 	public void CheckLevelTarget() {

@@ -196,9 +196,7 @@ public class SpineAttachmentChange : MonoBehaviour
 			mat = new Material(Shader.Find("Spine/Sprite/Unlit"));
 		}
 
-		// This reads sourceMaterial.shader, so a null sourceMaterial fails here even though the
-		// branch above handles it.
-		mat.name = texture.name + sourceMaterial.shader.name;
+		mat.name = texture.name + mat.shader.name;
 		mat.mainTexture = texture;
 		AtlasPage page = mat.ToSpineAtlasPage();
 		region.page = page;

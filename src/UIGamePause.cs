@@ -60,14 +60,12 @@ public class UIGamePause : UIWindowBase
         TUtility.Vibrate(1);
     }
     /// <summary>
-    /// Null level loads the main menu; Close does not run here, so time scale is left at 0.
+    /// Returns to the main menu with time running again.
     /// </summary>
     public void ButtonEvent_Main()
     {
-        UIManager.Instance.OpenWindow<UIPreloading>(EUIName.Preloading, win =>
-        {
-            win.OpenLevel(null);
-        });
+        Time.timeScale = 1;
+        UIManager.Instance.ReturnMainMenu();
         Common.PlaySoundEffect("Common:button");
         TUtility.Vibrate(1);
     }
