@@ -1,0 +1,7 @@
+// Stand-in for GamePlatform (company SDK platform ids); ANDROID has the number of PlatformVersion.ChineseAndroid.
+
+public enum GamePlatform
+{
+    IOS = 0,
+    ANDROID = 1
+}

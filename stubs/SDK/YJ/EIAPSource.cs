@@ -1,0 +1,11 @@
+// Stand-in for YJ.EIAPSource (company SDK purchase sources: the numbers ShopManager.RequestPurchase receives).
+
+namespace YJ
+{
+    public enum EIAPSource
+    {
+        MainMenu = 1,
+        Shop = 2,
+        SaleBundle = 3
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for UnityEngine.AudioClip (Unity engine): a sound asset known by name and length; src/ never
+// names it, but the resource loader hands out blank ones for missing art.
+namespace UnityEngine
+{
+    public sealed class AudioClip : Object
+    {
+        internal float m_Length;
+
+        internal AudioClip()
+        {
+        }
+
+        internal float length
+        {
+            get { return m_Length; }
+        }
+    }
+}

@@ -1,0 +1,56 @@
+// Stand-in for UnityEngine.Bounds (Unity engine): an axis-aligned box by centre and size.
+using System.Globalization;
+
+namespace UnityEngine
+{
+    public struct Bounds
+    {
+        private Vector3 m_Center;
+        private Vector3 m_Extents;
+
+        internal Bounds(Vector3 center, Vector3 size)
+        {
+            m_Center = center;
+            m_Extents = size * 0.5f;
+        }
+
+        public Vector3 center
+        {
+            get { return m_Center; }
+            set { m_Center = value; }
+        }
+
+        public Vector3 size
+        {
+            get { return m_Extents * 2f; }
+            set { m_Extents = value * 0.5f; }
+        }
+
+        internal Vector3 extents
+        {
+            get { return m_Extents; }
+        }
+
+        internal Vector3 min
+        {
+            get { return m_Center - m_Extents; }
+        }
+
+        internal Vector3 max
+        {
+            get { return m_Center + m_Extents; }
+        }
+
+        internal bool Contains(Vector3 point)
+        {
+            Vector3 lo = min;
+            Vector3 hi = max;
+            return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
+        }
+
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "Center: {0}, Extents: {1}", m_Center, m_Extents);
+        }
+    }
+}

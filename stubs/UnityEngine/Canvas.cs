@@ -1,0 +1,35 @@
+// Stand-in for UnityEngine.Canvas (Unity engine): a UI canvas's sorting and scale; draws nothing.
+namespace UnityEngine
+{
+    public sealed class Canvas : Behaviour
+    {
+        internal bool m_OverrideSorting;
+        internal int m_SortingOrder;
+        internal float m_ScaleFactor = 1f;
+        internal Camera m_Camera;
+
+        public bool overrideSorting
+        {
+            get { return m_OverrideSorting; }
+            set { m_OverrideSorting = value; }
+        }
+
+        public int sortingOrder
+        {
+            get { return m_SortingOrder; }
+            set { m_SortingOrder = value; }
+        }
+
+        public float scaleFactor
+        {
+            get { return m_ScaleFactor; }
+            set { m_ScaleFactor = value; }
+        }
+
+        internal Camera worldCamera
+        {
+            get { return m_Camera; }
+            set { m_Camera = value; }
+        }
+    }
+}

@@ -1,0 +1,77 @@
+// Stand-in for UnityEngine.EventSystems.EventTrigger (Unity UI): a component with one virtual, empty
+// handler per UI event, for subclasses (UGUIEvent) to override. The pointer and drag ones are reached
+// through the handler interfaces that InputDriver sends.
+namespace UnityEngine.EventSystems
+{
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler,
+        IBeginDragHandler, IDragHandler, IEndDragHandler
+    {
+        public virtual void OnPointerEnter(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnPointerExit(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnDrag(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnDrop(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnSelect(BaseEventData eventData)
+        {
+        }
+
+        public virtual void OnDeselect(BaseEventData eventData)
+        {
+        }
+
+        public virtual void OnScroll(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnMove(AxisEventData eventData)
+        {
+        }
+
+        public virtual void OnUpdateSelected(BaseEventData eventData)
+        {
+        }
+
+        public virtual void OnInitializePotentialDrag(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnBeginDrag(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnEndDrag(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnSubmit(BaseEventData eventData)
+        {
+        }
+
+        public virtual void OnCancel(BaseEventData eventData)
+        {
+        }
+    }
+}

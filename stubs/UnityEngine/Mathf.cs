@@ -1,0 +1,119 @@
+// Stand-in for UnityEngine.Mathf (Unity engine): float maths with Unity's semantics (clamped Lerp,
+// Sign of 0 is 1, tolerant Approximately).
+using System;
+
+namespace UnityEngine
+{
+    public static class Mathf
+    {
+        public const float PI = 3.14159274f;
+        public const float Deg2Rad = PI / 180f;
+        internal const float Rad2Deg = 180f / PI;
+        internal const float Epsilon = 1.401298E-45f;
+
+        public static float Abs(float f)
+        {
+            return Math.Abs(f);
+        }
+
+        public static float Sin(float f)
+        {
+            return (float)Math.Sin(f);
+        }
+
+        public static float Cos(float f)
+        {
+            return (float)Math.Cos(f);
+        }
+
+        public static float Sqrt(float f)
+        {
+            return (float)Math.Sqrt(f);
+        }
+
+        public static int CeilToInt(float f)
+        {
+            return (int)Math.Ceiling(f);
+        }
+
+        public static float Clamp(float value, float min, float max)
+        {
+            if (value < min)
+            {
+                return min;
+            }
+            if (value > max)
+            {
+                return max;
+            }
+            return value;
+        }
+
+        public static int Clamp(int value, int min, int max)
+        {
+            if (value < min)
+            {
+                return min;
+            }
+            if (value > max)
+            {
+                return max;
+            }
+            return value;
+        }
+
+        public static float Clamp01(float value)
+        {
+            return Clamp(value, 0f, 1f);
+        }
+
+        public static float Lerp(float a, float b, float t)
+        {
+            return a + (b - a) * Clamp01(t);
+        }
+
+        internal static float Sign(float f)
+        {
+            return f >= 0f ? 1f : -1f;
+        }
+
+        internal static float Min(float a, float b)
+        {
+            return a < b ? a : b;
+        }
+
+        internal static float Max(float a, float b)
+        {
+            return a > b ? a : b;
+        }
+
+        internal static int RoundToInt(float f)
+        {
+            return (int)Math.Round(f, MidpointRounding.ToEven);
+        }
+
+        internal static int FloorToInt(float f)
+        {
+            return (int)Math.Floor(f);
+        }
+
+        internal static float Repeat(float t, float length)
+        {
+            return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
+        }
+
+        internal static float InverseLerp(float a, float b, float value)
+        {
+            if (a == b)
+            {
+                return 0f;
+            }
+            return Clamp01((value - a) / (b - a));
+        }
+
+        internal static bool Approximately(float a, float b)
+        {
+            return Math.Abs(b - a) < Max(1E-06f * Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
+        }
+    }
+}

@@ -1,0 +1,53 @@
+// Stand-in for UnityEngine.ParticleSystem (Unity engine): emits nothing; keeps its duration (default 1 s)
+// and a playing flag.
+namespace UnityEngine
+{
+    public sealed class ParticleSystem : Component
+    {
+        internal float m_Duration = 1f;
+        internal bool m_IsPlaying;
+
+        public ParticleSystem.MainModule main
+        {
+            get { return new ParticleSystem.MainModule(this); }
+        }
+
+        internal bool isPlaying
+        {
+            get { return m_IsPlaying; }
+        }
+
+        internal void Play()
+        {
+            m_IsPlaying = true;
+        }
+
+        internal void Stop()
+        {
+            m_IsPlaying = false;
+        }
+
+        /// <summary>A view on the system's main settings; writing through it changes the system.</summary>
+        public struct MainModule
+        {
+            private readonly ParticleSystem m_System;
+
+            internal MainModule(ParticleSystem system)
+            {
+                m_System = system;
+            }
+
+            public float duration
+            {
+                get { return m_System != null ? m_System.m_Duration : 0f; }
+                set
+                {
+                    if (m_System != null)
+                    {
+                        m_System.m_Duration = value;
+                    }
+                }
+            }
+        }
+    }
+}

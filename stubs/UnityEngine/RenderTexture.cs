@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.RenderTexture (Unity engine): a render target with a size and no pixels.
+namespace UnityEngine
+{
+    public class RenderTexture : Texture
+    {
+        internal RenderTexture()
+        {
+        }
+
+        internal RenderTexture(int width, int height)
+        {
+            m_Width = width;
+            m_Height = height;
+        }
+    }
+}

@@ -1,0 +1,59 @@
+// Stand-in for UnityEngine.Renderer (Unity engine): what a renderer holds (materials, sorting); it
+// draws nothing. Reading material gives this renderer its own copy of the shared material, as Unity does.
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        internal Material m_SharedMaterial;
+        internal Material m_Material;
+        internal int m_SortingOrder;
+        internal string m_SortingLayerName = "Default";
+        internal bool m_Enabled = true;
+
+        public Material material
+        {
+            get
+            {
+                if (m_Material == null)
+                {
+                    m_Material = m_SharedMaterial != null ? new Material(m_SharedMaterial) : new Material();
+                    m_SharedMaterial = m_Material;
+                }
+                return m_Material;
+            }
+            set
+            {
+                m_Material = value;
+                m_SharedMaterial = value;
+            }
+        }
+
+        internal Material sharedMaterial
+        {
+            get { return m_SharedMaterial; }
+            set
+            {
+                m_SharedMaterial = value;
+                m_Material = null;
+            }
+        }
+
+        public int sortingOrder
+        {
+            get { return m_SortingOrder; }
+            set { m_SortingOrder = value; }
+        }
+
+        internal string sortingLayerName
+        {
+            get { return m_SortingLayerName; }
+            set { m_SortingLayerName = value; }
+        }
+
+        internal bool enabled
+        {
+            get { return m_Enabled; }
+            set { m_Enabled = value; }
+        }
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for UnityEngine.RequireComponent (Unity engine): AddComponent adds the named components first
+// when the object lacks them.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        internal readonly Type[] Types;
+
+        public RequireComponent(Type requiredComponent)
+        {
+            Types = new Type[] { requiredComponent };
+        }
+    }
+}

@@ -1,0 +1,42 @@
+// Stand-in for UnityEngine.SpriteRenderer (Unity engine): holds its sprite, size, colour and flip.
+namespace UnityEngine
+{
+    public sealed class SpriteRenderer : Renderer
+    {
+        internal Sprite m_Sprite;
+        internal Vector2 m_Size = new Vector2(1f, 1f);
+        internal Color m_Color = Color.white;
+        internal bool m_FlipX;
+        internal bool m_FlipY;
+
+        public Sprite sprite
+        {
+            get { return m_Sprite; }
+            set { m_Sprite = value; }
+        }
+
+        public Vector2 size
+        {
+            get { return m_Size; }
+            set { m_Size = value; }
+        }
+
+        internal Color color
+        {
+            get { return m_Color; }
+            set { m_Color = value; }
+        }
+
+        internal bool flipX
+        {
+            get { return m_FlipX; }
+            set { m_FlipX = value; }
+        }
+
+        internal bool flipY
+        {
+            get { return m_FlipY; }
+            set { m_FlipY = value; }
+        }
+    }
+}

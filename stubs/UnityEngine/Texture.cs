@@ -1,0 +1,25 @@
+// Stand-in for UnityEngine.Texture (Unity engine): a texture's size only; there are no pixels.
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        internal int m_Width = 1;
+        internal int m_Height = 1;
+
+        internal Texture()
+        {
+        }
+
+        public virtual int width
+        {
+            get { return m_Width; }
+            set { m_Width = value; }
+        }
+
+        public virtual int height
+        {
+            get { return m_Height; }
+            set { m_Height = value; }
+        }
+    }
+}
