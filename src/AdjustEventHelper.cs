@@ -7,7 +7,7 @@ class AdjustEventHelper
 {
     public static void Init(string iOSAppToken, string googlePlayAppToken)
     {
-        string appToken = string.Empty;
+        string appToken = googlePlayAppToken;
         AdjustEnvironment environment = AdjustEnvironment.Production;
         AdjustLogLevel logLevel = AdjustLogLevel.Suppress;
         ADJPEnvironment purchase_environment = ADJPEnvironment.Production;

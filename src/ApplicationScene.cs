@@ -57,6 +57,7 @@ public class ApplicationScene: WJApplication
         {
             Instantiate(Resources.Load("UI/UIRoot"));
         }
+        UIManager.Instance.LoginEventTrack();
         AntiAddictSystem.Create();
     }
 #region Initialize

@@ -59,6 +59,9 @@ namespace UnityEngine
         /// <summary>True once the game called Application.Quit(); the host ends on it.</summary>
         public static bool QuitRequested { get; private set; }
 
+        /// <summary>The exceptions the game's code threw in messages, coroutines and callbacks (logged and caught, as the engine does).</summary>
+        public static readonly List<Exception> Exceptions = new List<Exception>();
+
         /// <summary>Screen.width in pixels (default 1080).</summary>
         public static int ScreenWidth
         {
@@ -120,6 +123,13 @@ namespace UnityEngine
                 RunStarts();
                 RunMessage("FixedUpdate");
                 RunMessage("Update");
+                foreach (Animator animator in Object.FindObjectsOfType<Animator>())
+                {
+                    if (animator.enabled)
+                    {
+                        animator.Tick();
+                    }
+                }
                 MonoBehaviour.RunInvokes();
                 Coroutine.RunPhase(false);
                 RunMessage("LateUpdate");
@@ -183,6 +193,7 @@ namespace UnityEngine
             Debug.ResetLogger();
             s_Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             s_OpenedUrls.Clear();
+            Exceptions.Clear();
             QuitRequested = false;
             Action resetting = Resetting;
             if (resetting != null)

@@ -112,6 +112,7 @@ namespace UnityEngine
         // An exception inside game code is logged and the frame goes on, as the engine does.
         internal static void LogException(Exception e)
         {
+            Engine.Exceptions.Add(e);
             Console.Error.WriteLine(e.ToString());
         }
     }
