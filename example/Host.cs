@@ -25,13 +25,18 @@ public static partial class Host
     {
         Engine.RegisterScene("ApplicationScene", BuildApplicationScene);
         Engine.RegisterScene("GameScene", BuildGameScene);
-        RegisterOtherScenes();
+        RegisterLevelScenes();
+        RegisterCutScene();
+        RegisterMuseumScene();
         s_EventsShown = 0;
         SceneManager.LoadScene("ApplicationScene");
     }
 
-    /// <summary>The builders of the other engine scenes, each in a file of its own.</summary>
-    static partial void RegisterOtherScenes();
+    // The builders of the other engine scenes, each in a file of its own: every level scene (any
+    // other name), CutScene and MuseumScene.
+    static partial void RegisterLevelScenes();
+    static partial void RegisterCutScene();
+    static partial void RegisterMuseumScene();
 
     private static void BuildApplicationScene()
     {
