@@ -52,11 +52,16 @@ class AdjustEventHelper
 
     public static void SendAdjustEvent(string eventToken)
     {
-
+        Adjust.trackEvent(new AdjustEvent(eventToken));
     }
 
     public static void SendAdjustEvent(string eventToken, Dictionary<string, string> paramList)
     {
-
+        AdjustEvent adjustEvent = new AdjustEvent(eventToken);
+        foreach (KeyValuePair<string, string> param in paramList)
+        {
+            adjustEvent.addCallbackParameter(param.Key, param.Value);
+        }
+        Adjust.trackEvent(adjustEvent);
     }
 }

@@ -16,6 +16,7 @@ public class CrossPromoView : MonoBehaviour
         if (!_instance)
         {
             _instance = new GameObject("CrossPromoObj").AddComponent<CrossPromoView>();
+            _instance._crossPromoImpl = new NativeCrossPromo();
             // Keeps the object alive across scene loads.
             DontDestroyOnLoad(_instance.gameObject);
         }
@@ -81,5 +82,34 @@ public class CrossPromoView : MonoBehaviour
         public abstract void Hide();
         public abstract void ShowFeedList(float x, float y, float width, float height, string titleFontColor);
         public abstract void HideFeedList();
+    }
+
+    // Hands the view on to the SDK's native cross-promotion view.
+    private class NativeCrossPromo : CrossPromoInterface
+    {
+        public override bool IsReady()
+        {
+            return CrossPromo.IsReady();
+        }
+
+        public override void Show(float x, float y, float width, float height, float rotation)
+        {
+            CrossPromo.Show(x, y, width, height, rotation);
+        }
+
+        public override void Hide()
+        {
+            CrossPromo.Hide();
+        }
+
+        public override void ShowFeedList(float x, float y, float width, float height, string titleFontColor)
+        {
+            CrossPromo.ShowFeedList(x, y, width, height, titleFontColor);
+        }
+
+        public override void HideFeedList()
+        {
+            CrossPromo.HideFeedList();
+        }
     }
 }

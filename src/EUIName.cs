@@ -30,4 +30,5 @@ public enum EUIName
     SkinUnlock,
     SlotMachine,
     Test,
+    VideoCoin,
 }

@@ -82,6 +82,8 @@ public class IapManager : MonoBehaviour
             {
                 //购买成功后等待收据验证结果（OnAdjustReceiptVerificationResult）再回调并记录购买状态
                 Debug.Log("Purchase Finished, Waiting for Receipt Verification : " + curSkuId);
+                curTransactionId = paramBroken[3];
+                AdjustPurchase.VerifyPurchaseAndroid(curSkuId, curTransactionId, string.Empty, OnAdjustReceiptVerificationResult);
             }
             else if (result == (int)IapResult.UserCancelled || result == (int)IapResult.Other)
             {
@@ -239,11 +241,13 @@ public class IapManager : MonoBehaviour
     public static void InAppPurchase(string sku)
     {
         restoreAction = false;
+        NativeStore.Purchase(sku);
     }
 
     public static void InAppRestore()
     {
         restoreAction = true;
+        NativeStore.Restore();
     }
 
     //从 iOS 侧以及 Android 侧回调过来，归一化处理二者的数据
@@ -308,6 +312,7 @@ public class IapManager : MonoBehaviour
 
     public static void FinishTransaction()
     {
+        NativeStore.FinishTransaction(curSkuId);
     }
 
     public static bool IsSkuPuchased(string sku)

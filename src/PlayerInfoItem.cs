@@ -50,5 +50,8 @@ public class PlayerInfoItem : MonoBehaviour
 
     public void ButtonEvent_CoinAdd()
     {
+        Common.PlaySoundEffect("Common:button");
+        TUtility.Vibrate();
+        UIManager.Instance.OpenWindow<UIVideoCoin>(EUIName.VideoCoin);
     }
 }

@@ -249,6 +249,10 @@ public class UIGameOver : UIWindowBase
                 }
                 break;
             case ELevelPopWin.SaleBundle:
+                if (!GameData.GetBuyBundle())
+                {
+                    UIManager.Instance.OpenWindow<UISaleBundle>(EUIName.SaleBundle);
+                }
                 break;
         }
     }

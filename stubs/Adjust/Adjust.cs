@@ -1,5 +1,6 @@
 // Stand-in for com.adjust.sdk.Adjust (Adjust SDK for Unity): keeps started/enabled; an event tracked while started
-// and enabled goes to TrackedEvents.All as "Adjust event <token>[ revenue <amount> <currency>][ transaction <id>]".
+// and enabled goes to TrackedEvents.All as "Adjust event <token>[ revenue <amount> <currency>][ transaction <id>]
+// [ key=value,...]" (the last part: its callback parameters).
 using System.Globalization;
 using UnityEngine;
 
@@ -29,6 +30,10 @@ namespace com.adjust.sdk
             if (adjustEvent.TransactionId != null)
             {
                 line += " transaction " + adjustEvent.TransactionId;
+            }
+            if (adjustEvent.CallbackParameters.Count > 0)
+            {
+                line += " " + string.Join(",", adjustEvent.CallbackParameters);
             }
             global::TrackedEvents.Add(line);
         }

@@ -1,4 +1,6 @@
-// Stand-in for com.adjust.sdk.AdjustEvent (Adjust SDK for Unity): the event token, revenue and transaction id, kept.
+// Stand-in for com.adjust.sdk.AdjustEvent (Adjust SDK for Unity): the event token, revenue, transaction id and
+// callback parameters, kept.
+using System.Collections.Generic;
 
 namespace com.adjust.sdk
 {
@@ -8,6 +10,7 @@ namespace com.adjust.sdk
         internal double Revenue;
         internal string Currency;
         internal string TransactionId;
+        internal readonly List<string> CallbackParameters = new List<string>();
 
         public AdjustEvent(string eventToken)
         {
@@ -23,6 +26,11 @@ namespace com.adjust.sdk
         public void setTransactionId(string transactionId)
         {
             TransactionId = transactionId;
+        }
+
+        public void addCallbackParameter(string key, string value)
+        {
+            CallbackParameters.Add(key + "=" + value);
         }
     }
 }

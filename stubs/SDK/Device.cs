@@ -10,6 +10,8 @@ public static class Device
 
     public static bool AdsRemoved { get; internal set; }
 
+    public static bool CrossPromoVisible { get; internal set; }
+
     // The last value given to WJUtils.setGDPRAdsConsent; null until it is called.
     public static bool? GDPRAdsConsent { get; internal set; }
 
@@ -18,14 +20,17 @@ public static class Device
         Calls.Clear();
     }
 
-    // Back to a fresh device: no calls, banner hidden, ads not removed, no consent given, no video unlocked.
+    // Back to a fresh device: no calls, banner and cross-promotion hidden, ads not removed, no consent given,
+    // no video unlocked, nothing paid in the store.
     public static void Reset()
     {
         Calls.Clear();
         BannerVisible = false;
         AdsRemoved = false;
+        CrossPromoVisible = false;
         GDPRAdsConsent = null;
         UnlockedVideoKeys.Clear();
+        NativeStore.Reset();
     }
 
     internal static readonly HashSet<string> UnlockedVideoKeys = new HashSet<string>();

@@ -1,0 +1,161 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class EconomyTests : GameTest
+{
+    private const string Menu = "\"CutScenes_Opening\": 1, ";
+
+    private static string CoinLabel(string bar)
+    {
+        return Host.Find(bar + "/PlayerInfo(Clone)/Coin/Label_Num").GetComponent<Text>().text;
+    }
+
+    private static void ClickSkin(string key)
+    {
+        PartSkinItem item = Object.FindObjectsOfType<PartSkinItem>().Single(i => i.m_Config.Key == key);
+        Assert.True(InputDriver.Click(item.gameObject));
+        Host.Wait(Host.Frame);
+    }
+
+    [Fact]
+    public void TheCoinPlusOpensTheVideoCoinWindowWhoseVideoGivesTwoHundredFlyingCoins()
+    {
+        SavedData(Menu + "\"Coin\": 100");
+        Launch();
+        Assert.Equal("100", CoinLabel("Root_PlayerInfo"));
+
+        Click("Root_PlayerInfo/PlayerInfo(Clone)/Coin/Btn_CoinAdd");
+        Assert.Equal("VideoCoin", Host.Windows().Last());
+        Click("VideoCoin/Btn_Claim");
+
+        Assert.Equal(300, GameData.GetCoin());
+        Assert.NotEmpty(Object.FindObjectsOfType<CoinAnimation>());
+        Host.Wait(2);
+        Assert.Equal("300", CoinLabel("VideoCoin"));
+        Assert.Equal("300", CoinLabel("Root_PlayerInfo"));
+        Assert.Contains("Common:goldfly", Common.PlayedSounds);
+        Assert.Contains("RenveVan ads rewardedVideo,2,5,None", TrackedEvents.All);
+    }
+
+    [Fact]
+    public void ARewardedVideoPaysNothingOfflineAndShowsTheNoNetworkTip()
+    {
+        SavedData(Menu + "\"Coin\": 100");
+        Launch();
+        Click("Btn_CoinAdd");
+        Host.Run("offline");
+        Click("VideoCoin/Btn_Claim");
+
+        Assert.Equal(100, GameData.GetCoin());
+        Assert.Equal(LocalizationSetting.Instance.GetString("1030"), Host.Find("FloatingTips/Label_Info").GetComponent<Text>().text);
+        Assert.Contains("RenveVan ads rewardedVideo,3,5,NetworkNotReachable", TrackedEvents.All);
+    }
+
+    [Fact]
+    public void TheSkinWindowWearsOwnedSkinsSellsCoinSkinsWhenCoinsSufficeAndVideoSkinsForAVideo()
+    {
+        SavedData(Menu + "\"Coin\": 400");
+        Launch();
+        Click("Btn_Skin");
+        Assert.Equal(new[] { "skin1", "skin2", "skin3", "skin13", "skin17" },
+            Object.FindObjectsOfType<PartSkinItem>().OrderBy(i => i.m_Config.IndexUI).Select(i => i.m_Config.Key));
+
+        ClickSkin("skin2");
+        Assert.Equal(100, GameData.GetCoin());
+        Assert.Equal("skin2", SkinManager.Instance.UseSkin);
+        Assert.Contains("RenveVan getSkin skin2,1", TrackedEvents.All);
+
+        ClickSkin("skin13");
+        Assert.False(SkinManager.Instance.CheckSkinOwn("skin13"));
+        Assert.Equal(100, GameData.GetCoin());
+        Assert.Equal(LocalizationSetting.Instance.GetString("1034"), Host.Find("FloatingTips/Label_Info").GetComponent<Text>().text);
+
+        ClickSkin("skin3");
+        Assert.True(SkinManager.Instance.CheckSkinOwn("skin3"));
+        Assert.Equal("skin3", SkinManager.Instance.UseSkin);
+        Assert.Contains("RenveVan getSkin skin3,3", TrackedEvents.All);
+
+        ClickSkin("skin1");
+        Assert.Equal("skin1", SkinManager.Instance.UseSkin);
+        Assert.Single(Object.FindObjectsOfType<PartSkinItem>(), i => i.IsSelect);
+        Assert.Contains("\"UseSkin\":\"skin1\"", PlayerPrefs.GetString("PlayerSkinData", ""));
+    }
+
+    [Fact]
+    public void AnUnpaidPurchaseGrantsNothingAndTracksTheFailure()
+    {
+        SavedData(Menu.TrimEnd(',', ' '));
+        Launch();
+        Click("Btn_Shop");
+        Click("Shop/Root_NoAds/Btn_NoAds");
+        Click("Shop/Root_Bundle/Btn_Package");
+        Host.Run("offline");
+        Click("Shop/Root_Bundle/Btn_Package");
+
+        Assert.Contains("Store Purchase st20200616phonoads", Device.Calls);
+        Assert.Contains("RenveVan iap 3,2,1,1", TrackedEvents.All);
+        Assert.Contains("RenveVan iap 3,2,4,1", TrackedEvents.All);
+        Assert.Contains("RenveVan iap 3,2,4,BillingServiceUnavailable", TrackedEvents.All);
+        Assert.False(GameData.GetNoAds() || GameData.GetBuyBundle());
+        Assert.Equal(0, GameData.GetCoin());
+        Assert.False(SkinManager.Instance.CheckSkinOwn("skin2"));
+        Assert.DoesNotContain(Device.Calls, c => c.StartsWith("AdjustPurchase") || c.StartsWith("Store FinishTransaction"));
+    }
+
+    [Fact]
+    public void APaidNoAdsRemovesTheBannerAndCrossPromotionAndHidesItsButtons()
+    {
+        SavedData(Menu.TrimEnd(',', ' '));
+        Launch();
+        Host.Wait(1);
+        Assert.True(Device.BannerVisible && Device.CrossPromoVisible);
+
+        NativeStore.PayNext();
+        Click("MainMenu/Btn_NoAds");
+        Host.Wait(Host.Frame);
+
+        Assert.True(GameData.GetNoAds());
+        Assert.Null(Host.Find("MainMenu/Btn_NoAds"));
+        Assert.False(Device.BannerVisible || Device.CrossPromoVisible);
+        Assert.Contains("AdjustPurchase verify st20200616phonoads transaction1", Device.Calls);
+        Assert.Contains("Store FinishTransaction st20200616phonoads", Device.Calls);
+        Assert.Contains("RenveVan iap 2,1,1", TrackedEvents.All);
+        Assert.Contains("RenveVan pay 1,NoAds,299.USD", TrackedEvents.All);
+        Assert.Equal(1, PlayerPrefs.GetInt("iap_st20200616phonoads"));
+        Assert.Equal(LocalizationSetting.Instance.GetString("1058"), Host.Find("FloatingTips/Label_Info").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void APaidBundleGivesCoinsSkinsAndTouristsAndALaterLoadReGrantsARecordedOne()
+    {
+        SavedData(Menu.TrimEnd(',', ' '));
+        Launch();
+        Click("Btn_Shop");
+        NativeStore.PayNext();
+        Click("Shop/Root_Bundle/Btn_Package");
+        Host.Wait(Host.Frame);
+
+        Assert.Equal(15000, GameData.GetCoin());
+        Assert.True(GameData.GetBuyBundle() && GameData.GetNoAds());
+        Assert.All(new[] { "skin2", "skin13", "skin17" }, s => Assert.True(SkinManager.Instance.CheckSkinOwn(s)));
+        Assert.All(new[] { "tourist1", "tourist7", "tourist14" }, t => Assert.True(MuseumDataManager.Instance.CheckTourist(t)));
+        Assert.Contains("MainMenu", Host.Windows());
+        Assert.Null(Host.Find("MainMenu/Btn_Shop"));
+        Assert.Equal(1, PlayerPrefs.GetInt("iap_st20201013phoallinonebundle699"));
+    }
+
+    [Fact]
+    public void ARecordedPurchaseIsReGrantedOnTheNextSceneLoad()
+    {
+        SavedData(Menu + "\"iap_st20200924phobundle299\": 1");
+        Launch();
+
+        Assert.True(GameData.GetBuyBundle() && GameData.GetNoAds());
+        Assert.True(SkinManager.Instance.CheckSkinOwn("skin13"));
+        Assert.True(MuseumDataManager.Instance.CheckTourist("tourist7"));
+        Assert.Null(Host.Find("MainMenu/Btn_NoAds"));
+    }
+}
