@@ -9,6 +9,7 @@ public enum EUIName
     Certification,
     FloatingTips,
     GameOver,
+    GamePause,
     GamePlay,
     GDPR,
     GDPRTips,

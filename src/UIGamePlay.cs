@@ -214,6 +214,7 @@ public class UIGamePlay : UIWindowBase
 
 	public void ButtonEvent_Pause()
 	{
+		UIManager.Instance.OpenWindow<UIGamePause>(EUIName.GamePause);
 		Common.PlaySoundEffect("Common:button");
 		TUtility.Vibrate();
 

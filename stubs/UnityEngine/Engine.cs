@@ -2,7 +2,8 @@
 // call it, to advance frames and to register the builders of the engine scenes; nothing in src/ does.
 //
 // One frame, Step(seconds): the clock advances (deltaTime = seconds × timeScale); Start for the scripts
-// that have not started; FixedUpdate (once a frame); Update; due Invoke calls; coroutines; LateUpdate;
+// that have not started; FixedUpdate (once a frame); the physics step of the 2D bodies (fixedDeltaTime,
+// none while timeScale is 0); Update; due Invoke calls; coroutines; LateUpdate;
 // Ticked (tweens); WaitForEndOfFrame coroutines; objects destroyed this frame go; a scene load asked for in
 // the frame happens. A scene is built by the builder registered for its name (RegisterScene), else by
 // DefaultSceneBuilder; the objects a builder makes get Awake/OnEnable after the builder returns (as a
@@ -122,6 +123,13 @@ namespace UnityEngine
                 Input.BeginFrame();
                 RunStarts();
                 RunMessage("FixedUpdate");
+                if (Time.timeScale > 0f)
+                {
+                    foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
+                    {
+                        body.Simulate(Time.fixedDeltaTime);
+                    }
+                }
                 RunMessage("Update");
                 foreach (Animator animator in Object.FindObjectsOfType<Animator>())
                 {

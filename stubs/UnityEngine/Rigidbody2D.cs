@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine.Rigidbody2D (Unity engine): a 2D body that keeps its values; there is no
-// simulation, but forces change the velocity as one physics step would.
+// Stand-in for UnityEngine.Rigidbody2D (Unity engine): a 2D body that keeps its values; forces change
+// the velocity as one physics step would, and each frame's physics step (Simulate) moves the body by its
+// velocity. There are no collisions: contacts come from PhysicsDriver.
 namespace UnityEngine
 {
     public sealed class Rigidbody2D : Component
@@ -9,6 +10,8 @@ namespace UnityEngine
         internal RigidbodyType2D m_BodyType = RigidbodyType2D.Dynamic;
         internal float m_GravityScale = 1f;
         internal float m_Mass = 1f;
+        /// <summary>Unity's linear drag (data "m_LinearDrag"): damps the velocity each physics step.</summary>
+        internal float m_LinearDrag;
         internal bool m_Simulated = true;
         internal bool m_Awake = true;
 
@@ -110,6 +113,27 @@ namespace UnityEngine
         public void Sleep()
         {
             m_Awake = false;
+        }
+
+        /// <summary>
+        /// One physics step of the given length, after FixedUpdate (Engine.Step): a dynamic body gains
+        /// gravity × gravityScale, its velocity is damped by the linear drag as Box2D does (v /= 1 + drag × step),
+        /// and the body moves by velocity × step. Unsimulated and sleeping bodies stay.
+        /// </summary>
+        internal void Simulate(float step)
+        {
+            if (!m_Simulated || !m_Awake)
+            {
+                return;
+            }
+            if (m_BodyType == RigidbodyType2D.Dynamic)
+            {
+                m_Velocity = (m_Velocity + Physics2D.gravity * (m_GravityScale * step)) * (1f / (1f + m_LinearDrag * step));
+            }
+            if (m_Velocity.x != 0f || m_Velocity.y != 0f)
+            {
+                position = position + m_Velocity * step;
+            }
         }
     }
 }
