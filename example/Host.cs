@@ -69,10 +69,21 @@ public static partial class Host
         }
     }
 
-    /// <summary>Finds an active object by its path, or by the end of its path ("MainMenu/Btn_Play").</summary>
+    /// <summary>
+    /// Finds an active object by its path, or by the end of its path ("MainMenu/Btn_Play"); "path#n" is
+    /// the n-th object at that path, from 1, in hierarchy order (e.g. one of a window's copied items).
+    /// </summary>
     public static GameObject Find(string path)
     {
-        GameObject found = GameObject.Find(path);
+        int mark = path.LastIndexOf('#');
+        int nth;
+        if (mark <= 0 || !int.TryParse(path.Substring(mark + 1), out nth) || nth < 1)
+        {
+            nth = 1;
+            mark = path.Length;
+        }
+        path = path.Substring(0, mark);
+        GameObject found = nth == 1 ? GameObject.Find(path) : null;
         if (found != null)
         {
             return found;
@@ -80,6 +91,7 @@ public static partial class Host
         return UnityEngine.Object.FindObjectsOfType<Transform>()
             .Where(t => ("/" + PathOf(t)).EndsWith("/" + path))
             .Select(t => t.gameObject)
+            .Skip(nth - 1)
             .FirstOrDefault();
     }
 

@@ -5,7 +5,7 @@
 // that have not started; FixedUpdate (once a frame); the physics step of the 2D bodies (fixedDeltaTime,
 // none while timeScale is 0); Update; due Invoke calls; coroutines; LateUpdate;
 // Ticked (tweens); WaitForEndOfFrame coroutines; objects destroyed this frame go; a scene load asked for in
-// the frame happens. A scene is built by the builder registered for its name (RegisterScene), else by
+// the frame or before it happens. A scene is built by the builder registered for its name (RegisterScene), else by
 // DefaultSceneBuilder; the objects a builder makes get Awake/OnEnable after the builder returns (as a
 // scene file's objects do), so the builder may wire their fields first.
 using System;
@@ -521,7 +521,9 @@ namespace UnityEngine
 
         // ---- scenes ----
 
-        // Sync loads happen at the end of the current frame (at once outside a frame); async ones a frame later.
+        // Sync loads happen at the end of the current frame (of the next one when asked for between frames:
+        // the code that asked, e.g. a click's handler, still runs in the old scene, as in Unity); async ones a
+        // frame later.
         internal static void RequestLoad(string name, AsyncOperation operation)
         {
             PendingLoad load = new PendingLoad();
@@ -529,10 +531,6 @@ namespace UnityEngine
             load.Operation = operation;
             load.DueFrame = operation == null ? Time.FrameCountExact : Time.FrameCountExact + 1;
             s_PendingLoads.Add(load);
-            if (operation == null && !s_InFrame && !s_Loading)
-            {
-                ProcessLoads();
-            }
         }
 
         private static void ProcessLoads()
