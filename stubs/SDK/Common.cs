@@ -1,5 +1,6 @@
 // Stand-in for Common (company SDK facade: sound, ads, build flags). Sound plays nothing: a key is looked up in
 // the game's SoundTemplate, kept as the last one asked for, and listed as played unless WJSound2D mutes it.
+// LastSoundEffect, LastBackground and PlayedSounds are the stand-in's own, for the host and the tests.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -2,7 +2,7 @@
 // names it, but the resource loader hands out blank ones for missing art.
 namespace UnityEngine
 {
-    public sealed class AudioClip : Object
+    internal sealed class AudioClip : Object
     {
         internal float m_Length;
 

@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-    public sealed class CircleCollider2D : Collider2D
+    internal sealed class CircleCollider2D : Collider2D
     {
         internal float m_Radius = 0.5f;
 

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.WaitForSecondsRealtime (Unity engine): waits the given seconds of unscaled time.
 namespace UnityEngine
 {
-    public class WaitForSecondsRealtime : CustomYieldInstruction
+    internal class WaitForSecondsRealtime : CustomYieldInstruction
     {
         private readonly double m_Until;
 
