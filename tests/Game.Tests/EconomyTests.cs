@@ -20,6 +20,21 @@ public class EconomyTests : GameTest
         Host.Wait(Host.Frame);
     }
 
+    /// <summary>Starts the saved level from the menu and wins it (the pins, then the hero reaches the girl).</summary>
+    private void WinLevel(int savedLevel, string ints = "", string strings = "")
+    {
+        SavedData(Menu + "\"LevelIndex\": " + savedLevel + ints, strings);
+        Launch();
+        Click("Btn_StartGame");
+        Host.Wait(3);
+        Click("Plug1");
+        Host.Wait(5);
+        Host.Run("contact Player Girl");
+        Host.Wait(6);
+    }
+
+    private const string HalfwayToASkin = "\"PlayerSkinData\": \"{\\\"ProgressValue\\\":50,\\\"UseSkin\\\":\\\"skin1\\\",\\\"Own\\\":[]}\"";
+
     [Fact]
     public void TheCoinPlusOpensTheVideoCoinWindowWhoseVideoGivesTwoHundredFlyingCoins()
     {
@@ -157,5 +172,59 @@ public class EconomyTests : GameTest
         Assert.True(SkinManager.Instance.CheckSkinOwn("skin13"));
         Assert.True(MuseumDataManager.Instance.CheckTourist("tourist7"));
         Assert.Null(Host.Find("MainMenu/Btn_NoAds"));
+    }
+
+    [Fact]
+    public void FullSkinProgressOffersTheSkinWhoseVideoGivesAndWearsItOnTheNextLevelsHero()
+    {
+        WinLevel(1, "", HalfwayToASkin);
+        Assert.Equal("SkinUnlock", Host.Windows().Last());
+
+        Click("SkinUnlock/Btn_Video");
+        Assert.Equal("NewAward", Host.Windows().Last());
+        Assert.True(SkinManager.Instance.CheckSkinOwn("skin2"));
+        Assert.Equal("skin2", SkinManager.Instance.UseSkin);
+        Assert.Contains("RenveVan getSkin skin2,2", TrackedEvents.All);
+        Host.Wait(2);
+        Assert.Equal("GameOver", Host.Windows().Last());
+
+        Click("Btn_Continue");
+        Host.Wait(3);
+        Spine.Skeleton hero = Host.Find("Player/Spine").GetComponent<Spine.Unity.SkeletonAnimator>().Skeleton;
+        Assert.Same(hero.Data.FindSkin("skin2"), hero.Skin);
+    }
+
+    [Fact]
+    public void NoThanksToTheSkinShowsAnInterstitial()
+    {
+        WinLevel(1, "", HalfwayToASkin);
+        Assert.Contains("RenveVan ads interstitial,1,1,None", TrackedEvents.All);
+        Click("SkinUnlock/Btn_NoThanks");
+        Assert.False(SkinManager.Instance.CheckSkinOwn("skin2"));
+        Assert.Contains("RenveVan ads interstitial,2,9,None", TrackedEvents.All);
+        Assert.Equal(2, Device.Calls.Count(c => c == "ShowInterstitial"));
+    }
+
+    [Fact]
+    public void TheSaleBundleFollowsTheFirstClearOfItsLevelAndAsksTheStore()
+    {
+        SavedData(Menu.TrimEnd(',', ' '));
+        Launch();
+        Click("Btn_Level");
+        InputDriver.Click(Object.FindObjectsOfType<PartLevelPoint>().Single(p => p.m_Config.Index == 0).gameObject);
+        Host.Wait(3);
+        Click("Plug1");
+        Host.Wait(5);
+        Host.Run("contact Player Girl");
+        Host.Wait(6);
+        Assert.Equal("SaleBundle", Host.Windows().Last());
+        Assert.Contains("RenveVan iap 0,3", TrackedEvents.All);
+
+        Click("SaleBundle/Btn_Buy");
+        Assert.Contains("RenveVan iap 3,3,5,1", TrackedEvents.All);
+        Assert.False(GameData.GetBuyBundle());
+        Click("SaleBundle/Btn_Close");
+        Assert.Contains("RenveVan ads interstitial,2,14,None", TrackedEvents.All);
+        Assert.Equal("GameOver", Host.Windows().Last());
     }
 }
