@@ -2,11 +2,11 @@
 // call it, to advance frames and to register the builders of the engine scenes; nothing in src/ does.
 //
 // One frame, Step(seconds): the clock advances (deltaTime = seconds × timeScale); Start for the scripts
-// that have not started; FixedUpdate (once a frame); Update; due Invoke calls; coroutines; LateUpdate;
-// Ticked (tweens); WaitForEndOfFrame coroutines; objects destroyed this frame go; a scene load asked for in
-// the frame happens. A scene is built by the builder registered for its name (RegisterScene), else by
-// DefaultSceneBuilder; the objects a builder makes get Awake/OnEnable after the builder returns (as a
-// scene file's objects do), so the builder may wire their fields first.
+// that have not started; FixedUpdate (once a frame); Update; animators; playable directors; due Invoke
+// calls; coroutines; LateUpdate; Ticked (tweens); WaitForEndOfFrame coroutines; objects destroyed this
+// frame go; a scene load asked for in the frame happens. A scene is built by the builder registered for
+// its name (RegisterScene), else by DefaultSceneBuilder; the objects a builder makes get Awake/OnEnable
+// after the builder returns (as a scene file's objects do), so the builder may wire their fields first.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
@@ -128,6 +128,13 @@ namespace UnityEngine
                     if (animator.enabled)
                     {
                         animator.Tick();
+                    }
+                }
+                foreach (Playables.PlayableDirector director in Object.FindObjectsOfType<Playables.PlayableDirector>())
+                {
+                    if (director.enabled)
+                    {
+                        director.Tick(Time.deltaTime);
                     }
                 }
                 MonoBehaviour.RunInvokes();

@@ -19,7 +19,9 @@
 // Field values (members are found by field name, public or private, then by property name):
 //   numbers, strings, booleans; an enum by member name ("A, B" for flags) or number;
 //   an engine object owned by the asset (an AnimationClip of an Animation) as an object of its
-//   fields, written in place: { "name": "Show", "m_Length": 1.5 };
+//   fields, written in place: { "name": "Show", "m_Length": 1.5 }; where it is of a subclass (a
+//   timeline's tracks and clip assets), as an asset file is: { "type": "SpineAnimationTrack",
+//   "fields": { "name": "Girl", ... } };
 //   Vector2/3/4, Quaternion, Color, Rect as arrays of numbers ([x, y, z], [r, g, b, a], ...);
 //   arrays and lists as JSON arrays; a serializable class or struct as an object of its fields;
 //   a reference to an object or component of the same prefab as its path from the prefab's root,
@@ -377,9 +379,11 @@ namespace UnityEngine
             }
             if (typeof(Object).IsAssignableFrom(type) && value.ValueKind == JsonValueKind.Object)
             {
-                // An object of the asset's own, such as an Animation's clip, written in place.
-                Object inline = (Object)Activator.CreateInstance(type, true);
-                SetFields(inline, value, prefab);
+                // An object of the asset's own, such as an Animation's clip, written in place; with
+                // "type" and "fields", one of that type (a timeline's tracks and clips).
+                bool typed = value.TryGetProperty("type", out JsonElement typeName) && value.TryGetProperty("fields", out _);
+                Object inline = (Object)Activator.CreateInstance(typed ? FindType(typeName.GetString()) : type, true);
+                SetFields(inline, typed ? value.GetProperty("fields") : value, prefab);
                 return inline;
             }
             if (typeof(Object).IsAssignableFrom(type))
