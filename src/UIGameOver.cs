@@ -414,6 +414,15 @@ public class UIGameOver : UIWindowBase
                 }
                 break;
             case ELevelPopWin.BonusLevel:
+                if (Is_UpdateLevelIndex)
+                {
+                    UIGamePlay.LevelStartType = EMTLevelStartType.GameOverContinueBonusLevel;
+                    UIManager.Instance.OpenWindow<UIPreloading>(EUIName.Preloading, win =>
+                    {
+                        win.OpenLevel(cpt.BonusLevel);
+                    });
+                    return;
+                }
                 break;
             case ELevelPopWin.Tourist:
                 if (UIMuseumTourist.ShowTourist(UIMuseumTourist.EOpenType.OverNextLevel, config))

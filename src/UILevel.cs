@@ -14,7 +14,6 @@ public class UILevel : UIWindowBase
 		int levelIndex = GameData.GetLevelIndex();
 		int selectIndex = 0;
 
-		// Always 0 here, so the chosen row is the chapter index.
 		int bonusLevelOffset = 0; //Bonus关卡数量，用于计算排位
 
 		//Normal Levels
@@ -30,6 +29,14 @@ public class UILevel : UIWindowBase
 			if (levelIndex >= config.Levels[0].Index && levelIndex <= config.Levels[config.Levels.Length - 1].Index)
 			{
 				selectIndex = i + bonusLevelOffset;
+			}
+
+			// The chapter's bonus level follows it, open once its entry level is passed.
+			if (config.BonusLevel != null)
+			{
+				PartLevelBonus bonus = Instantiate(Obj_BonusLevel, m_Scroll.content);
+				bonus.Init(config.BonusLevel, levelIndex > chapter.BonusLevelUnlockIndex);
+				bonusLevelOffset++;
 			}
 		}
 
