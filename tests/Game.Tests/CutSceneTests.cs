@@ -40,6 +40,7 @@ public class CutSceneTests : GameTest
         Launch();
         Host.Wait(1);
         Click("UICutScene/Btn_Skip");
+        Host.Wait(0.1f);
 
         Assert.Equal("Common:button", Common.LastSoundEffect);
         Assert.Contains("RenveVan story 2,Opening", TrackedEvents.All);
