@@ -3,11 +3,11 @@
 //
 // One frame, Step(seconds): the clock advances (deltaTime = seconds × timeScale); Start for the scripts
 // that have not started; FixedUpdate (once a frame); the physics step of the 2D bodies (fixedDeltaTime,
-// none while timeScale is 0); Update; due Invoke calls; coroutines; LateUpdate;
-// Ticked (tweens); WaitForEndOfFrame coroutines; objects destroyed this frame go; a scene load asked for in
-// the frame or before it happens. A scene is built by the builder registered for its name (RegisterScene), else by
-// DefaultSceneBuilder; the objects a builder makes get Awake/OnEnable after the builder returns (as a
-// scene file's objects do), so the builder may wire their fields first.
+// none while timeScale is 0); Update; animators; playable directors; due Invoke calls; coroutines;
+// LateUpdate; Ticked (tweens); WaitForEndOfFrame coroutines; objects destroyed this frame go; a scene load
+// asked for in the frame or before it happens. A scene is built by the builder registered for its name
+// (RegisterScene), else by DefaultSceneBuilder; the objects a builder makes get Awake/OnEnable after the
+// builder returns (as a scene file's objects do), so the builder may wire their fields first.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
@@ -136,6 +136,13 @@ namespace UnityEngine
                     if (animator.enabled)
                     {
                         animator.Tick();
+                    }
+                }
+                foreach (Playables.PlayableDirector director in Object.FindObjectsOfType<Playables.PlayableDirector>())
+                {
+                    if (director.enabled)
+                    {
+                        director.Tick(Time.deltaTime);
                     }
                 }
                 MonoBehaviour.RunInvokes();
