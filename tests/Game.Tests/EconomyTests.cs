@@ -33,6 +33,8 @@ public class EconomyTests : GameTest
         Host.Wait(6);
     }
 
+    private const string Met = "\"PlayerMuseumData\": \"{\\\"Toursit\\\": [\\\"tourist1\\\", \\\"tourist7\\\", \\\"tourist14\\\"]}\"";
+
     private const string HalfwayToASkin = "\"PlayerSkinData\": \"{\\\"ProgressValue\\\":50,\\\"UseSkin\\\":\\\"skin1\\\",\\\"Own\\\":[]}\"";
 
     [Fact]
@@ -141,6 +143,17 @@ public class EconomyTests : GameTest
         Assert.Contains("RenveVan pay 1,NoAds,299.USD", TrackedEvents.All);
         Assert.Equal(1, PlayerPrefs.GetInt("iap_st20200616phonoads"));
         Assert.Equal(LocalizationSetting.Instance.GetString("1058"), Host.Find("FloatingTips/Label_Info").GetComponent<Text>().text);
+
+        // No banner in the level and no interstitial when it is won.
+        Click("Btn_StartGame");
+        Host.Wait(3);
+        Click("Plug1");
+        Host.Wait(5);
+        Host.Run("contact Player Girl");
+        Host.Wait(6);
+        Assert.Contains("GameOver", Host.Windows());
+        Assert.False(Device.BannerVisible);
+        Assert.DoesNotContain(Device.Calls, c => c == "ShowInterstitial" || c.StartsWith("ShowBanner"));
     }
 
     [Fact]
@@ -226,5 +239,52 @@ public class EconomyTests : GameTest
         Click("SaleBundle/Btn_Close");
         Assert.Contains("RenveVan ads interstitial,2,14,None", TrackedEvents.All);
         Assert.Equal("GameOver", Host.Windows().Last());
+    }
+
+    [Fact]
+    public void AnInterstitialNeedsTheNetworkAndIsTracked()
+    {
+        SavedData(Menu + "\"LevelIndex\": 1");
+        Launch();
+        Click("Btn_StartGame");
+        Host.Wait(3);
+        Click("Plug1");
+        Host.Wait(5);
+        Host.Run("offline");
+        Host.Run("contact Player Girl");
+        Host.Wait(6);
+        Assert.Contains("RenveVan ads interstitial,3,1,NetworkNotReachable", TrackedEvents.All);
+        Assert.DoesNotContain("ShowInterstitial", Device.Calls);
+
+        Host.Run("online");
+        Click("Btn_WinReplay");
+        Assert.Contains("ShowInterstitial", Device.Calls);
+        Assert.Contains("RenveVan ads interstitial,1,7,None", TrackedEvents.All);
+        Assert.Contains("RenveVan ads interstitial,2,7,None", TrackedEvents.All);
+    }
+
+    [Fact]
+    public void TheBannerShowsInLevelsButNotInTheBonusLevel()
+    {
+        SavedData(Menu + "\"LevelIndex\": 3", Met);
+        Launch();
+        Click("Btn_Level");
+        Click("LevelBonus(Clone)");
+        Host.Wait(2);
+        Click("Btn_Video");
+        Host.Wait(4.5f);
+        Assert.Equal("BonusLevel1", Scene);
+        Assert.False(Device.BannerVisible);
+
+        Click("GamePlay/Btn_Pause");
+        Click("GamePause/Btn_Main");
+        Host.Wait(3);
+        Assert.False(Device.BannerVisible);
+        Device.Clear();
+        Click("Btn_StartGame");
+        Host.Wait(3);
+        Assert.Equal("Level4", Scene);
+        Assert.True(Device.BannerVisible);
+        Assert.Contains("ShowBanner Bottom", Device.Calls);
     }
 }
