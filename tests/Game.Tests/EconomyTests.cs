@@ -287,4 +287,25 @@ public class EconomyTests : GameTest
         Assert.True(Device.BannerVisible);
         Assert.Contains("ShowBanner Bottom", Device.Calls);
     }
+
+    [Fact]
+    public void TheSlotMachineAfterItsLevelsFirstClearSpinsToAnExhibitForTheMuseum()
+    {
+        WinLevel(5, "", Met);
+        Assert.Equal("SlotMachine", Host.Windows().Last());
+
+        Click("SlotMachine/Btn_Video");
+        Assert.NotNull(Host.Find("SlotMachine/Root_Machine"));
+        for (int frame = 0; frame < 300 && !Host.Windows().Contains("NewAward"); frame++)
+        {
+            Host.Wait(Host.Frame);
+        }
+        Assert.Equal("NewAward", Host.Windows().Last());
+        string exhibit = TrackedEvents.All.Single(e => e.StartsWith("RenveVan getExhibit")).Split(' ', ',')[2];
+        Assert.True(MuseumDataManager.Instance.CheckOwn(exhibit));
+        Assert.Contains(MuseumSetting.Instance.SlotMachineConfigs, c => c.Key == exhibit);
+
+        Host.Wait(3);
+        Assert.Equal("MuseumScene", Scene);
+    }
 }
