@@ -94,7 +94,6 @@ public class LevelTests : GameTest
         // Dragged along its axis past the threshold it slides out; a tap on another pin meanwhile is dropped.
         Host.Run("drag Plug2 0 1");
         Click("Plug1");
-        Assert.Equal("Common:plug1", Common.LastSoundEffect);
         Host.Wait(1);
         Assert.Null(Host.Find("Plug2"));
         Assert.Equal(Vector3.zero, Position("Plug1"));

@@ -1,8 +1,7 @@
 // Stand-in for UnityEngine.SceneManagement.SceneManager (Unity engine): loads scenes. A scene's root
 // objects are made by the builder the host registered for its name (Engine.RegisterScene). LoadScene
 // takes effect at the end of the current frame (of the next one when called between frames, e.g. by the
-// host or a click it sends);
-// LoadSceneAsync a frame later.
+// host or a click it sends); LoadSceneAsync a frame later.
 using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
