@@ -167,6 +167,28 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void ATriggerActionChecksTheTargetsOnceItsObjectIsGone()
+    {
+        Play(1);
+        Click("Plug1");
+        Host.Wait(5);
+        // In the girl's sub-level (no key left) the hero touches a lever that removes a rope a second later.
+        var lever = new GameObject("Lever");
+        lever.tag = "TriggerAction";
+        lever.AddComponent<Rigidbody2D>();
+        LevelTargetTriggerAction action = lever.AddComponent<LevelTargetTriggerAction>();
+        action.TargetObj = new GameObject("Rope");
+        action.DestroyDelay = 1;
+        Host.Run("contact Player Lever");
+        Host.Wait(0.5f);
+        Assert.NotNull(Host.Find("Rope"));
+        Assert.False(GameManager.Instance.IsGameOver);
+        Host.Wait(0.6f);
+        Assert.Null(Host.Find("Rope"));
+        Assert.True(GameManager.Instance.IsWin);
+    }
+
+    [Fact]
     public void ProgressOnlyMovesForwardAndReachingTheLastLevelIsTracked()
     {
         // Level 5 of 6 won: the saved index reaches the last level, a milestone. (Every museum tourist is
