@@ -16,6 +16,9 @@ public class LevelTests : GameTest
         Host.Wait(3);
     }
 
+    /// <summary>Saved museum data with every tourist met, so that none is offered past level 3.</summary>
+    private const string MetEveryTourist = "\"PlayerMuseumData\": \"{\\\"Toursit\\\": [\\\"tourist1\\\", \\\"tourist7\\\", \\\"tourist14\\\"]}\"";
+
     private static Vector3 Position(string path)
     {
         return Host.Find(path).transform.position;
@@ -189,25 +192,33 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void ProgressOnlyMovesForwardAndReachingTheLastLevelIsTracked()
+    public void TheLastLevelWonMarksEveryLevelClearedAndContinueEndsOnTheMainMenu()
     {
-        // Level 5 of 6 won: the saved index reaches the last level, a milestone. (Every museum tourist is
-        // met already, so none comes in between.)
-        Play(4, "\"PlayerMuseumData\": \"{\\\"Toursit\\\": [\\\"tourist1\\\", \\\"tourist7\\\", \\\"tourist14\\\"]}\"");
+        Play(5, MetEveryTourist);
         Win();
-        Assert.Equal(5, GameData.GetLevelIndex());
+        Assert.Equal(6, GameData.GetLevelIndex());
+        Assert.Equal(0, GameData.GetLevelLastPlay());
         Assert.Contains("EventTracking completed_all_levels", TrackedEvents.All);
 
-        // Level 2 won again from the map: no skin progress, the saved index stays.
-        Click("Btn_Main");
-        Host.Wait(3);
+        // Continue plays the chapter's ending, then goes back to the menu.
+        Click("Btn_Continue");
+        Host.Wait(4);
+        Assert.Equal("GameScene", Scene);
+        Assert.Equal("MainMenu", Host.Windows().Last());
+    }
+
+    [Fact]
+    public void ALevelWonAgainFromTheMapLeavesTheSavedProgressAlone()
+    {
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 3", MetEveryTourist);
+        Launch();
         Click("Btn_Level");
         InputDriver.Click(Object.FindObjectsOfType<PartLevelPoint>().Single(p => p.m_Config.Index == 1).gameObject);
         Host.Wait(3);
         Win();
-        Assert.Equal(5, GameData.GetLevelIndex());
-        Assert.Equal(50, SkinManager.Instance.CurrentProgressValue);
-        Assert.Equal(40, GameData.GetCoin());
+        Assert.Equal(3, GameData.GetLevelIndex());
+        Assert.Equal(0, SkinManager.Instance.CurrentProgressValue);
+        Assert.Equal(20, GameData.GetCoin());
     }
 
     [Fact]
