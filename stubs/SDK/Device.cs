@@ -13,6 +13,10 @@ public static class Device
     // The last value given to WJUtils.setGDPRAdsConsent; null until it is called.
     public static bool? GDPRAdsConsent { get; internal set; }
 
+    // Whether the device is an Android phone with a notch (WJUtils.IsAndroidNotchSupport); a setting of the
+    // host and tests, false on a fresh device.
+    public static bool AndroidNotch { get; set; }
+
     public static void Clear()
     {
         Calls.Clear();
@@ -25,6 +29,7 @@ public static class Device
         BannerVisible = false;
         AdsRemoved = false;
         GDPRAdsConsent = null;
+        AndroidNotch = false;
         UnlockedVideoKeys.Clear();
     }
 

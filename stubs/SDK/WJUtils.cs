@@ -216,7 +216,7 @@ public static class WJUtils
 
     public static bool IsAndroidNotchSupport()
     {
-        return false;
+        return Device.AndroidNotch;
     }
 
     public static string GetDeviceUID()

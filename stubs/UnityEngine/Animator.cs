@@ -1,5 +1,15 @@
 // Stand-in for UnityEngine.Animator (Unity engine): parameters and their values, the current state and
-// the project's StateMachineBehaviours per state (from prefab data); no transitions (see EnterState).
+// the project's StateMachineBehaviours per state (from prefab data), and the states' transitions.
+//
+// Data: "m_Parameters" [{ "m_Name", "m_Type": "Float|Int|Bool|Trigger", "m_DefaultFloat", ... }],
+// "m_EntryState", "m_States" [{ "name", "length", "behaviours": [{ "type": "<StateMachineBehaviour>",
+// "fields": {...} }], "transitions": [{ "to": "<state>", "exitTime": normalized time (0: none),
+// "conditions": [{ "parameter", "mode": "If|IfNot|Greater|Less|Equals|NotEqual", "threshold" }] }] }].
+// A state's "events" [{ "time": seconds, "functionName", "stringParameter" }] are its clip's animation
+// events: called by name on the scripts of the animator's object as the state's time passes them.
+// A state named "Any State" holds the transitions taken from every state. Each frame (Tick) the first
+// transition whose conditions hold (and whose exit time is reached) is taken; the triggers it tests are
+// consumed.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -15,6 +25,35 @@ namespace UnityEngine
             public string name = "";
             public float length = 1f;
             public List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
+            public List<Animator.Transition> transitions = new List<Animator.Transition>();
+            public List<Animator.ClipEvent> events = new List<Animator.ClipEvent>();
+        }
+
+        /// <summary>An animation event of a state's clip.</summary>
+        [Serializable]
+        internal sealed class ClipEvent
+        {
+            public float time;
+            public string functionName = "";
+            public string stringParameter;
+        }
+
+        /// <summary>A transition to another state, taken when its conditions hold and its exit time is reached.</summary>
+        [Serializable]
+        internal sealed class Transition
+        {
+            public string to = "";
+            public float exitTime;
+            public List<Animator.Condition> conditions = new List<Animator.Condition>();
+        }
+
+        /// <summary>A test of one parameter, as Unity's AnimatorCondition.</summary>
+        [Serializable]
+        internal sealed class Condition
+        {
+            public string parameter = "";
+            public string mode = "If";
+            public float threshold;
         }
 
         internal List<AnimatorControllerParameter> m_Parameters = new List<AnimatorControllerParameter>();
@@ -157,17 +196,83 @@ namespace UnityEngine
                 }
                 return;
             }
+            float before = m_StateTime;
             m_StateTime += Time.deltaTime * m_Speed;
             Animator.State current = FindState(m_CurrentState);
             if (current == null)
             {
                 return;
             }
+            if (current.events != null)
+            {
+                foreach (Animator.ClipEvent e in current.events)
+                {
+                    if (e.time >= before && e.time < m_StateTime)
+                    {
+                        gameObject.SendMessageInternal(e.functionName, e.stringParameter);
+                    }
+                }
+            }
             AnimatorStateInfo info = Info(current);
             foreach (StateMachineBehaviour b in Behaviours(current))
             {
                 Call(b, "OnStateUpdate", info);
             }
+            Animator.Transition next = FindTransition(FindState("Any State"), info) ?? FindTransition(FindState(m_CurrentState), info);
+            if (next != null)
+            {
+                foreach (Animator.Condition c in next.conditions)
+                {
+                    if (c.mode == "If" || c.mode == "IfNot")
+                    {
+                        m_Triggers.Remove(c.parameter);
+                    }
+                }
+                EnterState(next.to);
+            }
+        }
+
+        private Animator.Transition FindTransition(Animator.State from, AnimatorStateInfo info)
+        {
+            if (from == null || from.transitions == null)
+            {
+                return null;
+            }
+            foreach (Animator.Transition t in from.transitions)
+            {
+                if (t.to != m_CurrentState && (t.exitTime <= 0f || info.normalizedTime >= t.exitTime)
+                    && (t.conditions == null || t.conditions.TrueForAll(Holds)))
+                {
+                    return t;
+                }
+            }
+            return null;
+        }
+
+        private bool Holds(Animator.Condition c)
+        {
+            Values();
+            switch (c.mode)
+            {
+                case "If":
+                    return m_Triggers.Contains(c.parameter) || GetBool(c.parameter);
+                case "IfNot":
+                    return !m_Triggers.Contains(c.parameter) && !GetBool(c.parameter);
+                case "Greater":
+                    return Number(c.parameter) > c.threshold;
+                case "Less":
+                    return Number(c.parameter) < c.threshold;
+                case "Equals":
+                    return Number(c.parameter) == c.threshold;
+                case "NotEqual":
+                    return Number(c.parameter) != c.threshold;
+            }
+            return false;
+        }
+
+        private float Number(string name)
+        {
+            return m_Ints.ContainsKey(name) ? GetInteger(name) : GetFloat(name);
         }
 
         internal Animator.State FindState(string state)

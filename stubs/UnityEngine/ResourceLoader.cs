@@ -19,7 +19,8 @@
 // Field values (members are found by field name, public or private, then by property name):
 //   numbers, strings, booleans; an enum by member name ("A, B" for flags) or number;
 //   an engine object owned by the asset (an AnimationClip of an Animation) as an object of its
-//   fields, written in place: { "name": "Show", "m_Length": 1.5 };
+//   fields, written in place: { "name": "Show", "m_Length": 1.5 }; one of a derived type (a project
+//   StateMachineBehaviour of an Animator state) as { "type": "<class>", "fields": { ... } };
 //   Vector2/3/4, Quaternion, Color, Rect as arrays of numbers ([x, y, z], [r, g, b, a], ...);
 //   arrays and lists as JSON arrays; a serializable class or struct as an object of its fields;
 //   a reference to an object or component of the same prefab as its path from the prefab's root,
@@ -160,9 +161,23 @@ namespace UnityEngine
 
         private static Object LoadPrefab(string path, JsonElement root)
         {
+            return BuildPrefab(root, prefab => Cache[path] = prefab);
+        }
+
+        /// <summary>A prefab asset from JSON text in the format above, not cached (PrefabDriver).</summary>
+        internal static GameObject PrefabFromJson(string json)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
+            {
+                return BuildPrefab(doc.RootElement, prefab => { });
+            }
+        }
+
+        private static GameObject BuildPrefab(JsonElement root, Action<GameObject> built)
+        {
             var pending = new List<KeyValuePair<Component, JsonElement>>();
             GameObject prefab = BuildObject(root, null, pending);
-            Cache[path] = prefab;
+            built(prefab);
             foreach (var entry in pending)
             {
                 SetFields(entry.Key, entry.Value, prefab);
@@ -377,7 +392,14 @@ namespace UnityEngine
             }
             if (typeof(Object).IsAssignableFrom(type) && value.ValueKind == JsonValueKind.Object)
             {
-                // An object of the asset's own, such as an Animation's clip, written in place.
+                // An object of the asset's own, such as an Animation's clip, written in place; with
+                // "type" and "fields", one of that (derived) type.
+                if (value.TryGetProperty("type", out JsonElement inlineType) && value.TryGetProperty("fields", out JsonElement inlineFields))
+                {
+                    Object typed = (Object)Activator.CreateInstance(FindType(inlineType.GetString()), true);
+                    SetFields(typed, inlineFields, prefab);
+                    return typed;
+                }
                 Object inline = (Object)Activator.CreateInstance(type, true);
                 SetFields(inline, value, prefab);
                 return inline;
