@@ -32,6 +32,25 @@ public class FluidCreator : MonoBehaviour
 
     private void Spawn()
     {
+        // One drop prefab per state under ObjectItem. Gas fills the box and takes its type's colour;
+        // liquids fill the circle. Each drop is a child and lives m_FluidLifeTime.
+        GameObject prefab = Resources.Load<GameObject>("ObjectItem/" + m_FluidState);
+        for (int i = 0; i < m_SpawnNum; i++)
+        {
+            GameObject drop = Instantiate(prefab, transform);
+            Vector3 offset;
+            if (m_FluidState == FluidUnit.State.Gas)
+            {
+                offset = new Vector3(Random.Range(-m_SpawnWidth, m_SpawnWidth) / 2, Random.Range(-m_SpawnHeigh, m_SpawnHeigh) / 2, 0);
+                drop.GetComponent<SpriteRenderer>().color = m_GasType == EGasType.Green ? Color.green : Color.blue;
+            }
+            else
+            {
+                offset = Random.insideUnitCircle * m_SpawnRange;
+            }
+            drop.transform.position = transform.position + offset;
+            Destroy(drop, m_FluidLifeTime);
+        }
     }
 
     private void Stop()
@@ -83,11 +102,15 @@ public class FluidCreator : MonoBehaviour
     [ContextMenu("Spawn")]
     void PreSpawn()
     {
-        
+        ClearChild();
+        Spawn();
     }
     [ContextMenu("Clear")]
     void ClearChild()
     {
-        
+        for (int i = transform.childCount - 1; i >= 0; i--)
+        {
+            DestroyImmediate(transform.GetChild(i).gameObject);
+        }
     }
 }

@@ -13,12 +13,25 @@ public class TreasureCreator : MonoBehaviour {
 
     // --------------------实现方法------------------
     private void Spawn () {
+        // Coins, then diamonds, each a random look of its kind, scattered within m_SpawnRange as
+        // children: level targets the hero collects, bodies on the Treature layer.
+        for (int i = 0; i < m_CoinNum + m_DiamondNum; i++) {
+            SpriteRenderer[] looks = i < m_CoinNum ? Obj_Coin : Obj_Diamond;
+            SpriteRenderer treasure = Instantiate (looks[Random.Range (0, looks.Length)], transform);
+            treasure.transform.position = transform.position + (Vector3) (Random.insideUnitCircle * m_SpawnRange);
+            treasure.gameObject.layer = LayerMask.NameToLayer ("Treature");
+            treasure.gameObject.AddComponent<Rigidbody2D> ();
+            treasure.gameObject.AddComponent<CircleCollider2D> ();
+            treasure.gameObject.AddComponent<LevelTargetUnit> ();
+        }
     }
 
 
 
     [ContextMenu ("Spawn")]
     private void PreSpawn () {
+        ClearChild ();
+        Spawn ();
     }
 
 
@@ -26,6 +39,9 @@ public class TreasureCreator : MonoBehaviour {
 
     [ContextMenu ("Clear")]
     private void ClearChild () {
+        for (int i = transform.childCount - 1; i >= 0; i--) {
+            DestroyImmediate (transform.GetChild (i).gameObject);
+        }
     }
 
 

@@ -24,6 +24,7 @@ namespace UnityEngine
         }
 
         public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
+        public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
         internal static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
         internal static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
         internal static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }

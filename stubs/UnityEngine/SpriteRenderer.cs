@@ -21,7 +21,7 @@ namespace UnityEngine
             set { m_Size = value; }
         }
 
-        internal Color color
+        public Color color
         {
             get { return m_Color; }
             set { m_Color = value; }
