@@ -21,7 +21,7 @@ public class TreasureCreator : MonoBehaviour {
             treasure.transform.position = transform.position + (Vector3) (Random.insideUnitCircle * m_SpawnRange);
             treasure.gameObject.layer = LayerMask.NameToLayer ("Treature");
             treasure.gameObject.AddComponent<Rigidbody2D> ();
-            treasure.gameObject.AddComponent<CircleCollider2D> ();
+            treasure.gameObject.AddComponent<BoxCollider2D> ();
             treasure.gameObject.AddComponent<LevelTargetUnit> ();
         }
     }
