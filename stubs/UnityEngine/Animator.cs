@@ -5,8 +5,9 @@
 // "m_EntryState", "m_States" [{ "name", "length", "behaviours": [{ "type": "<StateMachineBehaviour>",
 // "fields": {...} }], "transitions": [{ "to": "<state>", "exitTime": normalized time (0: none),
 // "conditions": [{ "parameter", "mode": "If|IfNot|Greater|Less|Equals|NotEqual", "threshold" }] }] }].
-// A state's "events" [{ "time": seconds, "functionName", "stringParameter" }] are its clip's animation
-// events: called by name on the scripts of the animator's object as the state's time passes them.
+// A state's "events" [{ "time": seconds, "functionName", "stringParameter" or "intParameter" }] are its
+// clip's animation events: called by name on the scripts of the animator's object as the state's time
+// passes them (with the string if it has one, else the int, else no argument).
 // A state named "Any State" holds the transitions taken from every state. Each frame (Tick) the first
 // transition whose conditions hold (and whose exit time is reached) is taken; the triggers it tests are
 // consumed.
@@ -36,6 +37,7 @@ namespace UnityEngine
             public float time;
             public string functionName = "";
             public string stringParameter;
+            public int intParameter;
         }
 
         /// <summary>A transition to another state, taken when its conditions hold and its exit time is reached.</summary>
@@ -209,7 +211,7 @@ namespace UnityEngine
                 {
                     if (e.time >= before && e.time < m_StateTime)
                     {
-                        gameObject.SendMessageInternal(e.functionName, e.stringParameter);
+                        gameObject.SendMessageInternal(e.functionName, e.stringParameter != null ? e.stringParameter : (object)e.intParameter);
                     }
                 }
             }
