@@ -43,25 +43,22 @@ public class UnitTestsFluids : UnitTests
     }
 
     [Fact]
-    public void WaterSteamsOnFireAndStoneLavaTurnsToStoneAndSoapMakesBubbles()
+    public void WaterAndLavaMeetAsSteamAndStonesAndSoapTurnsWaterToBubbles()
     {
-        Level(Creator("Pour", "Water", 0) + """
-            , {"name": "Coals", "tag": "Hot", "components": [{"type": "BoxCollider2D"}]}
+        Level(Creator("Pour", "Water", 0) + "," + Creator("Flow", "Lava", 4) + """
             , {"name": "Soap", "tag": "Soap", "components": [{"type": "BoxCollider2D"}]}
-            , {"name": "Lava", "layer": "Lava", "position": [4, 0, 0], "components": [{"type": "Rigidbody2D"}, {"type": "FluidUnit", "fields": {"m_CurrentState": "Lava"}}]}
-            , {"name": "Pebble", "tag": "Stone", "components": [{"type": "BoxCollider2D"}]}
             """);
         Menu(Unit("Pour").GetComponent<FluidCreator>(), "Spawn");
+        Menu(Unit("Flow").GetComponent<FluidCreator>(), "Spawn");
         GameObject[] water = Drops("Pour");
+        GameObject lava = Drops("Flow")[0];
+        Vector3 where = lava.transform.position;
 
-        Contact(water[0], Unit("Coals"));
-        Assert.True(water[0] == null);
+        Contact(water[0], lava);
+        Assert.True(water[0] == null && lava == null);
         Assert.NotNull(GameObject.Find("yanwu(Clone)"));
-        Assert.Equal("Common:chiiiii", Common.LastSoundEffect);
-
-        Contact(Unit("Lava"), Unit("Pebble"));
-        Assert.Null(Unit("Lava"));
-        Assert.Equal(2, Unit("Pebble").transform.parent.GetComponentsInChildren<Transform>().Count(t => t.name == "Stone(Clone)"));
+        Assert.Contains("Common:chiiiii", Common.PlayedSounds);
+        Assert.Equal(2, Drops("Flow").Count(d => d.name == "Stone(Clone)" && d.transform.position == where));
 
         foreach (GameObject drop in water.Skip(1))
         {
