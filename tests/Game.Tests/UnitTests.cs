@@ -22,7 +22,7 @@ public abstract class UnitTests : GameTest
     {
         return $$$"""
             {"name": "{{{name}}}", "tag": "Enemy", "layer": "Character", "position": [{{{x}}}, 0, 0],
-             "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D", "fields": {"m_Size": [1, 2]}},
+             "components": [{"type": "Rigidbody2D", "fields": {"m_GravityScale": 0}}, {"type": "BoxCollider2D", "fields": {"m_Size": [1, 2]}},
               {"type": "Animator", "fields": {"m_Parameters": [{"m_Name": "dead", "m_Type": "Bool"},
                {"m_Name": "deadFire", "m_Type": "Bool"}, {"m_Name": "deadElectric", "m_Type": "Bool"},
                {"m_Name": "deadGas", "m_Type": "Bool"}]}},
@@ -39,7 +39,7 @@ public abstract class UnitTests : GameTest
              "children": [
               {"name": "Main Camera", "tag": "MainCamera", "position": [0, 0, -10], "components": [{"type": "Camera"}, {"type": "CameraController"}]},
               {"name": "Player", "tag": "Player", "layer": "Character", "position": [{{{heroX}}}, 0, 0],
-               "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D", "fields": {"m_Size": [1, 2]}}, {"type": "PlayerController"}],
+               "components": [{"type": "Rigidbody2D", "fields": {"m_GravityScale": 0}}, {"type": "BoxCollider2D", "fields": {"m_Size": [1, 2]}}, {"type": "PlayerController"}],
                "children": [{"name": "Spine", "components": [
                 {"type": "Animator", "fields": {"m_EntryState": "Idle",
                  "m_Parameters": [{"m_Name": "MaskOn", "m_Type": "Trigger"}, {"m_Name": "attack", "m_Type": "Trigger"},

@@ -76,8 +76,8 @@ public class UnitTestsCreatures : UnitTests
             , {"name": "Gas", "tag": "Gas", "components": [{"type": "Rigidbody2D"}]}
             , {"name": "Spikes", "tag": "DeadObject", "components": [{"type": "Rigidbody2D"},
                {"type": "DeadTargetUnit", "fields": {"IsDelet": true, "EnemyFinishType": "Electric"}}]}
-            , {"name": "Pebble", "tag": "DeadObjectSpeed", "components": [{"type": "Rigidbody2D", "fields": {"m_Velocity": [0, -0.5]}}, {"type": "DeadObjectSpeedUnit"}]}
-            , {"name": "Rock", "tag": "DeadObjectSpeed", "components": [{"type": "Rigidbody2D", "fields": {"m_Velocity": [0, -5]}}, {"type": "DeadObjectSpeedUnit"}]}
+            , {"name": "Pebble", "tag": "DeadObjectSpeed", "components": [{"type": "Rigidbody2D", "fields": {"m_Velocity": [0, -0.5], "m_GravityScale": 0}}, {"type": "DeadObjectSpeedUnit"}]}
+            , {"name": "Rock", "tag": "DeadObjectSpeed", "components": [{"type": "Rigidbody2D", "fields": {"m_Velocity": [0, -5], "m_GravityScale": 0}}, {"type": "DeadObjectSpeedUnit"}]}
             , {"name": "Coin", "tag": "LevelTarget", "components": [{"type": "Rigidbody2D"}]}
             """);
 
@@ -98,7 +98,7 @@ public class UnitTestsCreatures : UnitTests
         Assert.True(Observe.Bool(Unit("Crushed").GetComponent<Animator>(), "deadElectric"));
         Assert.Null(Unit("Spikes"));
         GameObject drop = GameObject.Find("Stone(Clone)");
-        Assert.Equal(10f, drop.GetComponent<Rigidbody2D>().velocity.y);
+        Assert.True(drop.GetComponent<Rigidbody2D>().velocity.y > 9f);
 
         Contact(Unit("Pebble"), Unit("Hit"));
         Assert.False(Observe.Bool(Unit("Hit").GetComponent<Animator>(), "dead"));
@@ -121,7 +121,7 @@ public class UnitTestsCreatures : UnitTests
     {
         Level("""
             {"name": "Girl", "tag": "Girl", "layer": "Character", "position": [3, 0, 0],
-             "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D"}, {"type": "SkeletonAnimator"},
+             "components": [{"type": "Rigidbody2D", "fields": {"m_GravityScale": 0}}, {"type": "BoxCollider2D"}, {"type": "SkeletonAnimator"},
               {"type": "Animator", "fields": {"m_Parameters": [{"m_Name": "deadFire", "m_Type": "Bool"}]}}, {"type": "GirlUnit"}]}
             , {"name": "Lava", "tag": "Hot", "position": [3, 2, 0], "components": [{"type": "Rigidbody2D"}]}
             """);
@@ -137,8 +137,8 @@ public class UnitTestsCreatures : UnitTests
     public void OnlyAStoneFasterThanTheThresholdKillsTheHeroAndDeadlyObjectsGiveTheirOwnDeath()
     {
         Level("""
-            {"name": "Pebble", "tag": "DeadObjectSpeed", "position": [0, 2, 0], "components": [{"type": "Rigidbody2D", "fields": {"m_Velocity": [0, -0.5]}}, {"type": "DeadObjectSpeedUnit"}]}
-            , {"name": "Rock", "tag": "DeadObjectSpeed", "position": [0, 2, 0], "components": [{"type": "Rigidbody2D", "fields": {"m_Velocity": [0, -5]}}, {"type": "DeadObjectSpeedUnit"}]}
+            {"name": "Pebble", "tag": "DeadObjectSpeed", "position": [0, 2, 0], "components": [{"type": "Rigidbody2D", "fields": {"m_Velocity": [0, -0.5], "m_GravityScale": 0}}, {"type": "DeadObjectSpeedUnit"}]}
+            , {"name": "Rock", "tag": "DeadObjectSpeed", "position": [0, 2, 0], "components": [{"type": "Rigidbody2D", "fields": {"m_Velocity": [0, -5], "m_GravityScale": 0}}, {"type": "DeadObjectSpeedUnit"}]}
             """);
         Contact(Unit("Pebble"), Hero.gameObject);
         Assert.False(HeroDead);

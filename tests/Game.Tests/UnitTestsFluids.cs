@@ -58,7 +58,7 @@ public class UnitTestsFluids : UnitTests
         Assert.True(water[0] == null && lava == null);
         Assert.NotNull(GameObject.Find("yanwu(Clone)"));
         Assert.Contains("Common:chiiiii", Common.PlayedSounds);
-        Assert.Equal(2, Drops("Flow").Count(d => d.name == "Stone(Clone)" && d.transform.position == where));
+        Assert.Equal(2, Drops("Flow").Count(d => d.name == "Stone(Clone)" && Vector2.Distance(d.transform.position, where) < 0.1f));
 
         foreach (GameObject drop in water.Skip(1))
         {

@@ -72,14 +72,14 @@ public class UnitTestsMachines : UnitTests
                {"type": "UnityEngine.Animation", "fields": {"m_Clips": [{"name": "SpaceDoor_Open", "m_Length": 0.5}, {"name": "SpaceDoor_Close", "m_Length": 0.5}]}},
                {"type": "SpaceDoorUnit", "fields": {"m_Targets": ["./Player", "./Root/Zombie"]}}],
              "children": [{"name": "button", "position": [0, -3, 0], "components": [{"type": "BoxCollider2D"}]}]}
-            """);
+            """, heroX: -10);
         Contact(Unit("Door2/button"), Unit("Ball"));
         Assert.Equal("SpaceDoor_Open", Observe.Clip(Unit("Door2").GetComponent<Animation>()));
         Assert.Equal("Common:autodoor", Common.LastSoundEffect);
         Host.Wait(Host.Frame);
         Assert.Equal(new Vector2(20, 0), Hero.GetComponent<Rigidbody2D>().velocity);
         Assert.True(Observe.Bool(HeroAnimator, "fall"));
-        Host.Wait(0.5f);
+        Host.Wait(0.2f);
         Assert.Null(Unit("Zombie"));
 
         PhysicsDriver.Collide(Unit("Door2/button"), Unit("Ball"), "Exit");
