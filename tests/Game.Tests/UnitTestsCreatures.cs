@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -181,6 +182,23 @@ public class UnitTestsCreatures : UnitTests
         Host.Wait(1.6f);
         Assert.Null(Unit("Fire"));
         Assert.True(GameManager.Instance.IsWin);
+    }
+
+    [Fact]
+    public void InTheHostsLevelTheMineKillsTheZombieThatWouldKillTheHero()
+    {
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 1");
+        Launch();
+        Click("Btn_StartGame");
+        Host.Wait(3);
+
+        Host.Run("contact Mine Zombie");
+        Assert.True(Observe.Bool(Host.Find("Zombie").GetComponent<Animator>(), "deadFire"));
+        Assert.Null(Host.Find("Mine"));
+        Assert.Contains("Common:boom", Common.PlayedSounds);
+        Host.Run("contact Zombie Player");
+        Host.Wait(4);
+        Assert.Equal("GamePlay", Host.Windows().Last());
     }
 
     private static void SkeletonAnimatorOf(out Spine.Unity.SkeletonAnimator spine)
