@@ -114,9 +114,4 @@ public abstract class UnitTests : GameTest
     {
         get { return Observe.Float(HeroAnimator, "finishType") > 0f; }
     }
-
-    protected static bool Exists(string name)
-    {
-        return GameObject.Find(name) != null;
-    }
 }

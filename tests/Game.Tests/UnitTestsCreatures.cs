@@ -33,7 +33,7 @@ public class UnitTestsCreatures : UnitTests
             , {"name": "Sword", "tag": "AttachItem", "position": [-1, 0, 0], "components": [{"type": "Rigidbody2D"}]}
             , {"name": "Gas", "tag": "Gas", "position": [0, 2, 0], "components": [{"type": "Rigidbody2D"}]}
             """);
-        SkeletonAnimatorOf(out Spine.Unity.SkeletonAnimator spine);
+        Spine.Unity.SkeletonAnimator spine = Hero.GetComponentInChildren<Spine.Unity.SkeletonAnimator>();
 
         Contact(Hero.gameObject, Unit("Mask"));
         Assert.Null(Unit("Mask"));
@@ -59,7 +59,7 @@ public class UnitTestsCreatures : UnitTests
         SavedData("", "\"PlayerSkinData\": \"{\\\"UseSkin\\\": \\\"skin2\\\"}\"");
         new GameObject("Skins").AddComponent<SkinManager>();
         Level("");
-        SkeletonAnimatorOf(out Spine.Unity.SkeletonAnimator spine);
+        Spine.Unity.SkeletonAnimator spine = Hero.GetComponentInChildren<Spine.Unity.SkeletonAnimator>();
         Assert.Same(spine.Skeleton.Data.FindSkin("skin2"), spine.Skeleton.Skin);
 
         SkinManager.Instance.SetUseSkin("skin1");
@@ -199,10 +199,5 @@ public class UnitTestsCreatures : UnitTests
         Host.Run("contact Zombie Player");
         Host.Wait(4);
         Assert.Equal("GamePlay", Host.Windows().Last());
-    }
-
-    private static void SkeletonAnimatorOf(out Spine.Unity.SkeletonAnimator spine)
-    {
-        spine = Hero.GetComponentInChildren<Spine.Unity.SkeletonAnimator>();
     }
 }
