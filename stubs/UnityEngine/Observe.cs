@@ -1,4 +1,4 @@
-// Not Unity API: what the host and the tests read of the engine's state that the game only writes (an
+// Not Unity API: what the tests read of the engine's state that the game only writes (an
 // animator's state and parameters, the clip an Animation plays, a line's points, a material's properties,
 // the texture a Spine slot shows). Nothing in src/ calls it.
 using Spine;
