@@ -20,8 +20,8 @@
 //   numbers, strings, booleans; an enum by member name ("A, B" for flags) or number;
 //   an engine object owned by the asset (an AnimationClip of an Animation) as an object of its
 //   fields, written in place: { "name": "Show", "m_Length": 1.5 }; where it is of a subclass (a
-//   timeline's tracks and clip assets), as an asset file is: { "type": "SpineAnimationTrack",
-//   "fields": { "name": "Girl", ... } };
+//   timeline's tracks and clip assets, an Animator state's StateMachineBehaviours), as an asset file
+//   is: { "type": "SpineAnimationTrack", "fields": { "name": "Girl", ... } };
 //   Vector2/3/4, Quaternion, Color, Rect as arrays of numbers ([x, y, z], [r, g, b, a], ...);
 //   arrays and lists as JSON arrays; a serializable class or struct as an object of its fields;
 //   a reference to an object or component of the same prefab as its path from the prefab's root,
@@ -162,9 +162,23 @@ namespace UnityEngine
 
         private static Object LoadPrefab(string path, JsonElement root)
         {
+            return BuildPrefab(root, prefab => Cache[path] = prefab);
+        }
+
+        /// <summary>A prefab asset from JSON text in the format above, not cached (PrefabDriver).</summary>
+        internal static GameObject PrefabFromJson(string json)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
+            {
+                return BuildPrefab(doc.RootElement, prefab => { });
+            }
+        }
+
+        private static GameObject BuildPrefab(JsonElement root, Action<GameObject> built)
+        {
             var pending = new List<KeyValuePair<Component, JsonElement>>();
             GameObject prefab = BuildObject(root, null, pending);
-            Cache[path] = prefab;
+            built(prefab);
             foreach (var entry in pending)
             {
                 SetFields(entry.Key, entry.Value, prefab);
