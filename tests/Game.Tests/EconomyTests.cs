@@ -50,7 +50,9 @@ public class EconomyTests : GameTest
 
         Assert.Equal(300, GameData.GetCoin());
         Assert.NotEmpty(Object.FindObjectsOfType<CoinAnimation>());
-        Host.Wait(2);
+        Host.Wait(0.5f);
+        Assert.InRange(int.Parse(CoinLabel("Root_PlayerInfo")), 101, 299);
+        Host.Wait(1.5f);
         Assert.Equal("300", CoinLabel("VideoCoin"));
         Assert.Equal("300", CoinLabel("Root_PlayerInfo"));
         Assert.Contains("Common:goldfly", Common.PlayedSounds);
