@@ -1,0 +1,98 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MuseumTests : GameTest
+{
+    public MuseumTests()
+    {
+        // A new process: the museum's static state (the video slot, the start mode and what it shows) is fresh.
+        typeof(UIMuseum).GetField("VideoItemIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(MuseumSceneManager).GetField("m_StartType", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, MuseumSceneManager.EStartMode.Normal);
+        foreach (string name in new[] { "NextLevelConfig", "ShowAwardKey", "ShowTouristConfig" })
+        {
+            typeof(MuseumSceneManager).GetProperty(name).SetValue(null, null);
+        }
+        Random.InitState(1);
+    }
+
+    private static bool Shown(string key)
+    {
+        return MuseumSceneManager.Instance.Units.Single(u => u.m_Config.Key == key).gameObject.activeSelf;
+    }
+
+    private static float CameraX
+    {
+        get { return Camera.main.transform.position.x; }
+    }
+
+    private static string Tip
+    {
+        get { return Host.Find("FloatingTips/Label_Info").GetComponent<Text>().text; }
+    }
+
+    [Fact]
+    public void TheMuseumFromTheMenuToursListsSellsPansAndReturns()
+    {
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 2, \"Coin\": 350");
+        Launch();
+        Click("Btn_Museum");
+        Host.Wait(1.2f);
+        Assert.Equal("MuseumScene", Scene);
+        Assert.Equal("Museum", Host.Windows().Last());
+
+        // The first visit shows the far end of the hall, then pans back to the entrance.
+        Assert.Equal(20f, CameraX);
+        Host.Run("drag MuseumController -300 0");
+        Assert.Equal(20f, CameraX);
+        Host.Wait(3.5f);
+        Assert.True(CameraX < 1f);
+        Host.Run("drag MuseumController -300 0");
+        Assert.InRange(CameraX, 9f, 12f);
+        Host.Run("drag MuseumController -3000 0");
+        Assert.Equal(20f, CameraX);
+        Host.Run("drag MuseumController 9000 0");
+        Assert.Equal(0f, CameraX);
+
+        // normal1 and normal2 are unlocked by the levels passed, normal3 waits for level 4.
+        Click("PartMuseumItem(Clone)/Im_Lock");
+        Assert.Equal("第4关解锁", Tip);
+        Assert.False(Shown("normal1"));
+        Click("PartMuseumItem(Clone)");
+        Assert.Equal(250, GameData.GetCoin());
+        Assert.Contains("RenveVan getUpgradeitem normal1,1", TrackedEvents.All);
+        Host.Wait(1f);
+        Assert.True(Shown("normal1"));
+        Assert.Equal("Common:get", Common.LastSoundEffect);
+
+        // The black-market exhibit's button in the hall buys it with coins.
+        Assert.False(Shown("black1"));
+        Click("PartMuseumButtonUnlock(Clone)");
+        Assert.Equal(50, GameData.GetCoin());
+        Assert.Contains("RenveVan getExhibit black1,3", TrackedEvents.All);
+        Host.Wait(2.5f);
+        Assert.True(Shown("black1"));
+
+        // The first purchase marked one slot for a video: normal2 now comes by video, which replaces
+        // normal1 in their group; short of coins a slot only tells so.
+        Click("PartMuseumItem(Clone)/Im_Video");
+        Assert.Contains("RenveVan getUpgradeitem normal2,2", TrackedEvents.All);
+        Host.Wait(2f);
+        Assert.True(Shown("normal2"));
+        Assert.False(Shown("normal1"));
+        Assert.Equal(50, GameData.GetCoin());
+        Assert.Equal(new[] { "normal1", "black1", "normal2" }, MuseumDataOwn());
+
+        Click("Btn_Main");
+        Host.Wait(3f);
+        Assert.Equal("GameScene", Scene);
+        Assert.Equal("MainMenu", Host.Windows().Last());
+    }
+
+    private static string[] MuseumDataOwn()
+    {
+        return JsonUtility.FromJson<MuseumData>(PlayerPrefs.GetString("PlayerMuseumData", "")).Own.ToArray();
+    }
+}
