@@ -175,7 +175,6 @@ public class UIManager : MonoBehaviour
                 OpenWindow<UIMuseumInterview>(EUIName.MuseumInterview, null);
                 break;
             case MuseumSceneManager.EStartMode.Tourist:
-                // Tourist mode uses the interview window class with a different prefab.
                 OpenWindow<UIMuseumTourist>(EUIName.MuseumTourist, null);
                 break;
         }

@@ -91,6 +91,36 @@ public class MuseumTests : GameTest
         Assert.Equal("MainMenu", Host.Windows().Last());
     }
 
+    [Fact]
+    public void AtStartAnUnlockedTouristIsOfferedAndItsVideoPaysAndKeepsItInTheMuseum()
+    {
+        // Level 3 passed unlocks tourist1 only.
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 3, \"Coin\": 100, \"_FirstShowMuseum_\": 1");
+        Launch();
+        Host.Wait(1f);
+        Assert.Equal("MuseumScene", Scene);
+        Assert.Equal("MuseumTourist", Host.Windows().Last());
+        Assert.Contains("RenveVan getTourist tourist1,0,1", TrackedEvents.All);
+        Assert.Equal("tourist1", Assert.Single(MuseumSceneManager.Instance.Tourists).name);
+        Assert.Equal(-12f, CameraX);
+
+        Click("Btn_Video");
+        Assert.Equal(350, GameData.GetCoin());
+        Assert.True(MuseumDataManager.Instance.CheckTourist("tourist1"));
+        Assert.Contains("RenveVan getTourist tourist1,2,1,1", TrackedEvents.All);
+        Host.Wait(4f);
+        Assert.Equal(0f, CameraX);
+        Assert.Equal("Museum", Host.Windows().Last());
+
+        // Had once, it walks in the hall on every visit and is not offered again.
+        Click("Btn_Main");
+        Host.Wait(3f);
+        Click("Btn_Museum");
+        Host.Wait(1f);
+        Assert.Equal("tourist1", Assert.Single(MuseumSceneManager.Instance.Tourists).name);
+        Assert.Equal("Museum", Host.Windows().Last());
+    }
+
     private static string[] MuseumDataOwn()
     {
         return JsonUtility.FromJson<MuseumData>(PlayerPrefs.GetString("PlayerMuseumData", "")).Own.ToArray();
