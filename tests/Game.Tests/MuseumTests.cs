@@ -121,6 +121,48 @@ public class MuseumTests : GameTest
         Assert.Equal("Museum", Host.Windows().Last());
     }
 
+    /// <summary>A later start at the saved level, Play, and a win: Plug1 pulled, the hero touches the girl.</summary>
+    private void PlayAndWin(int savedLevel, string ints = "", string strings = "")
+    {
+        SavedData("\"CutScenes_Opening\": 1, \"_FirstShowMuseum_\": 1, \"LevelIndex\": " + savedLevel + ints, strings);
+        Launch();
+        Click("Btn_StartGame");
+        Host.Wait(3f);
+        Click("Plug1");
+        Host.Wait(5f);
+        Host.Run("contact Player Girl");
+        Host.Wait(6f);
+        Assert.Equal("GameOver", Host.Windows().Last());
+    }
+
+    [Fact]
+    public void AfterALevelOrOnTheWayToTheMenuAnUnmetTouristIsOfferedAndDecliningGoesOn()
+    {
+        // tourist1 and tourist7 are met; passing level 5 unlocks tourist14.
+        PlayAndWin(4, "", "\"PlayerMuseumData\": \"{\\\"Toursit\\\": [\\\"tourist1\\\", \\\"tourist7\\\"]}\"");
+        Click("Btn_Continue");
+        Host.Wait(1f);
+        Assert.Equal("MuseumTourist", Host.Windows().Last());
+        Assert.Contains("RenveVan getTourist tourist14,0,3", TrackedEvents.All);
+        Click("Btn_NoThanks");
+        Host.Wait(3f);
+        Assert.Equal("Level6", Scene);
+        Assert.Contains("RenveVan getTourist tourist14,3,3", TrackedEvents.All);
+        Assert.False(MuseumDataManager.Instance.CheckTourist("tourist14"));
+
+        // Still unmet, it is offered again on the way from a lost level to the menu, where declining leads.
+        Host.Run("contact Player Spikes");
+        Host.Wait(4f);
+        Click("GameOver/Btn_Main");
+        Host.Wait(1f);
+        Assert.Equal("MuseumTourist", Host.Windows().Last());
+        Assert.Contains("RenveVan getTourist tourist14,0,2", TrackedEvents.All);
+        Click("Btn_NoThanks");
+        Host.Wait(3f);
+        Assert.Equal("MainMenu", Host.Windows().Last());
+        Assert.Contains("RenveVan getTourist tourist14,3,2", TrackedEvents.All);
+    }
+
     private static string[] MuseumDataOwn()
     {
         return JsonUtility.FromJson<MuseumData>(PlayerPrefs.GetString("PlayerMuseumData", "")).Own.ToArray();
