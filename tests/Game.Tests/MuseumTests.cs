@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -121,13 +122,9 @@ public class MuseumTests : GameTest
         Assert.Equal("Museum", Host.Windows().Last());
     }
 
-    /// <summary>A later start at the saved level, Play, and a win: Plug1 pulled, the hero touches the girl.</summary>
-    private void PlayAndWin(int savedLevel, string ints = "", string strings = "")
+    /// <summary>Pulls Plug1, walks to the girl's sub-level and touches her: a win.</summary>
+    private static void Win()
     {
-        SavedData("\"CutScenes_Opening\": 1, \"_FirstShowMuseum_\": 1, \"LevelIndex\": " + savedLevel + ints, strings);
-        Launch();
-        Click("Btn_StartGame");
-        Host.Wait(3f);
         Click("Plug1");
         Host.Wait(5f);
         Host.Run("contact Player Girl");
@@ -135,32 +132,60 @@ public class MuseumTests : GameTest
         Assert.Equal("GameOver", Host.Windows().Last());
     }
 
-    [Fact]
-    public void AfterALevelOrOnTheWayToTheMenuAnUnmetTouristIsOfferedAndDecliningGoesOn()
+    private static void PlayLevelTwoFromTheMap()
     {
-        // tourist1 and tourist7 are met; passing level 5 unlocks tourist14.
-        PlayAndWin(4, "", "\"PlayerMuseumData\": \"{\\\"Toursit\\\": [\\\"tourist1\\\", \\\"tourist7\\\"]}\"");
-        Click("Btn_Continue");
+        Click("Btn_Level");
+        InputDriver.Click(Object.FindObjectsOfType<PartLevelPoint>().Single(p => p.m_Config.Index == 1).gameObject);
+        Host.Wait(3f);
+        Assert.Equal("Level2", Scene);
+    }
+
+    [Fact]
+    public void AnUnmetTouristDeclinedAtStartIsOfferedOnTheWayToTheMenuAndAfterALevel()
+    {
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 3, \"_FirstShowMuseum_\": 1");
+        Launch();
         Host.Wait(1f);
-        Assert.Equal("MuseumTourist", Host.Windows().Last());
-        Assert.Contains("RenveVan getTourist tourist14,0,3", TrackedEvents.All);
         Click("Btn_NoThanks");
         Host.Wait(3f);
-        Assert.Equal("Level6", Scene);
-        Assert.Contains("RenveVan getTourist tourist14,3,3", TrackedEvents.All);
-        Assert.False(MuseumDataManager.Instance.CheckTourist("tourist14"));
+        Assert.Equal("MainMenu", Host.Windows().Last());
+        Assert.Contains("RenveVan getTourist tourist1,3,1", TrackedEvents.All);
+        Assert.False(MuseumDataManager.Instance.CheckTourist("tourist1"));
 
-        // Still unmet, it is offered again on the way from a lost level to the menu, where declining leads.
+        // A lost level's Main offers it again on the way to the menu, where declining leads.
+        PlayLevelTwoFromTheMap();
         Host.Run("contact Player Spikes");
         Host.Wait(4f);
         Click("GameOver/Btn_Main");
         Host.Wait(1f);
         Assert.Equal("MuseumTourist", Host.Windows().Last());
-        Assert.Contains("RenveVan getTourist tourist14,0,2", TrackedEvents.All);
+        Assert.Contains("RenveVan getTourist tourist1,0,2", TrackedEvents.All);
         Click("Btn_NoThanks");
         Host.Wait(3f);
         Assert.Equal("MainMenu", Host.Windows().Last());
-        Assert.Contains("RenveVan getTourist tourist14,3,2", TrackedEvents.All);
+
+        // After level 2 (a tourist level) it comes between the level and the next; its museum goes on to it.
+        PlayLevelTwoFromTheMap();
+        Win();
+        Click("Btn_Continue");
+        Host.Wait(1f);
+        Assert.Contains("RenveVan getTourist tourist1,0,3", TrackedEvents.All);
+        Click("Btn_Video");
+        Assert.Equal(20 + 250, GameData.GetCoin());
+        Host.Wait(4f);
+        Assert.Equal("Museum", Host.Windows().Last());
+        Assert.Null(Host.Find("Museum/Btn_Main"));
+
+        // Offline, Next Level only warns; back online the warning goes and the next level starts.
+        Host.Run("offline");
+        Click("Btn_NextLevel");
+        Assert.Equal("NetWarning", Host.Windows().Last());
+        Host.Run("online");
+        Host.Wait(0.1f);
+        Click("Btn_NextLevel");
+        Host.Wait(3f);
+        Assert.Equal("Level3", Scene);
+        Assert.Contains("RenveVan levelStart 12,skin1", TrackedEvents.All);
     }
 
     private static string[] MuseumDataOwn()
