@@ -188,6 +188,56 @@ public class MuseumTests : GameTest
         Assert.Contains("RenveVan levelStart 12,skin1", TrackedEvents.All);
     }
 
+    /// <summary>Level 4, an interview level whose award is award1, won the first time; Continue goes to the museum.</summary>
+    private void ContinueAfterLevelFoursFirstClear()
+    {
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 3, \"_FirstShowMuseum_\": 1", Met);
+        Launch();
+        Click("Btn_StartGame");
+        Host.Wait(5f);
+        Win();
+        Assert.Contains("RenveVan getExhibit award1,1", TrackedEvents.All);
+        Click("Btn_Continue");
+        Host.Wait(0.5f);
+        Assert.Equal("MuseumInterview", Host.Windows().Last());
+    }
+
+    private const string Met = "\"PlayerMuseumData\": \"{\\\"Toursit\\\": [\\\"tourist1\\\"]}\"";
+
+    [Fact]
+    public void AnInterviewLevelsFirstClearGoesToItsChaptersInterviewWhoseVideoPaysAndRevealsTheAward()
+    {
+        ContinueAfterLevelFoursFirstClear();
+        // Chapter 2's interview spot, close up; the award appears after a second.
+        Assert.Equal(15f, CameraX);
+        Assert.Equal(6f, Camera.main.orthographicSize);
+        Assert.False(Shown("award1"));
+        Host.Wait(1f);
+        Assert.True(Shown("award1"));
+        Assert.Null(Host.Find("MuseumInterview/Dialog"));
+        Host.Wait(1f);
+
+        Click("MuseumInterview/Dialog/Btn_Video");
+        Assert.Equal(20 + 400, GameData.GetCoin());
+        Assert.Null(Host.Find("MuseumInterview/Dialog/Btn_NoThanks"));
+        Host.Wait(2f);
+        Assert.Equal("Museum", Host.Windows().Last());
+        Assert.Equal(0f, CameraX);
+        Assert.NotNull(Host.Find("Museum/Btn_NextLevel"));
+    }
+
+    [Fact]
+    public void TheInterviewsNoThanksShowsAnInterstitialAndGoesOnToTheMuseum()
+    {
+        ContinueAfterLevelFoursFirstClear();
+        Host.Wait(2f);
+        Click("MuseumInterview/Dialog/Btn_NoThanks");
+        Assert.Contains("RenveVan ads interstitial,1,12,None", TrackedEvents.All);
+        Host.Wait(1f);
+        Assert.Equal("Museum", Host.Windows().Last());
+        Assert.Equal(20, GameData.GetCoin());
+    }
+
     private static string[] MuseumDataOwn()
     {
         return JsonUtility.FromJson<MuseumData>(PlayerPrefs.GetString("PlayerMuseumData", "")).Own.ToArray();
