@@ -238,6 +238,38 @@ public class MuseumTests : GameTest
         Assert.Equal(20, GameData.GetCoin());
     }
 
+    [Fact]
+    public void TheRandomExhibitAfterItsLevelsFirstClearComesByVideoAndIsShownInTheNewAwardThenTheHall()
+    {
+        // Level 5 offers one of the unlocked normal exhibits not yet had.
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 4, \"_FirstShowMuseum_\": 1",
+            "\"PlayerMuseumData\": \"{\\\"Own\\\": [\\\"normal1\\\"], \\\"Toursit\\\": [\\\"tourist1\\\", \\\"tourist7\\\"]}\"");
+        Launch();
+        Click("Btn_StartGame");
+        Host.Wait(3f);
+        Click("Plug1");
+        Host.Wait(5f);
+        Host.Run("contact Player Girl");
+        Host.Wait(6f);
+        Assert.Equal(new[] { "GameOver", "MuseumRandom" }, Host.Windows());
+
+        Click("MuseumRandom/Btn_Video");
+        string got = TrackedEvents.All.Single(e => e.StartsWith("RenveVan getUpgradeitem ")).Split(' ', ',')[2];
+        Assert.Contains(got, new[] { "normal2", "normal3" });
+        Assert.True(MuseumDataManager.Instance.CheckOwn(got));
+        Assert.Equal("NewAward", Host.Windows().Last());
+        Assert.Equal(got, Host.Find("NewAward/Im_IconNormal").GetComponent<Image>().sprite.name);
+
+        // The new-award window closes by itself into the museum, which lowers its panel and reveals the exhibit.
+        Host.Wait(2.5f);
+        Assert.Equal("MuseumScene", Scene);
+        Assert.False(Shown(got));
+        Host.Wait(1f);
+        Assert.True(Shown(got));
+        Assert.NotNull(Host.Find("Museum/Bottom/Btn_In"));
+        Assert.NotNull(Host.Find("Museum/Btn_NextLevel"));
+    }
+
     private static string[] MuseumDataOwn()
     {
         return JsonUtility.FromJson<MuseumData>(PlayerPrefs.GetString("PlayerMuseumData", "")).Own.ToArray();
