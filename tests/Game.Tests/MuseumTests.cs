@@ -24,6 +24,12 @@ public class MuseumTests : GameTest
         return MuseumSceneManager.Instance.Units.Single(u => u.m_Config.Key == key).gameObject.activeSelf;
     }
 
+    private static void ClickExhibit(string key)
+    {
+        Assert.True(InputDriver.Click(Object.FindObjectsOfType<PartMuseumItem>().Single(i => i.m_Unit != null && i.m_Unit.m_Config.Key == key).gameObject));
+        Host.Wait(Host.Frame);
+    }
+
     private static float CameraX
     {
         get { return Camera.main.transform.position.x; }
@@ -37,7 +43,7 @@ public class MuseumTests : GameTest
     [Fact]
     public void TheMuseumFromTheMenuToursListsSellsPansAndReturns()
     {
-        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 2, \"Coin\": 350");
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 2, \"Coin\": 300");
         Launch();
         Click("Btn_Museum");
         Host.Wait(1.2f);
@@ -57,34 +63,44 @@ public class MuseumTests : GameTest
         Host.Run("drag MuseumController 9000 0");
         Assert.Equal(0f, CameraX);
 
-        // normal1 and normal2 are unlocked by the levels passed, normal3 waits for level 4.
+        // The black-market exhibit's button in the hall buys it with coins.
+        Click("PartMuseumButtonUnlock(Clone)");
+        Assert.Equal(100, GameData.GetCoin());
+        Assert.Contains("RenveVan getExhibit black1,3", TrackedEvents.All);
+        Assert.False(Shown("black1"));
+        Host.Wait(1f);
+        Assert.True(Shown("black1"));
+
+        // While the panel closes and reopens around it, the exhibits take no clicks.
+        Click("PartMuseumItem(Clone)/Im_Lock");
+        Assert.Null(Host.Find("FloatingTips"));
+        Host.Wait(2f);
+
+        // normal1 and normal2 are unlocked by the levels passed, normal3 waits for level 4; short of
+        // coins, an exhibit only tells so.
         Click("PartMuseumItem(Clone)/Im_Lock");
         Assert.Equal("第4关解锁", Tip);
-        Assert.False(Shown("normal1"));
-        Click("PartMuseumItem(Clone)");
-        Assert.Equal(250, GameData.GetCoin());
+        Host.Wait(1.5f);
+        ClickExhibit("normal2");
+        Assert.Equal("金币不足", Tip);
+        Assert.Equal(100, GameData.GetCoin());
+        ClickExhibit("normal1");
+        Assert.Equal(0, GameData.GetCoin());
         Assert.Contains("RenveVan getUpgradeitem normal1,1", TrackedEvents.All);
+        Assert.False(Shown("normal1"));
         Host.Wait(1f);
         Assert.True(Shown("normal1"));
         Assert.Equal("Common:get", Common.LastSoundEffect);
 
-        // The black-market exhibit's button in the hall buys it with coins.
-        Assert.False(Shown("black1"));
-        Click("PartMuseumButtonUnlock(Clone)");
-        Assert.Equal(50, GameData.GetCoin());
-        Assert.Contains("RenveVan getExhibit black1,3", TrackedEvents.All);
-        Host.Wait(2.5f);
-        Assert.True(Shown("black1"));
-
-        // The first purchase marked one slot for a video: normal2 now comes by video, which replaces
-        // normal1 in their group; short of coins a slot only tells so.
-        Click("PartMuseumItem(Clone)/Im_Video");
-        Assert.Contains("RenveVan getUpgradeitem normal2,2", TrackedEvents.All);
+        // That purchase marked one slot for a video: normal2 now comes by video, and replaces normal1
+        // in their group.
         Host.Wait(2f);
+        ClickExhibit("normal2");
+        Assert.Contains("RenveVan getUpgradeitem normal2,2", TrackedEvents.All);
+        Host.Wait(1f);
         Assert.True(Shown("normal2"));
         Assert.False(Shown("normal1"));
-        Assert.Equal(50, GameData.GetCoin());
-        Assert.Equal(new[] { "normal1", "black1", "normal2" }, MuseumDataOwn());
+        Assert.Equal(new[] { "black1", "normal1", "normal2" }, MuseumDataOwn());
 
         Click("Btn_Main");
         Host.Wait(3f);
