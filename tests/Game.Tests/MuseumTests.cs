@@ -16,7 +16,6 @@ public class MuseumTests : GameTest
         {
             typeof(MuseumSceneManager).GetProperty(name).SetValue(null, null);
         }
-        Random.InitState(1);
     }
 
     private static bool Shown(string key)
@@ -84,6 +83,8 @@ public class MuseumTests : GameTest
         ClickExhibit("normal2");
         Assert.Equal("金币不足", Tip);
         Assert.Equal(100, GameData.GetCoin());
+        // The first purchase draws the slot that will come by video: with this seed, the first (normal2).
+        Random.InitState(1);
         ClickExhibit("normal1");
         Assert.Equal(0, GameData.GetCoin());
         Assert.Contains("RenveVan getUpgradeitem normal1,1", TrackedEvents.All);
@@ -92,8 +93,7 @@ public class MuseumTests : GameTest
         Assert.True(Shown("normal1"));
         Assert.Equal("Common:get", Common.LastSoundEffect);
 
-        // That purchase marked one slot for a video: normal2 now comes by video, and replaces normal1
-        // in their group.
+        // normal2 comes by video, and replaces normal1 in their group.
         Host.Wait(2f);
         ClickExhibit("normal2");
         Assert.Contains("RenveVan getUpgradeitem normal2,2", TrackedEvents.All);
