@@ -8,6 +8,12 @@ public class EconomyTests : GameTest
 {
     private const string Menu = "\"CutScenes_Opening\": 1, ";
 
+    public EconomyTests()
+    {
+        // A fresh process: no interstitial shown yet (the engine's clock starts again at 0 in each test).
+        AdsManager.Time_Last_InsertAds = 0;
+    }
+
     private static string CoinLabel(string bar)
     {
         return Host.Find(bar + "/PlayerInfo(Clone)/Coin/Label_Num").GetComponent<Text>().text;
