@@ -149,6 +149,7 @@ public class EconomyTests : GameTest
         Assert.Contains("Store FinishTransaction st20200616phonoads", Device.Calls);
         Assert.Contains("RenveVan iap 2,1,1", TrackedEvents.All);
         Assert.Contains("RenveVan pay 1,NoAds,299.USD", TrackedEvents.All);
+        Assert.Contains("Adjust event YOUR_PURCHASE_EVENT_TOKEN revenue 2.99 USD transaction transaction1", TrackedEvents.All);
         Assert.Equal(1, PlayerPrefs.GetInt("iap_st20200616phonoads"));
         Assert.Equal(LocalizationSetting.Instance.GetString("1058"), Host.Find("FloatingTips/Label_Info").GetComponent<Text>().text);
 
