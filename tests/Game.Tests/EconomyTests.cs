@@ -27,9 +27,9 @@ public class EconomyTests : GameTest
     }
 
     /// <summary>Starts the saved level from the menu and wins it (the pins, then the hero reaches the girl).</summary>
-    private void WinLevel(int savedLevel, string ints = "", string strings = "")
+    private void WinLevel(int savedLevel, string strings = "")
     {
-        SavedData(Menu + "\"LevelIndex\": " + savedLevel + ints, strings);
+        SavedData(Menu + "\"LevelIndex\": " + savedLevel, strings);
         Launch();
         Click("Btn_StartGame");
         Host.Wait(3);
@@ -199,7 +199,7 @@ public class EconomyTests : GameTest
     [Fact]
     public void FullSkinProgressOffersTheSkinWhoseVideoGivesAndWearsItOnTheNextLevelsHero()
     {
-        WinLevel(1, "", HalfwayToASkin);
+        WinLevel(1, HalfwayToASkin);
         Assert.Equal("SkinUnlock", Host.Windows().Last());
 
         Click("SkinUnlock/Btn_Video");
@@ -219,7 +219,7 @@ public class EconomyTests : GameTest
     [Fact]
     public void NoThanksToTheSkinShowsAnInterstitial()
     {
-        WinLevel(1, "", HalfwayToASkin);
+        WinLevel(1, HalfwayToASkin);
         Assert.Contains("RenveVan ads interstitial,1,1,None", TrackedEvents.All);
         Click("SkinUnlock/Btn_NoThanks");
         Assert.False(SkinManager.Instance.CheckSkinOwn("skin2"));
@@ -300,7 +300,7 @@ public class EconomyTests : GameTest
     [Fact]
     public void TheSlotMachineAfterItsLevelsFirstClearSpinsToAnExhibitForTheMuseum()
     {
-        WinLevel(5, "", Met);
+        WinLevel(5, Met);
         Assert.Equal("SlotMachine", Host.Windows().Last());
 
         Click("SlotMachine/Btn_Video");
