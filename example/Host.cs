@@ -150,8 +150,32 @@ public static partial class Host
                     Wait(Frame);
                     break;
                 }
+            case "type":
+                {
+                    GameObject target = Find(words[1]);
+                    if (target == null)
+                    {
+                        return "nothing to type into at " + words[1];
+                    }
+                    InputDriver.EndEdit(target, string.Join(" ", words.Skip(2)));
+                    Wait(Frame);
+                    break;
+                }
             case "wait":
                 Wait(Number(words[1]));
+                break;
+            case "background":
+            case "foreground":
+                Engine.Focus(words[0] == "foreground");
+                Wait(Frame);
+                break;
+            case "back":
+                Engine.PressKey(KeyCode.Escape);
+                Wait(Frame);
+                break;
+            case "antiaddict":
+                Device.AntiAddiction(words[1]);
+                Wait(Frame);
                 break;
             case "offline":
                 Engine.Reachability = NetworkReachability.NotReachable;
@@ -165,6 +189,17 @@ public static partial class Host
                 return File.Exists(PrefsFile) ? File.ReadAllText(PrefsFile) : "{}";
             case "events":
                 return string.Join(Environment.NewLine, TrackedEvents.All);
+            case "device":
+                return string.Join(Environment.NewLine, Device.Calls);
+            case "text":
+                {
+                    GameObject target = Find(words[1]);
+                    if (target == null)
+                    {
+                        return "nothing at " + words[1];
+                    }
+                    return string.Join(Environment.NewLine, target.GetComponentsInChildren<Text>().Select(t => PathOf(t.transform) + ": " + t.text));
+                }
             case "quit":
                 Application.Quit();
                 return "bye";

@@ -25,11 +25,7 @@ namespace UnityEngine
             Record(methodName, args);
             if (ClassName == ModuHelper && methodName == "doIdAuth")
             {
-                GameObject receiver = GameObject.Find("AntiAddictSystem");
-                if (receiver != null)
-                {
-                    receiver.transform.SendMessage("IdAuthFailed");
-                }
+                global::Device.AntiAddiction("IdAuthFailed");
             }
         }
 

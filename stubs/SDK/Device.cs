@@ -1,5 +1,6 @@
 // Stand-in helper (not vendor API): what the native side of the company SDK was asked to do
-// (notifications, vibration, share, URLs, message boxes, native calls, ads) and the ad/consent state it keeps.
+// (notifications, vibration, share, URLs, message boxes, native calls, ads) and the ad/consent state it keeps;
+// AntiAddiction sends the native anti-addiction helper's messages to the game.
 using System.Collections.Generic;
 
 public static class Device
@@ -26,6 +27,18 @@ public static class Device
         AdsRemoved = false;
         GDPRAdsConsent = null;
         UnlockedVideoKeys.Clear();
+    }
+
+    // The native anti-addiction helper (ModuHelper) sends a message to the game's AntiAddictSystem object by name,
+    // as UnitySendMessage does: "PlayRestricted" (a minor's play time is up), "JuvenilesAntiAddictNotify" (the player
+    // is a minor); it answers an id-auth with "IdAuthFailed" itself. Nothing happens while that object is missing.
+    public static void AntiAddiction(string message)
+    {
+        UnityEngine.GameObject receiver = UnityEngine.GameObject.Find("AntiAddictSystem");
+        if (receiver != null)
+        {
+            receiver.SendMessageInternal(message, null);
+        }
     }
 
     internal static readonly HashSet<string> UnlockedVideoKeys = new HashSet<string>();

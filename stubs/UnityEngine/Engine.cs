@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's player loop: not Unity API. Only the host (example/) and the tests
-// call it, to advance frames and to register the builders of the engine scenes; nothing in src/ does.
+// call it, to advance frames, to register the builders of the engine scenes, to press keys and to take
+// the focus from the app and give it back (Focus); nothing in src/ does.
 //
 // One frame, Step(seconds): the clock advances (deltaTime = seconds × timeScale); Start for the scripts
 // that have not started; FixedUpdate (once a frame); Update; due Invoke calls; coroutines; LateUpdate;
@@ -160,6 +161,36 @@ namespace UnityEngine
         public static void PressKey(KeyCode key)
         {
             Input.Press(key);
+        }
+
+        /// <summary>
+        /// The app loses (false) or regains (true) the focus, as when the player leaves it or comes back:
+        /// every running behaviour gets OnApplicationFocus(focus) and OnApplicationPause(!focus), in that
+        /// order when leaving and in the reverse order when coming back.
+        /// </summary>
+        public static void Focus(bool focus)
+        {
+            if (!focus)
+            {
+                SendToRunning("OnApplicationFocus", false);
+            }
+            SendToRunning("OnApplicationPause", !focus);
+            if (focus)
+            {
+                SendToRunning("OnApplicationFocus", true);
+            }
+        }
+
+        private static void SendToRunning(string message, bool value)
+        {
+            foreach (MonoBehaviour behaviour in s_Behaviours.ToArray())
+            {
+                System.Reflection.MethodInfo method = MessageDispatch.FindMethod(behaviour.GetType(), message, 1);
+                if (method != null && behaviour.m_Awoken && behaviour.IsRunning)
+                {
+                    MessageDispatch.Invoke(behaviour, method, new object[] { value });
+                }
+            }
         }
 
         /// <summary>

@@ -1,31 +1,17 @@
-// Stand-in for TORVILOR.SettingAsset (company SDK settings): the language, from GAME_LANGUAGE (a SystemLanguage
-// name) when set, else English.
-using System;
+// Stand-in for TORVILOR.SettingAsset (company SDK settings): the language, English until the game sets it
+// (ApplicationScene sets Chinese at every start).
 using UnityEngine;
 
 namespace TORVILOR
 {
     public class SettingAsset : ScriptableObject
     {
-        private SystemLanguage m_Language = DefaultLanguage();
+        private SystemLanguage m_Language = SystemLanguage.English;
 
         public SystemLanguage Language
         {
             get { return m_Language; }
             set { m_Language = value; }
-        }
-
-        private static SystemLanguage DefaultLanguage()
-        {
-            string setting = Environment.GetEnvironmentVariable("GAME_LANGUAGE");
-            SystemLanguage language;
-            if (!string.IsNullOrEmpty(setting)
-                && Enum.TryParse(setting.Trim(), true, out language)
-                && Enum.IsDefined(typeof(SystemLanguage), language))
-            {
-                return language;
-            }
-            return SystemLanguage.English;
         }
     }
 }
