@@ -60,7 +60,7 @@ public class PlatformTests : GameTest
     public void AConsentLeftOffIsSavedPassedOnTrackedAndWarnedOfOnTheMenu()
     {
         Environment.SetEnvironmentVariable("GAME_GDPR", "NO_USER_CONSENT");
-        MainMenu();
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 1");
         Launch();
         Click("GDPR/Page0/Btn_Next");
         Click("GDPR/Page1/Btn_Next");
@@ -88,6 +88,15 @@ public class PlatformTests : GameTest
         Click("Btn_GDPRWarning");
         Assert.Equal("GDPR", Host.Windows().Last());
         Assert.NotNull(Host.Find("GDPR/Page2/Toggle_Ads/Off"));
+        Assert.Null(Host.Find("Btn_GDPRWarning"));
+
+        // In a level neither the tips nor the warning button show.
+        Click("GDPR/Page2/Btn_Accept");
+        Click("GDPR/Page3/Btn_Next");
+        Click("Btn_StartGame");
+        Host.Wait(6);
+        Assert.Equal("Level2", Scene);
+        Assert.DoesNotContain("GDPRTips", Host.Windows());
         Assert.Null(Host.Find("Btn_GDPRWarning"));
     }
 
@@ -240,6 +249,20 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
+    public void InALevelTheBackKeyAsksTheNativeBackActionAndTheFirstPinIsGuided()
+    {
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 1");
+        Launch();
+        Click("Btn_StartGame");
+        Host.Wait(3);
+        Host.Run("back");
+        Assert.Contains("CallAction_Void 16,", Device.Calls);
+        Assert.Contains("RenveVan newGuide 0", TrackedEvents.All);
+        Click("Plug1");
+        Assert.Contains("RenveVan newGuide 1", TrackedEvents.All);
+    }
+
+    [Fact]
     public void RemoteValuesComeFromTheSavedThenTheShippedConfigElseNothing()
     {
         PlayerPrefs.SetString("rmtcfg_interstitial_timer", "45");
@@ -315,6 +338,12 @@ public class PlatformTests : GameTest
         Click("MainMenu/Btn_GM_ClearData");
         Assert.Equal(0, GameData.GetCoin());
         Assert.Equal("{\"ints\":{},\"strings\":{}}", System.IO.File.ReadAllText(System.IO.Path.Combine(DataDir, "prefs.json")).Replace(" ", "").Replace("\n", ""));
+
+        UIMainMenu.Instance.Btn_Debug.gameObject.SetActive(true);
+        Click("MainMenu/Btn_Debug");
+        Host.Run("type Input_GM_Level 3");
+        Host.Wait(3);
+        Assert.Equal("Level3", Scene);
     }
 
     [Fact]
