@@ -49,6 +49,7 @@ public class PlatformTests : GameTest
         Click("Btn_Setting");
         Assert.Null(Host.Find("Setting/Audio/On"));
         Assert.Null(Host.Find("Setting/Vibrate/On"));
+        Assert.DoesNotContain("Common:bg", Common.PlayedSounds.Skip(played));
         Click("Setting/Audio/Off");
         Click("Setting/Vibrate/Off");
         Assert.Contains("Common:button", Common.PlayedSounds.Skip(played));
