@@ -1,6 +1,5 @@
-// Stand-in for WJApplication (company SDK base of the game's first scene object): the application object,
-// kept across scene loads (the game's managers sit on it and it gets the app's focus changes); its Awake
-// calls SuperOnAwake.
+// Stand-in for WJApplication (company SDK base of the game's first scene object): its Awake keeps the
+// object (and the managers the game adds to it) across scene loads and calls SuperOnAwake.
 using UnityEngine;
 
 public class WJApplication : MonoBehaviour
