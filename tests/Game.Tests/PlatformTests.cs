@@ -40,6 +40,13 @@ public class PlatformTests : GameTest
 
         Click("Setting/Btn_Privacy");
         Assert.Contains("OpenURL https://www.studio.example/privacy_policy_zh.html", Device.Calls);
+        // Restore is hidden in this build: the test shows its button to reach the handler, which asks
+        // the store and waits for its answer (nothing was bought, so nothing is restored).
+        IapManager.restoreFinishDelegate = null;
+        Window<UISetting>(EUIName.Setting).Btn_Restore.gameObject.SetActive(true);
+        Click("Setting/Btn_Restore");
+        Assert.NotNull(IapManager.restoreFinishDelegate);
+        Assert.DoesNotContain("FloatingTips", Host.Windows());
         Click("Setting/Btn_Close");
         Assert.Equal("MainMenu", Host.Windows().Last());
 
