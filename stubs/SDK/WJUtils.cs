@@ -203,9 +203,23 @@ public static class WJUtils
         Device.Record("CallAction_Void " + action + "," + param);
     }
 
+    // Action 148 asks the SDK's remote config for the rate prompt's setting. The remote config server is
+    // not here: the stand-in serves it from the game's store/remoteconfig.plist (ConfigId "five_star_rate").
     public static string CallAction_Retstr(int action)
     {
         Device.Record("CallAction_Retstr " + action);
+        string plist = action == 148 ? ReadStreamingAssetsFileAllText("store/remoteconfig.plist") : null;
+        if (plist != null)
+        {
+            foreach (object entry in (System.Collections.Generic.List<object>)PlistCS.Plist.readPlist(System.Text.Encoding.UTF8.GetBytes(plist)))
+            {
+                var config = (System.Collections.Generic.Dictionary<string, object>)entry;
+                if ((string)config["ConfigId"] == "five_star_rate")
+                {
+                    return (string)config["DefaultValue"];
+                }
+            }
+        }
         return string.Empty;
     }
 

@@ -317,4 +317,28 @@ public class EconomyTests : GameTest
         Host.Wait(3);
         Assert.Equal("MuseumScene", Scene);
     }
+
+    [Fact]
+    public void TheRatePromptPaysThreeHundredOnceWhenTheStorePageWasAwayFiveSeconds()
+    {
+        SavedData(Menu + "\"Coin\": 0");
+        Launch();
+        Click("FiveStarRate/Btn_Open");
+        Assert.Contains(Device.Calls, c => c.StartsWith("OpenURL market://"));
+
+        Host.Run("background");
+        Host.Run("foreground");
+        Assert.Equal(0, GameData.GetCoin());
+
+        // The prompt measures the time away on the device's clock: the player left six seconds ago.
+        Host.Run("background");
+        PlayerPrefs.SetString("FiveStartRewardTime", System.DateTime.Now.AddSeconds(-6).ToString());
+        Host.Run("foreground");
+        Assert.Equal(300, GameData.GetCoin());
+
+        Engine.Reset();
+        Launch();
+        Assert.Null(Host.Find("FiveStarRate"));
+        Assert.Equal(300, GameData.GetCoin());
+    }
 }
