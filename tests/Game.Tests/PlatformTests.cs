@@ -12,6 +12,11 @@ public class PlatformTests : GameTest
         return Host.Find(path).GetComponent<Text>().text;
     }
 
+    private static string[] Notifications()
+    {
+        return Device.Calls.Where(c => c.Contains("LocalNotifications")).ToArray();
+    }
+
     // Saved data of a player who has seen the opening: a start goes to the main menu.
     private void MainMenu()
     {
@@ -46,6 +51,7 @@ public class PlatformTests : GameTest
         Window<UISetting>(EUIName.Setting).Btn_Restore.gameObject.SetActive(true);
         Click("Setting/Btn_Restore");
         Assert.NotNull(IapManager.restoreFinishDelegate);
+        Assert.Contains("Store Restore", Device.Calls);
         Assert.DoesNotContain("FloatingTips", Host.Windows());
         Click("Setting/Btn_Close");
         Assert.Equal("MainMenu", Host.Windows().Last());
@@ -249,11 +255,40 @@ public class PlatformTests : GameTest
             "ClearAllLocalNotifications",
             "AddCommonLocalNotifications " + MessageTemplate.Tem("notify:nextday").Text + "|" +
                 MessageTemplate.Tem("notify:thirdday").Text + "|" + MessageTemplate.Tem("notify:fourthday").Text,
-        }, Device.Calls);
+        }, Notifications());
         Device.Calls.Clear();
         Host.Run("foreground");
-        Assert.Equal(new[] { "ClearAllLocalNotifications" }, Device.Calls);
+        Assert.Equal(new[] { "ClearAllLocalNotifications" }, Notifications());
         Assert.Contains("Facebook activateApp", TrackedEvents.All);
+    }
+
+    [Fact]
+    public void CrossPromotionShowsOnTheMenuWhenReadyAndHidesInTheConsentWindowAndAfterNoAds()
+    {
+        Environment.SetEnvironmentVariable("GAME_GDPR", "NO_USER_CONSENT");
+        MainMenu();
+        Launch();
+        Click("GDPR/Page0/Btn_Next");
+        Click("GDPR/Page1/Btn_Next");
+        Click("GDPR/Page2/Toggle_Ads");
+        Click("GDPR/Page2/Btn_Accept");
+        Click("GDPR/Page3/Btn_Next");
+        Host.Wait(2);
+        Assert.True(Device.CrossPromoVisible);
+        Host.Wait(5);
+        Click("Btn_GDPRWarning");
+        Assert.False(Device.CrossPromoVisible);
+        Click("GDPR/Page2/Btn_Accept");
+        Click("GDPR/Page3/Btn_Next");
+        Host.Wait(1.1f);
+        Assert.True(Device.CrossPromoVisible);
+
+        Engine.Reset();
+        Device.Reset();
+        SavedData("\"CutScenes_Opening\": 1, \"NoAds\": 1");
+        Launch();
+        Host.Wait(2);
+        Assert.DoesNotContain(Device.Calls, c => c.StartsWith("CrossPromo Show"));
     }
 
     [Fact]
