@@ -249,10 +249,7 @@ public class UIGameOver : UIWindowBase
                 }
                 break;
             case ELevelPopWin.SaleBundle:
-                if (!GameData.GetBuyBundle())
-                {
-                    UIManager.Instance.OpenWindow<UISaleBundle>(EUIName.SaleBundle);
-                }
+                UIManager.Instance.OpenWindow<UISaleBundle>(EUIName.SaleBundle);
                 break;
         }
     }
