@@ -102,10 +102,7 @@ public class CutSceneTests : GameTest
         Launch();
         Click("Btn_StartGame");
         Host.Wait(3);
-        Click("Plug1");
-        Host.Wait(5);
-        Host.Run("contact Player Girl");
-        Host.Wait(6);
+        WinTheLevel();
         Click("Btn_Continue");
         Host.Wait(0.2f);
         Assert.Contains("RenveVan story 0,Chapter1_Ending", TrackedEvents.All);

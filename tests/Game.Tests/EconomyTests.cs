@@ -33,10 +33,7 @@ public class EconomyTests : GameTest
         Launch();
         Click("Btn_StartGame");
         Host.Wait(3);
-        Click("Plug1");
-        Host.Wait(5);
-        Host.Run("contact Player Girl");
-        Host.Wait(6);
+        WinTheLevel();
     }
 
     private const string Met = "\"PlayerMuseumData\": \"{\\\"Toursit\\\": [\\\"tourist1\\\", \\\"tourist7\\\", \\\"tourist14\\\"]}\"";
@@ -156,10 +153,7 @@ public class EconomyTests : GameTest
         // No banner in the level and no interstitial when it is won.
         Click("Btn_StartGame");
         Host.Wait(3);
-        Click("Plug1");
-        Host.Wait(5);
-        Host.Run("contact Player Girl");
-        Host.Wait(6);
+        WinTheLevel();
         Assert.Contains("GameOver", Host.Windows());
         Assert.False(Device.BannerVisible);
         Assert.DoesNotContain(Device.Calls, c => c == "ShowInterstitial" || c.StartsWith("ShowBanner"));
@@ -235,10 +229,7 @@ public class EconomyTests : GameTest
         Click("Btn_Level");
         InputDriver.Click(Object.FindObjectsOfType<PartLevelPoint>().Single(p => p.m_Config.Index == 0).gameObject);
         Host.Wait(3);
-        Click("Plug1");
-        Host.Wait(5);
-        Host.Run("contact Player Girl");
-        Host.Wait(6);
+        WinTheLevel();
         Assert.Equal("SaleBundle", Host.Windows().Last());
         Assert.Contains("RenveVan iap 0,3", TrackedEvents.All);
 

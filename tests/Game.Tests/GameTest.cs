@@ -38,6 +38,16 @@ public abstract class GameTest : IDisposable
         Host.Wait(5);
     }
 
+    /// <summary>In the host's level: pulls Plug1 (which frees Plug2), walks on to the girl's sub-level and touches her.</summary>
+    protected static void WinTheLevel()
+    {
+        Click("Plug1");
+        Host.Wait(5);
+        Assert.Equal(1, GameManager.Instance.NowLevelIndex);
+        Host.Run("contact Player Girl");
+        Host.Wait(6);
+    }
+
     protected static void Click(string path)
     {
         Assert.DoesNotContain("nothing", Host.Run("click " + path));

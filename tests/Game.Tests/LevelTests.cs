@@ -24,16 +24,6 @@ public class LevelTests : GameTest
         return Host.Find(path).transform.position;
     }
 
-    /// <summary>Pulls Plug1 (which frees Plug2), walks to the girl's sub-level and touches her: a win.</summary>
-    private static void Win()
-    {
-        Click("Plug1");
-        Host.Wait(5);
-        Assert.Equal(1, GameManager.Instance.NowLevelIndex);
-        Host.Run("contact Player Girl");
-        Host.Wait(6);
-    }
-
     [Fact]
     public void TheLevelMapShowsPassedCurrentAndLockedPointsAndStartsAChosenOne()
     {
@@ -147,7 +137,7 @@ public class LevelTests : GameTest
     public void WinningPaysTheCoinsAndSkinProgressSavesTheNextLevelAndContinuesToIt()
     {
         Play(1);
-        Win();
+        WinTheLevel();
         Assert.Equal("GameOver", Host.Windows().Last());
         Assert.NotNull(Host.Find("GameOver/Win"));
         Assert.Null(Host.Find("GameOver/Lose"));
@@ -195,7 +185,7 @@ public class LevelTests : GameTest
     public void TheLastLevelWonMarksEveryLevelClearedAndContinueEndsOnTheMainMenu()
     {
         Play(5, MetEveryTourist);
-        Win();
+        WinTheLevel();
         Assert.Equal(6, GameData.GetLevelIndex());
         Assert.Equal(0, GameData.GetLevelLastPlay());
         Assert.Contains("EventTracking completed_all_levels", TrackedEvents.All);
@@ -215,7 +205,7 @@ public class LevelTests : GameTest
         Click("Btn_Level");
         InputDriver.Click(Object.FindObjectsOfType<PartLevelPoint>().Single(p => p.m_Config.Index == 1).gameObject);
         Host.Wait(3);
-        Win();
+        WinTheLevel();
         Assert.Equal(3, GameData.GetLevelIndex());
         Assert.Equal(0, SkinManager.Instance.CurrentProgressValue);
         Assert.Equal(20, GameData.GetCoin());

@@ -141,10 +141,7 @@ public class MuseumTests : GameTest
     /// <summary>Pulls Plug1, walks to the girl's sub-level and touches her: a win.</summary>
     private static void Win()
     {
-        Click("Plug1");
-        Host.Wait(5f);
-        Host.Run("contact Player Girl");
-        Host.Wait(6f);
+        WinTheLevel();
         Assert.Equal("GameOver", Host.Windows().Last());
     }
 
@@ -263,10 +260,7 @@ public class MuseumTests : GameTest
         Launch();
         Click("Btn_StartGame");
         Host.Wait(3f);
-        Click("Plug1");
-        Host.Wait(5f);
-        Host.Run("contact Player Girl");
-        Host.Wait(6f);
+        WinTheLevel();
         Assert.Equal(new[] { "GameOver", "MuseumRandom" }, Host.Windows());
 
         Click("MuseumRandom/Btn_Video");
