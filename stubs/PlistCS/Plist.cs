@@ -30,21 +30,12 @@ namespace PlistCS
                 }
                 return result;
             }
-            NSArray array = node as NSArray;
-            if (array != null)
+            // Arrays and sets both read as lists.
+            IEnumerable<NSObject> items = node as NSArray ?? (IEnumerable<NSObject>)(node as NSSet);
+            if (items != null)
             {
                 List<object> result = new List<object>();
-                foreach (NSObject item in array)
-                {
-                    result.Add(Convert(item));
-                }
-                return result;
-            }
-            NSSet set = node as NSSet;
-            if (set != null)
-            {
-                List<object> result = new List<object>();
-                foreach (NSObject item in set)
+                foreach (NSObject item in items)
                 {
                     result.Add(Convert(item));
                 }
