@@ -21,5 +21,10 @@ public static class Program
         {
             Console.WriteLine(Host.Run(line));
         }
+        if (!Engine.QuitRequested)
+        {
+            // The input's end closes the game, as a player quitting it does (the saved data is written).
+            Application.Quit();
+        }
     }
 }

@@ -21,9 +21,10 @@ public static class Common
     private static bool s_TableSearched;
     private static MethodInfo s_TemplateLookup;
 
+    // The audit build is chosen by the setting GAME_AUDIT=1 (the stand-in's own, as GAME_GDPR is); else the normal build.
     public static bool IsAuditPackage()
     {
-        return false;
+        return Environment.GetEnvironmentVariable("GAME_AUDIT") == "1";
     }
 
     public static void PlaySoundEffect(string key)

@@ -2,6 +2,7 @@
 // (notifications, vibration, share, URLs, message boxes, native calls, ads) and the ad/consent state it keeps;
 // AntiAddiction sends the native anti-addiction helper's messages to the game.
 using System.Collections.Generic;
+using System.IO;
 
 public static class Device
 {
@@ -9,7 +10,28 @@ public static class Device
 
     public static bool BannerVisible { get; internal set; }
 
-    public static bool AdsRemoved { get; internal set; }
+    // Whether ads were removed (WJUtils.RemoveAds, SetAdsRemoved): the SDK keeps it natively across starts, here as
+    // the file ads_removed in Application.persistentDataPath.
+    public static bool AdsRemoved
+    {
+        get { return File.Exists(AdsRemovedFile); }
+        internal set
+        {
+            if (value)
+            {
+                File.WriteAllText(AdsRemovedFile, "1");
+            }
+            else
+            {
+                File.Delete(AdsRemovedFile);
+            }
+        }
+    }
+
+    private static string AdsRemovedFile
+    {
+        get { return Path.Combine(UnityEngine.Application.persistentDataPath, "ads_removed"); }
+    }
 
     public static bool CrossPromoVisible { get; internal set; }
 
@@ -25,13 +47,12 @@ public static class Device
         Calls.Clear();
     }
 
-    // Back to a fresh device: no calls, banner and cross-promotion hidden, ads not removed, no consent given,
-    // no video unlocked, nothing paid in the store.
+    // Back to a fresh device: no calls, banner and cross-promotion hidden, no consent given, no video unlocked,
+    // nothing paid in the store (what the SDK saved stays in the data folder: a fresh device has a fresh one).
     public static void Reset()
     {
         Calls.Clear();
         BannerVisible = false;
-        AdsRemoved = false;
         CrossPromoVisible = false;
         GDPRAdsConsent = null;
         AndroidNotch = false;

@@ -1,7 +1,8 @@
 // Stand-in for the company SDK's native store (App Store / Google Play billing behind IapManager). It answers
 // as the native side does, with an Iap_Native_Callback string ("action##@##result##@##sku[##@##token]") sent to
 // the __IAP_MANAGER__ object: a purchase is UNPAID (the user cancelled); offline the billing service is not
-// reached and WJUtils.OnIapFail is raised instead; a restore restores only purchases this store was paid for.
+// reached and WJUtils.OnIapFail is raised instead; a restore answers a paid PurchaseFinished for each purchase this
+// store was paid for, then RestoreFinished, one answer a frame (the game reads each before the next comes).
 // Requests and finished transactions are recorded in Device.Calls.
 // Driving call (tests only, not vendor API): PayNext() makes the next purchase a paid one, whose token the
 // Adjust purchase stand-in then verifies as passed. Nothing in src, the host or a setting calls it.
@@ -19,6 +20,12 @@ public static class NativeStore
     private static bool s_PayNext;
     private static int s_Transactions;
     private static readonly Dictionary<string, string> s_PaidTokens = new Dictionary<string, string>();
+    private static readonly Queue<string> s_RestoreAnswers = new Queue<string>();
+
+    static NativeStore()
+    {
+        Engine.Ticked += AnswerRestore;
+    }
 
     public static void Purchase(string sku)
     {
@@ -42,14 +49,18 @@ public static class NativeStore
     public static void Restore()
     {
         Device.Record("Store Restore");
-        if (s_PaidTokens.Count == 0)
+        foreach (KeyValuePair<string, string> paid in s_PaidTokens)
         {
-            Answer(RestoreFinished + Separator + UserCancelled + Separator);
-            return;
+            s_RestoreAnswers.Enqueue(PurchaseFinished + Separator + Success + Separator + paid.Value + Separator + paid.Key);
         }
-        foreach (KeyValuePair<string, string> paid in new List<KeyValuePair<string, string>>(s_PaidTokens))
+        s_RestoreAnswers.Enqueue(RestoreFinished + Separator + (s_PaidTokens.Count > 0 ? Success : UserCancelled) + Separator);
+    }
+
+    private static void AnswerRestore(float deltaTime)
+    {
+        if (s_RestoreAnswers.Count > 0)
         {
-            Answer(RestoreFinished + Separator + Success + Separator + paid.Value + Separator + paid.Key);
+            Answer(s_RestoreAnswers.Dequeue());
         }
     }
 
@@ -76,6 +87,7 @@ public static class NativeStore
         s_PayNext = false;
         s_Transactions = 0;
         s_PaidTokens.Clear();
+        s_RestoreAnswers.Clear();
     }
 
     private static void Answer(string message)

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Application (Unity engine): reachability (set by the host through
 // Engine.Reachability), the data folder (environment variable GAME_DATA_DIR, default ~/.pinpuzzle-data),
-// opened URLs (kept in Engine.OpenedUrls) and Quit (sets Engine.QuitRequested).
+// opened URLs (kept in Engine.OpenedUrls) and Quit (writes PlayerPrefs, as Unity does on quitting, and sets
+// Engine.QuitRequested).
 using System;
 using System.IO;
 
@@ -45,6 +46,7 @@ namespace UnityEngine
 
         public static void Quit()
         {
+            PlayerPrefs.Save();
             Engine.RequestQuit();
         }
     }

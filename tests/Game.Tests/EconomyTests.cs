@@ -188,6 +188,45 @@ public class EconomyTests : GameTest
         Assert.True(SkinManager.Instance.CheckSkinOwn("skin13"));
         Assert.True(MuseumDataManager.Instance.CheckTourist("tourist7"));
         Assert.Null(Host.Find("MainMenu/Btn_NoAds"));
+
+        // The SDK keeps the removed ads: a later start shows no banner.
+        Engine.Reset();
+        Device.Reset();
+        Launch();
+        Assert.DoesNotContain("StartBanner", Device.Calls);
+        Assert.False(Device.BannerVisible);
+    }
+
+    [Fact]
+    public void ARestoreReGrantsWhatTheStoreWasPaidFor()
+    {
+        SavedData(Menu.TrimEnd(',', ' '));
+        Launch();
+        NativeStore.PayNext();
+        Click("MainMenu/Btn_NoAds");
+        PlayerPrefs.DeleteAll();
+        Assert.False(GameData.GetNoAds());
+
+        // Restore is hidden in this build: the test shows its button to reach the handler.
+        Click("Btn_Setting");
+        Window<UISetting>(EUIName.Setting).Btn_Restore.gameObject.SetActive(true);
+        Click("Setting/Btn_Restore");
+        Host.Wait(0.2f);
+        Assert.True(GameData.GetNoAds());
+        Assert.Equal(LocalizationSetting.Instance.GetString("1053"), Host.Find("FloatingTips/Label_Info").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void QuittingWhenTheInputEndsWritesWhatWasSetSinceTheLastSave()
+    {
+        SavedData(Menu.TrimEnd(',', ' '));
+        NativeStore.PayNext();
+        System.Console.SetIn(new System.IO.StringReader("wait 5\nclick MainMenu/Btn_NoAds\n"));
+        System.IO.TextWriter console = System.Console.Out;
+        System.Console.SetOut(System.IO.TextWriter.Null);
+        Program.Main();
+        System.Console.SetOut(console);
+        Assert.Contains("iap_st20200616phonoads", System.IO.File.ReadAllText(System.IO.Path.Combine(DataDir, "prefs.json")));
     }
 
     [Fact]

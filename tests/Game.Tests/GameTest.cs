@@ -20,6 +20,7 @@ public abstract class GameTest : IDisposable
         Directory.CreateDirectory(DataDir);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
         Environment.SetEnvironmentVariable("GAME_GDPR", null);
+        Environment.SetEnvironmentVariable("GAME_AUDIT", null);
         Engine.Reset();
         TrackedEvents.Clear();
         Device.Reset();

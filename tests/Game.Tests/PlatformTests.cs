@@ -292,6 +292,17 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
+    public void TheAuditBuildsMenuHasNoShopAndNoNoAdsButton()
+    {
+        Environment.SetEnvironmentVariable("GAME_AUDIT", "1");
+        MainMenu();
+        Launch();
+        Assert.NotNull(Host.Find("MainMenu/Btn_Setting"));
+        Assert.Null(Host.Find("MainMenu/Btn_Shop"));
+        Assert.Null(Host.Find("MainMenu/Btn_NoAds"));
+    }
+
+    [Fact]
     public void InALevelTheBackKeyAsksTheNativeBackActionAndTheFirstPinIsGuided()
     {
         SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 1");
