@@ -3,8 +3,4 @@
 /// </summary>
 public enum EAwarType
 {
-    Coin,
-    Diamond,
-    Skin,
-    Equip,
 }

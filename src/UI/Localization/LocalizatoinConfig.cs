@@ -10,9 +10,6 @@ using UnityEditor;
 namespace UI.Localization
 {
     /// <summary> 本地化字串 ScriptableObject </summary>
-    /// <summary>
-    /// Asset holding one string per language. Each field is tagged with the language it serves.
-    /// </summary>
     [CreateAssetMenu(menuName = "Game Config/Localization Config")]
     public class LocalizatoinConfig : LocalizationObject<string>
     {
