@@ -160,7 +160,7 @@ public class EconomyTests : GameTest
     }
 
     [Fact]
-    public void APaidBundleGivesCoinsSkinsAndTouristsAndALaterLoadReGrantsARecordedOne()
+    public void APaidBundleGivesCoinsSkinsAndTouristsAndRecordsThePurchase()
     {
         SavedData(Menu.TrimEnd(',', ' '));
         Launch();

@@ -13,6 +13,7 @@ public class LevelTests : GameTest
         SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": " + savedLevel, strings);
         Launch();
         Click("Btn_StartGame");
+        Assert.Contains("Preloading", Host.Windows());
         Host.Wait(3);
     }
 

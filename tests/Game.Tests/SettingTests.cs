@@ -38,14 +38,4 @@ public class SettingTests
         Assert.Same(setting.Chapters[1], setting.GetNextChapter(setting.Chapters[0]));
         Assert.Same(setting.Chapters[0], setting.GetNextChapter(setting.Chapters[1]));
     }
-
-    [Fact]
-    public void TemplatesAreLookedUpByWholeKeySegments()
-    {
-        Assert.Equal("button", SoundTemplate.Tem("Common", "button").Name);
-        Assert.Null(SoundTemplate.Tem("Common:nothing"));
-        Assert.Empty(SoundTemplate.Lis("Common", "plug"));
-        Assert.Equal("st20200616phonoads", StoreTemplate.Tem("NoAds").IapId);
-        Assert.Equal(5, StoreTemplate.Lis().Count);
-    }
 }

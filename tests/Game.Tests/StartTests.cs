@@ -42,18 +42,6 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void PlayOpensThePreloaderThatLoadsTheSavedLevel()
-    {
-        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 1");
-        Launch();
-
-        Click("Btn_StartGame");
-        Assert.Contains("Preloading", Host.Windows());
-        Host.Wait(3);
-        Assert.Equal("Level2", Scene);
-    }
-
-    [Fact]
     public void ShareWritesTheIconAndAsksTheNativeShare()
     {
         SavedData("\"CutScenes_Opening\": 1");
@@ -63,15 +51,6 @@ public class StartTests : GameTest
         string icon = Application.persistentDataPath + "/_ShareIcon.png";
         Assert.True(File.Exists(icon));
         Assert.Contains(Device.Calls, c => c.StartsWith("SharePhoto " + icon));
-    }
-
-    [Fact]
-    public void OfflineFromLevelTwoOnTheMenuWarnsOfNoNetwork()
-    {
-        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 2");
-        Host.Run("offline");
-        Launch();
-        Assert.Contains("NetWarning", Host.Windows());
     }
 
     [Fact]

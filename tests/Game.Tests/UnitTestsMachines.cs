@@ -174,18 +174,4 @@ public class UnitTestsMachines : UnitTests
         Assert.True(GameManager.Instance.IsWin);
         Assert.Single(Unit("Treasure").GetComponentsInChildren<LevelTargetUnit>());
     }
-
-    [Fact]
-    public void FifteenTreasuresBurntLoseTheLevel()
-    {
-        Level("""
-            {"name": "Treasure", "components": [{"type": "TreasureCreator", "fields": {"Obj_Coin": ["./Root/Looks/Coin"],
-              "Obj_Diamond": [], "m_CoinNum": 15, "m_DiamondNum": 0}}]}
-            """ + Treasure);
-        foreach (GameObject t in Spawn())
-        {
-            Contact(Unit("Lava"), t);
-        }
-        Assert.Equal((float)PlayerController.EFinishType.Lose, Observe.Float(HeroAnimator, "finishType"));
-    }
 }

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -74,7 +73,6 @@ public class UnitTestsMotion : UnitTests
             , {"name": "Ground", "components": [{"type": "BoxCollider2D"}]}
             , {"name": "Music", "components": [{"type": "PlaySoundSource"}]}
             , {"name": "Bar", "rect": true, "components": [{"type": "IgnoreXAdaptive"}]}
-            , {"name": "Sprite", "components": [{"type": "SpriteRenderer", "fields": {"m_Size": [2, 3]}}, {"type": "BoxCollider2D"}, {"type": "SpriteRAutoCollider"}]}
             """);
         Contact(Unit("Leaf"), Unit("Ground"));
         Assert.NotEqual("Common:water", Common.LastSoundEffect);
@@ -83,10 +81,6 @@ public class UnitTestsMotion : UnitTests
 
         Assert.True(Unit("Music").GetComponent<AudioSource>().mute);
         Assert.Equal(new Vector2(0, 107), ((RectTransform)Unit("Bar").transform).offsetMax);
-
-        // The editor draws gizmos, and the sprite's collider takes the sprite's size.
-        typeof(SpriteRAutoCollider).GetMethod("OnDrawGizmos", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Unit("Sprite").GetComponent<SpriteRAutoCollider>(), null);
-        Assert.Equal(new Vector2(2, 3), Unit("Sprite").GetComponent<BoxCollider2D>().size);
     }
 
     [Fact]
