@@ -151,6 +151,7 @@ public static partial class Host
                     break;
                 }
             case "contact":
+            case "leave":
                 {
                     GameObject a = Find(words[1]);
                     GameObject b = Find(words[2]);
@@ -158,7 +159,7 @@ public static partial class Host
                     {
                         return "nothing at " + (a == null ? words[1] : words[2]);
                     }
-                    PhysicsDriver.Collide(a, b);
+                    PhysicsDriver.Contact(a, b, words[0] == "leave" ? "Exit" : "Enter");
                     Wait(Frame);
                     break;
                 }

@@ -341,7 +341,7 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Debug.LogError(e.ToString());
+                MessageDispatch.LogException(e);
             }
         }
 

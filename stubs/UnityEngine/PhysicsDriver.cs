@@ -1,5 +1,6 @@
-// Not Unity API: the stand-in call through which the host and the tests send a 2D contact or trigger
-// between two objects (there is no physics simulation). Nothing in src/ calls it.
+// Not Unity API: the stand-in call through which the host and the tests send a 2D contact between two
+// objects, or its end, as Unity sends it for that pair (there is no physics simulation). Nothing in src/
+// calls it.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -9,19 +10,48 @@ namespace UnityEngine
     public static class PhysicsDriver
     {
         /// <summary>
-        /// Sends OnCollision{phase}2D(Collision2D) to both sides ("Enter", "Stay" or "Exit"). Each side sees
-        /// the other's object, collider and body, one contact midway between the two positions, and the
-        /// other body's velocity minus its own as relativeVelocity.
+        /// A contact's phase ("Enter", "Stay" or "Exit") between two objects, as Unity sends it: when one side
+        /// carries a ParticleSystem, its particles hit the other (on Enter only): OnParticleCollision(GameObject)
+        /// to the other with the particle system's object, and to that object with the other; else, when
+        /// either collider is a trigger, OnTrigger{phase}2D(Collider2D) to both sides, each with the other's
+        /// collider; else OnCollision{phase}2D(Collision2D) to both. Each side's collider is its first enabled
+        /// one.
         /// </summary>
-        public static void Collide(GameObject a, GameObject b, string phase = "Enter")
+        public static void Contact(GameObject a, GameObject b, string phase = "Enter")
         {
             if (!WorldQuery.IsActiveInHierarchy(a) || !WorldQuery.IsActiveInHierarchy(b))
             {
                 return;
             }
-            string message = "OnCollision" + phase + "2D";
+            if (a.GetComponent<ParticleSystem>() != null || b.GetComponent<ParticleSystem>() != null)
+            {
+                if (phase == "Enter")
+                {
+                    SendTo(a, "OnParticleCollision", b);
+                    SendTo(b, "OnParticleCollision", a);
+                }
+                return;
+            }
             Collider2D ca = ColliderOf(a);
             Collider2D cb = ColliderOf(b);
+            if ((ca != null && ca.isTrigger) || (cb != null && cb.isTrigger))
+            {
+                Send(a, BodyOf(a, ca), "OnTrigger" + phase + "2D", cb);
+                Send(b, BodyOf(b, cb), "OnTrigger" + phase + "2D", ca);
+            }
+            else
+            {
+                Collide(a, b, ca, cb, "OnCollision" + phase + "2D");
+            }
+        }
+
+        /// <summary>
+        /// Sends the collision message to both sides. Each side sees the other's object, collider and body,
+        /// one contact midway between the two positions, and the other body's velocity minus its own as
+        /// relativeVelocity.
+        /// </summary>
+        private static void Collide(GameObject a, GameObject b, Collider2D ca, Collider2D cb, string message)
+        {
             Rigidbody2D ra = BodyOf(a, ca);
             Rigidbody2D rb = BodyOf(b, cb);
             Vector2 pa = a.transform.position;
@@ -36,20 +66,6 @@ namespace UnityEngine
                 new ContactPoint2D[] { new ContactPoint2D(point, (pb - pa).normalized) }, va - vb);
             Send(a, ra, message, seenByA);
             Send(b, rb, message, seenByB);
-        }
-
-        /// <summary>Sends OnTrigger{phase}2D(Collider2D other) to both sides, each with the other's collider.</summary>
-        public static void Trigger(GameObject a, GameObject b, string phase = "Enter")
-        {
-            if (!WorldQuery.IsActiveInHierarchy(a) || !WorldQuery.IsActiveInHierarchy(b))
-            {
-                return;
-            }
-            string message = "OnTrigger" + phase + "2D";
-            Collider2D ca = ColliderOf(a);
-            Collider2D cb = ColliderOf(b);
-            Send(a, BodyOf(a, ca), message, cb);
-            Send(b, BodyOf(b, cb), message, ca);
         }
 
         /// <summary>The object's first enabled collider, else its first collider, else one in its children.</summary>
@@ -112,23 +128,16 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                MethodInfo method = FindMessage(m.GetType(), message, arg.GetType());
+                MethodInfo method = FindMessage(m.GetType(), message, arg != null ? arg.GetType() : null);
                 if (method == null)
                 {
                     continue;
                 }
-                try
-                {
-                    method.Invoke(m, method.GetParameters().Length == 0 ? null : new object[] { arg });
-                }
-                catch (TargetInvocationException e)
-                {
-                    Debug.LogError(e.InnerException != null ? e.InnerException.ToString() : e.ToString());
-                }
+                MessageDispatch.Invoke(m, method, method.GetParameters().Length == 0 ? null : new object[] { arg });
             }
         }
 
-        /// <summary>The most derived method of that name taking the argument's type or nothing, private ones included.</summary>
+        /// <summary>The most derived method of that name taking the argument's type (any, for null) or nothing, private ones included.</summary>
         private static MethodInfo FindMessage(Type type, string name, Type argType)
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -143,7 +152,7 @@ namespace UnityEngine
                         continue;
                     }
                     ParameterInfo[] ps = mi.GetParameters();
-                    if (ps.Length == 1 && ps[0].ParameterType.IsAssignableFrom(argType))
+                    if (ps.Length == 1 && (argType == null || ps[0].ParameterType.IsAssignableFrom(argType)))
                     {
                         withArg = mi;
                     }

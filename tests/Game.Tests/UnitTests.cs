@@ -89,15 +89,10 @@ public abstract class UnitTests : GameTest
         get { return Hero.GetComponentInChildren<Animator>(); }
     }
 
-    protected static void Contact(GameObject a, GameObject b)
+    /// <summary>A contact's phase between two objects, as the host's contact (Enter) and leave (Exit) send it.</summary>
+    protected static void Contact(GameObject a, GameObject b, string phase = "Enter")
     {
-        PhysicsDriver.Collide(a, b);
-        Host.Wait(Host.Frame);
-    }
-
-    protected static void Touch(GameObject a, GameObject b, string phase = "Enter")
-    {
-        PhysicsDriver.Trigger(a, b, phase);
+        PhysicsDriver.Contact(a, b, phase);
         Host.Wait(Host.Frame);
     }
 

@@ -82,10 +82,10 @@ public class UnitTestsCreatures : UnitTests
             , {"name": "Coin", "tag": "LevelTarget", "components": [{"type": "Rigidbody2D"}]}
             """);
 
-        Touch(Unit("Fire"), Unit("Burnt"));
+        Contact(Unit("Fire"), Unit("Burnt"));
         Assert.True(Observe.Bool(Unit("Burnt").GetComponent<Animator>(), "deadFire"));
         Assert.NotNull(GameObject.Find("huoyan(Clone)"));
-        Touch(Unit("Spark"), Unit("Shocked"));
+        Contact(Unit("Spark"), Unit("Shocked"));
         Assert.True(Observe.Bool(Unit("Shocked").GetComponent<Animator>(), "deadElectric"));
         Assert.NotNull(GameObject.Find("shandian(Clone)"));
         Contact(Unit("Gas"), Unit("Gassed"));
@@ -154,7 +154,7 @@ public class UnitTestsCreatures : UnitTests
             {"name": "Saw", "tag": "DeadObject", "components": [{"type": "Rigidbody2D"}, {"type": "CircleCollider2D", "fields": {"m_IsTrigger": true}},
              {"type": "DeadTargetUnit", "fields": {"IsDelet": true, "PlayerFinishType": "Elect"}}]}
             """);
-        Touch(Unit("Saw"), Hero.gameObject);
+        Contact(Unit("Saw"), Hero.gameObject);
         Assert.Equal((float)PlayerController.EFinishType.Elect, Observe.Float(HeroAnimator, "finishType"));
         Assert.Null(Unit("Saw"));
     }
@@ -170,7 +170,7 @@ public class UnitTestsCreatures : UnitTests
                {"type": "LevelTargetTriggerAction", "fields": {"ActionType": "FireExtinguisher", "TargetObj": "./Root/Fire", "DestroyDelay": 1}}]}
             , {"name": "Fire"}
             """);
-        Touch(Unit("Zone"), Hero.gameObject);
+        Contact(Unit("Zone"), Hero.gameObject);
         Contact(Unit("Lava"), Unit("Ice"));
         Assert.Equal((float)PlayerController.EEmojiType.Happy, Observe.Float(HeroAnimator, "emojiType"));
 

@@ -87,9 +87,9 @@ public class UnitTestsFluids : UnitTests
             """);
         Menu(Unit("Pour").GetComponent<FluidCreator>(), "Spawn");
         GameObject[] water = Drops("Pour");
-        Touch(Unit("Zone"), Hero.gameObject);
+        Contact(Unit("Zone"), Hero.gameObject);
 
-        Touch(Unit("Cable"), water[0]);
+        Contact(Unit("Cable"), water[0]);
         Assert.True(water[0].GetComponent<FluidUnit>().IsElectric);
         Assert.True(water[0].transform.Find("Electric").gameObject.activeSelf);
         Assert.NotNull(Unit("Cable/effect"));
@@ -100,7 +100,7 @@ public class UnitTestsFluids : UnitTests
         Assert.True(water[1].GetComponent<FluidUnit>().IsElectric);
         Assert.False(water[2].GetComponent<FluidUnit>().IsElectric);
 
-        Touch(water[1].transform.Find("Electric").gameObject, Hero.gameObject);
+        Contact(water[1].transform.Find("Electric").gameObject, Hero.gameObject);
         Assert.Equal((float)PlayerController.EFinishType.Elect, Observe.Float(HeroAnimator, "finishType"));
     }
 
@@ -116,7 +116,7 @@ public class UnitTestsFluids : UnitTests
         Vector2 pull = Unit("Gas1").GetComponent<Rigidbody2D>().velocity;
         Assert.True(pull.x > 0f && pull.y < 0f);
 
-        Touch(Unit("Window"), Unit("Gas1"));
+        Contact(Unit("Window"), Unit("Gas1"));
         Assert.Null(Unit("Gas1"));
 
         Contact(Unit("Gas2"), Hero.gameObject);
@@ -135,13 +135,13 @@ public class UnitTestsFluids : UnitTests
         GameObject fire = Unit("Fire");
         GameObject[] water = Drops("Pour");
 
-        Touch(Unit("Stick"), fire);
+        Contact(Unit("Stick"), fire);
         for (int i = 0; i < 14; i++)
         {
-            Touch(water[i], fire);
+            Contact(water[i], fire);
         }
         Assert.True(fire.activeSelf);
-        Touch(water[14], fire);
+        Contact(water[14], fire);
         Assert.False(fire.activeSelf);
         Assert.True(GameManager.Instance.IsWin);
     }
@@ -159,12 +159,12 @@ public class UnitTestsFluids : UnitTests
         GameObject extinguisher = Unit("Extinguisher");
         Animator animator = extinguisher.GetComponent<Animator>();
 
-        Touch(Unit("Pin1"), extinguisher, "Exit");
-        Touch(Unit("Pin2"), extinguisher, "Stay");
+        Contact(Unit("Pin1"), extinguisher, "Exit");
+        Contact(Unit("Pin2"), extinguisher, "Stay");
         Host.Wait(0.3f);
         Assert.False(Observe.Trigger(animator, "open"));
 
-        Touch(Unit("Pin2"), extinguisher, "Exit");
+        Contact(Unit("Pin2"), extinguisher, "Exit");
         Host.Wait(0.3f);
         Assert.True(Observe.Trigger(animator, "open"));
         Assert.Equal("Common:extinguisher", Common.LastSoundEffect);
@@ -202,7 +202,7 @@ public class UnitTestsFluids : UnitTests
         Assert.NotNull(GameObject.Find("baozha(Clone)"));
         Assert.Equal(new Vector3(9, -0.5f, 0), GameObject.Find("baozha(Clone)").transform.position);
 
-        Touch(Unit("Lava"), Unit("Drum"));
+        Contact(Unit("Lava"), Unit("Drum"));
         Assert.Null(Unit("Drum"));
         Assert.NotNull(GameObject.Find("baozha2(Clone)"));
         Assert.Contains("Common:boom", Common.PlayedSounds);
@@ -218,7 +218,7 @@ public class UnitTestsFluids : UnitTests
               "fields": {"Tags": [{"Tag": "Hot", "Effect": "yanwu"}], "DeletGameOver": true}}]}
             , {"name": "Lava", "tag": "Hot", "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D", "fields": {"m_IsTrigger": true}}]}
             """);
-        Touch(Unit("Lava"), Unit("Egg"));
+        Contact(Unit("Lava"), Unit("Egg"));
         Assert.Null(Unit("Egg"));
         Assert.NotNull(GameObject.Find("yanwu(Clone)"));
         Assert.Equal((float)PlayerController.EFinishType.Lose, Observe.Float(HeroAnimator, "finishType"));

@@ -26,9 +26,9 @@ public class UnitTestsMachines : UnitTests
         Assert.Equal(new Vector3(19, 0.5f, 0), Observe.Points(Unit("Beam").GetComponent<LineRenderer>())[2]);
 
         Animation laser = Unit("Laser").GetComponent<Animation>();
-        PhysicsDriver.Collide(Unit("Laser/button"), Unit("Ball"));
+        Contact(Unit("Laser/button"), Unit("Ball"));
         Assert.Equal("Laser_Open", Observe.Clip(laser));
-        PhysicsDriver.Collide(Unit("Laser/button"), Unit("Ball"), "Exit");
+        Contact(Unit("Laser/button"), Unit("Ball"), "Exit");
         Assert.Equal("Laser_Close", Observe.Clip(laser));
     }
 
@@ -82,7 +82,7 @@ public class UnitTestsMachines : UnitTests
         Host.Wait(0.2f);
         Assert.Null(Unit("Zombie"));
 
-        PhysicsDriver.Collide(Unit("Door2/button"), Unit("Ball"), "Exit");
+        Contact(Unit("Door2/button"), Unit("Ball"), "Exit");
         Assert.Equal("SpaceDoor_Close", Observe.Clip(Unit("Door2").GetComponent<Animation>()));
         Assert.False(Observe.Bool(HeroAnimator, "fall"));
     }
@@ -100,9 +100,9 @@ public class UnitTestsMachines : UnitTests
         Assert.Equal(new Vector2(0, -5), Unit("Crate").GetComponent<Rigidbody2D>().velocity);
         Assert.True(Observe.Bool(HeroAnimator, "fall"));
 
-        Touch(Unit("Ball"), Unit("Hole"));
+        Contact(Unit("Ball"), Unit("Hole"));
         Assert.True(Unit("Hole").GetComponent<Collider2D>().enabled);
-        Touch(Unit("Crate"), Unit("Hole"));
+        Contact(Unit("Crate"), Unit("Hole"));
         Assert.False(Unit("Hole").GetComponent<Collider2D>().enabled);
         Assert.False(Unit("Crate").GetComponent<Collider2D>().enabled);
         Assert.Null(Unit("Hole/Swirl"));
@@ -124,12 +124,12 @@ public class UnitTestsMachines : UnitTests
             , {"name": "Pin1", "tag": "Plug", "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D"}]}
             , {"name": "Pin2", "tag": "Plug", "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D"}]}
             """);
-        Touch(Unit("Pin1"), Unit("Exit"), "Exit");
-        Touch(Unit("Pin2"), Unit("Exit"), "Stay");
+        Contact(Unit("Pin1"), Unit("Exit"), "Exit");
+        Contact(Unit("Pin2"), Unit("Exit"), "Stay");
         Host.Wait(0.3f);
         Assert.Null(Unit("Bridge"));
 
-        Touch(Unit("Pin2"), Unit("Exit"), "Exit");
+        Contact(Unit("Pin2"), Unit("Exit"), "Exit");
         Host.Wait(0.3f);
         Assert.NotNull(Unit("Bridge"));
         Assert.Equal("Gate_Open", Observe.Clip(Unit("Gate").GetComponent<Animation>()));
