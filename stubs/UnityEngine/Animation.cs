@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Animation (Unity engine, legacy animation): holds its clips (from the prefab
-// data) and which one plays; it moves nothing.
+// data) and which one plays; it moves nothing, but applies the playing clip's active keys as its time
+// passes them (Tick, each frame).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -13,6 +14,7 @@ namespace UnityEngine
 
         internal AnimationClip m_Playing;
         internal bool m_IsPlaying;
+        private float m_Time;
 
         public AnimationClip clip
         {
@@ -79,7 +81,20 @@ namespace UnityEngine
             }
             m_Playing = c;
             m_IsPlaying = true;
+            m_Time = 0f;
             return true;
+        }
+
+        /// <summary>One frame of the playing clip: the active keys its time passes are applied.</summary>
+        internal void Tick(float deltaTime)
+        {
+            if (!m_IsPlaying || !WorldQuery.IsLive(this))
+            {
+                return;
+            }
+            float before = m_Time;
+            m_Time += deltaTime;
+            AnimationClip.ApplyKeys(m_Playing.m_Keys, transform, before, m_Time);
         }
     }
 }

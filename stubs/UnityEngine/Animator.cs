@@ -8,6 +8,9 @@
 // A state's "events" [{ "time": seconds, "functionName", "stringParameter" or "intParameter" }] are its
 // clip's animation events: called by name on the scripts of the animator's object as the state's time
 // passes them (with the string if it has one, else the int, else no argument).
+// A state's "keys" [{ "time": seconds, "path": "<child path>", "active": true|false }] are its clip's
+// m_IsActive keys: the object at that path from the animator's object ("" for itself) turns active or
+// inactive as the state's time passes them.
 // A state named "Any State" holds the transitions taken from every state. Each frame (Tick) the first
 // transition whose conditions hold (and whose exit time is reached) is taken; the triggers it tests are
 // consumed.
@@ -28,6 +31,7 @@ namespace UnityEngine
             public List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
             public List<Animator.Transition> transitions = new List<Animator.Transition>();
             public List<Animator.ClipEvent> events = new List<Animator.ClipEvent>();
+            public List<AnimationClip.ActiveKey> keys = new List<AnimationClip.ActiveKey>();
         }
 
         /// <summary>An animation event of a state's clip.</summary>
@@ -215,6 +219,7 @@ namespace UnityEngine
                     }
                 }
             }
+            AnimationClip.ApplyKeys(current.keys, transform, before, m_StateTime);
             AnimatorStateInfo info = Info(current);
             foreach (StateMachineBehaviour b in Behaviours(current))
             {

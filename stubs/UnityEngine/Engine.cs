@@ -4,11 +4,12 @@
 //
 // One frame, Step(seconds): the clock advances (deltaTime = seconds × timeScale); Start for the scripts
 // that have not started; FixedUpdate (once a frame); the physics step of the 2D bodies (fixedDeltaTime,
-// none while timeScale is 0); Update; animators; playable directors; due Invoke calls; coroutines;
-// LateUpdate; Ticked (tweens); WaitForEndOfFrame coroutines; objects destroyed this frame go; a scene load
-// asked for in the frame or before it happens. A scene is built by the builder registered for its name
-// (RegisterScene), else by DefaultSceneBuilder; the objects a builder makes get Awake/OnEnable after the
-// builder returns (as a scene file's objects do), so the builder may wire their fields first.
+// none while timeScale is 0); Update; animators; legacy animations; playable directors; due Invoke
+// calls; coroutines; LateUpdate; Ticked (tweens); WaitForEndOfFrame coroutines; objects destroyed this
+// frame go; a scene load asked for in the frame or before it happens. A scene is built by the builder
+// registered for its name (RegisterScene), else by DefaultSceneBuilder; the objects a builder makes get
+// Awake/OnEnable after the builder returns (as a scene file's objects do), so the builder may wire their
+// fields first.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
@@ -137,6 +138,13 @@ namespace UnityEngine
                     if (animator.enabled)
                     {
                         animator.Tick();
+                    }
+                }
+                foreach (Animation animation in Object.FindObjectsOfType<Animation>())
+                {
+                    if (animation.enabled)
+                    {
+                        animation.Tick(Time.deltaTime);
                     }
                 }
                 foreach (Playables.PlayableDirector director in Object.FindObjectsOfType<Playables.PlayableDirector>())

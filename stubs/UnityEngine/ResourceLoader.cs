@@ -19,9 +19,11 @@
 // Field values (members are found by field name, public or private, then by property name):
 //   numbers, strings, booleans; an enum by member name ("A, B" for flags) or number;
 //   an engine object owned by the asset (an AnimationClip of an Animation) as an object of its
-//   fields, written in place: { "name": "Show", "m_Length": 1.5 }; where it is of a subclass (a
-//   timeline's tracks and clip assets, an Animator state's StateMachineBehaviours), as an asset file
-//   is: { "type": "SpineAnimationTrack", "fields": { "name": "Girl", ... } };
+//   fields, written in place: { "name": "Show", "m_Length": 1.5 } (a clip's m_IsActive keys:
+//   "m_Keys": [{ "time": 0.2, "path": "Beam", "active": true }], the path from the animated object);
+//   where it is of a subclass (a timeline's tracks and clip assets, an Animator state's
+//   StateMachineBehaviours), as an asset file is:
+//   { "type": "SpineAnimationTrack", "fields": { "name": "Girl", ... } };
 //   Vector2/3/4, Quaternion, Color, Rect as arrays of numbers ([x, y, z], [r, g, b, a], ...);
 //   arrays and lists as JSON arrays; a serializable class or struct as an object of its fields;
 //   a reference to an object or component of the same prefab as its path from the prefab's root,

@@ -151,8 +151,9 @@ public class UnitTestsFluids : UnitTests
     {
         Level("""
             {"name": "Extinguisher", "components": [{"type": "BoxCollider2D", "fields": {"m_IsTrigger": true}},
-              {"type": "Animator"}, {"type": "FireExtinguisherUnit", "fields": {"IsKey": true}}],
-             "children": [{"name": "Spray", "components": [{"type": "ParticleSystem"}]}]}
+              {"type": "Animator", "fields": {"m_EntryState": "Idle", "m_States": [{"name": "Idle", "transitions": [{"to": "Open", "conditions": [{"parameter": "open"}]}]},
+               {"name": "Open", "keys": [{"time": 0, "path": "Spray", "active": true}]}]}}, {"type": "FireExtinguisherUnit", "fields": {"IsKey": true}}],
+             "children": [{"name": "Spray", "active": false, "components": [{"type": "ParticleSystem"}]}]}
             , {"name": "Pin1", "tag": "Plug", "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D"}]}
             , {"name": "Pin2", "tag": "Plug", "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D"}]}
             """);
@@ -166,7 +167,7 @@ public class UnitTestsFluids : UnitTests
 
         Contact(Unit("Pin2"), extinguisher, "Exit");
         Host.Wait(0.3f);
-        Assert.True(Observe.Trigger(animator, "open"));
+        Assert.NotNull(Unit("Extinguisher/Spray"));
         Assert.Equal("Common:extinguisher", Common.LastSoundEffect);
         Host.Wait(2f);
         Assert.True(Observe.Trigger(animator, "close"));

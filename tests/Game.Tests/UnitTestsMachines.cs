@@ -13,8 +13,9 @@ public class UnitTestsMachines : UnitTests
     {
         Level(Ball + "," + Enemy("Zombie", 13) + """
             , {"name": "Laser", "components": [{"type": "Rigidbody2D", "fields": {"m_BodyType": "Kinematic"}},
-               {"type": "UnityEngine.Animation", "fields": {"m_Clips": [{"name": "Laser_Open", "m_Length": 0.5}, {"name": "Laser_Close", "m_Length": 0.5}]}},
-               {"type": "LaserUnit"}], "children": [{"name": "button", "components": [{"type": "BoxCollider2D"}]}]}
+               {"type": "UnityEngine.Animation", "fields": {"m_Clips": [{"name": "Laser_Open", "m_Length": 0.5, "m_Keys": [{"time": 0.1, "path": "Ray", "active": true}]},
+                {"name": "Laser_Close", "m_Length": 0.5, "m_Keys": [{"time": 0, "path": "Ray", "active": false}]}]}},
+               {"type": "LaserUnit"}], "children": [{"name": "button", "components": [{"type": "BoxCollider2D"}]}, {"name": "Ray", "active": false}]}
             , {"name": "Beam", "position": [10, 0.5, 0], "components": [{"type": "LineRenderer"}, {"type": "LaserLineUnit", "fields": {"MaxLength": 20}}]}
             , {"name": "Glass", "tag": "Glass", "position": [4, 0.5, 0], "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D"}]}
             """, heroX: -5);
@@ -28,8 +29,12 @@ public class UnitTestsMachines : UnitTests
         Animation laser = Unit("Laser").GetComponent<Animation>();
         Contact(Unit("Laser/button"), Unit("Ball"));
         Assert.Equal("Laser_Open", Observe.Clip(laser));
+        Assert.Null(Unit("Laser/Ray"));
+        Host.Wait(0.1f);
+        Assert.NotNull(Unit("Laser/Ray"));
         Contact(Unit("Laser/button"), Unit("Ball"), "Exit");
         Assert.Equal("Laser_Close", Observe.Clip(laser));
+        Assert.Null(Unit("Laser/Ray"));
     }
 
     [Fact]
