@@ -154,9 +154,50 @@ public class UnitTestsCreatures : UnitTests
             {"name": "Saw", "tag": "DeadObject", "components": [{"type": "Rigidbody2D"}, {"type": "CircleCollider2D", "fields": {"m_IsTrigger": true}},
              {"type": "DeadTargetUnit", "fields": {"IsDelet": true, "PlayerFinishType": "Elect"}}]}
             """);
-        Contact(Unit("Saw"), Hero.gameObject);
+        Assert.Contains("scene", Host.Run("contact Saw Player"));
         Assert.Equal((float)PlayerController.EFinishType.Elect, Observe.Float(HeroAnimator, "finishType"));
         Assert.Null(Unit("Saw"));
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AGasParticleHitKillsCreaturesButNotAHeroWearingAMask(bool masked)
+    {
+        Level(Enemy("Zombie", 6) + """
+            , {"name": "Cloud", "tag": "Gas", "components": [{"type": "ParticleSystem"}]}
+            , {"name": "Mask", "tag": "AttachItem", "components": [{"type": "Rigidbody2D"}]}
+            """);
+        if (masked)
+        {
+            Contact(Hero.gameObject, Unit("Mask"));
+            Host.Wait(0.3f);
+        }
+        Contact(Unit("Cloud"), Unit("Zombie"));
+        Host.Run("contact Cloud Player");
+        Assert.True(Observe.Bool(Unit("Zombie").GetComponent<Animator>(), "deadGas"));
+        Assert.Equal(!masked, HeroDead);
+    }
+
+    [Fact]
+    public void PickingUpTheLevelTargetWinsTheLevel()
+    {
+        Level("""{"name": "Coin", "tag": "LevelTarget", "components": [{"type": "Rigidbody2D"}, {"type": "LevelTargetUnit"}]}""");
+        Host.Wait(2f);
+        Assert.False(GameManager.Instance.IsGameOver);
+        Host.Run("contact Player Coin");
+        Assert.NotNull(GameObject.Find("baodian(Clone)"));
+        Host.Wait(2f);
+        Assert.True(GameManager.Instance.IsWin);
+    }
+
+    [Fact]
+    public void AnExceptionInAPhysicsMessageIsReported()
+    {
+        Level("""{"name": "Junk", "tag": "AttachItem", "components": [{"type": "Rigidbody2D"}]}""");
+        Contact(Hero.gameObject, Unit("Junk"));
+        Assert.IsType<System.ArgumentException>(Assert.Single(Engine.Exceptions));
+        Engine.Exceptions.Clear();
     }
 
     [Fact]

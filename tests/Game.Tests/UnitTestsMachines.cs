@@ -129,12 +129,12 @@ public class UnitTestsMachines : UnitTests
             , {"name": "Pin1", "tag": "Plug", "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D"}]}
             , {"name": "Pin2", "tag": "Plug", "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D"}]}
             """);
-        Contact(Unit("Pin1"), Unit("Exit"), "Exit");
+        Host.Run("leave Pin1 Exit");
         Contact(Unit("Pin2"), Unit("Exit"), "Stay");
         Host.Wait(0.3f);
         Assert.Null(Unit("Bridge"));
 
-        Contact(Unit("Pin2"), Unit("Exit"), "Exit");
+        Host.Run("leave Pin2 Exit");
         Host.Wait(0.3f);
         Assert.NotNull(Unit("Bridge"));
         Assert.Equal("Gate_Open", Observe.Clip(Unit("Gate").GetComponent<Animation>()));
