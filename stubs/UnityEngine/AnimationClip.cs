@@ -7,7 +7,10 @@ namespace UnityEngine
 {
     public sealed class AnimationClip : Motion
     {
-        /// <summary>A key of an m_IsActive curve: at its time, the object at its path (from the animated object, "" for itself) turns active or inactive.</summary>
+        /// <summary>
+        /// A key of an m_IsActive curve: at its time, the object at its path (from the animated object, ""
+        /// for itself) turns active or inactive.
+        /// </summary>
         [Serializable]
         internal sealed class ActiveKey
         {

@@ -10,12 +10,12 @@ namespace UnityEngine
     public static class PhysicsDriver
     {
         /// <summary>
-        /// A contact's phase ("Enter", "Stay" or "Exit") between two objects, as Unity sends it: when one side
-        /// carries a ParticleSystem, its particles hit the other (on Enter only): OnParticleCollision(GameObject)
-        /// to the other with the particle system's object, and to that object with the other; else, when
-        /// either collider is a trigger, OnTrigger{phase}2D(Collider2D) to both sides, each with the other's
-        /// collider; else OnCollision{phase}2D(Collision2D) to both. Each side's collider is its first enabled
-        /// one.
+        /// A contact's phase ("Enter", "Stay" or "Exit") between two objects, as Unity sends it: when one
+        /// side carries a ParticleSystem, its particles hit the other (on Enter only): OnParticleCollision
+        /// (GameObject) to the other with the particle system's object, and to that object with the other;
+        /// else, when either collider is a trigger, OnTrigger{phase}2D(Collider2D) to both sides, each with
+        /// the other's collider; else OnCollision{phase}2D(Collision2D) to both. Each side's collider is its
+        /// first enabled one.
         /// </summary>
         public static void Contact(GameObject a, GameObject b, string phase = "Enter")
         {
@@ -137,7 +137,10 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The most derived method of that name taking the argument's type (any, for null) or nothing, private ones included.</summary>
+        /// <summary>
+        /// The most derived method of that name taking the argument's type (any, for null) or nothing,
+        /// private ones included.
+        /// </summary>
         private static MethodInfo FindMessage(Type type, string name, Type argType)
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
