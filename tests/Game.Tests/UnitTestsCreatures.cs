@@ -82,10 +82,10 @@ public class UnitTestsCreatures : UnitTests
             , {"name": "Coin", "tag": "LevelTarget", "components": [{"type": "Rigidbody2D"}]}
             """);
 
-        Touch(Unit("Fire"), Unit("Burnt"));
+        Contact(Unit("Fire"), Unit("Burnt"));
         Assert.True(Observe.Bool(Unit("Burnt").GetComponent<Animator>(), "deadFire"));
         Assert.NotNull(GameObject.Find("huoyan(Clone)"));
-        Touch(Unit("Spark"), Unit("Shocked"));
+        Contact(Unit("Spark"), Unit("Shocked"));
         Assert.True(Observe.Bool(Unit("Shocked").GetComponent<Animator>(), "deadElectric"));
         Assert.NotNull(GameObject.Find("shandian(Clone)"));
         Contact(Unit("Gas"), Unit("Gassed"));
@@ -154,9 +154,50 @@ public class UnitTestsCreatures : UnitTests
             {"name": "Saw", "tag": "DeadObject", "components": [{"type": "Rigidbody2D"}, {"type": "CircleCollider2D", "fields": {"m_IsTrigger": true}},
              {"type": "DeadTargetUnit", "fields": {"IsDelet": true, "PlayerFinishType": "Elect"}}]}
             """);
-        Touch(Unit("Saw"), Hero.gameObject);
+        Assert.Contains("scene", Host.Run("contact Saw Player"));
         Assert.Equal((float)PlayerController.EFinishType.Elect, Observe.Float(HeroAnimator, "finishType"));
         Assert.Null(Unit("Saw"));
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AGasParticleHitKillsCreaturesButNotAHeroWearingAMask(bool masked)
+    {
+        Level(Enemy("Zombie", 6) + """
+            , {"name": "Cloud", "tag": "Gas", "components": [{"type": "ParticleSystem"}]}
+            , {"name": "Mask", "tag": "AttachItem", "components": [{"type": "Rigidbody2D"}]}
+            """);
+        if (masked)
+        {
+            Contact(Hero.gameObject, Unit("Mask"));
+            Host.Wait(0.3f);
+        }
+        Contact(Unit("Cloud"), Unit("Zombie"));
+        Host.Run("contact Cloud Player");
+        Assert.True(Observe.Bool(Unit("Zombie").GetComponent<Animator>(), "deadGas"));
+        Assert.Equal(!masked, HeroDead);
+    }
+
+    [Fact]
+    public void PickingUpTheLevelTargetWinsTheLevel()
+    {
+        Level("""{"name": "Coin", "tag": "LevelTarget", "components": [{"type": "Rigidbody2D"}, {"type": "LevelTargetUnit"}]}""");
+        Host.Wait(2f);
+        Assert.False(GameManager.Instance.IsGameOver);
+        Host.Run("contact Player Coin");
+        Assert.NotNull(GameObject.Find("baodian(Clone)"));
+        Host.Wait(2f);
+        Assert.True(GameManager.Instance.IsWin);
+    }
+
+    [Fact]
+    public void AnExceptionInAPhysicsMessageIsReported()
+    {
+        Level("""{"name": "Junk", "tag": "AttachItem", "components": [{"type": "Rigidbody2D"}]}""");
+        Contact(Hero.gameObject, Unit("Junk"));
+        Assert.IsType<System.ArgumentException>(Assert.Single(Engine.Exceptions));
+        Engine.Exceptions.Clear();
     }
 
     [Fact]
@@ -170,7 +211,7 @@ public class UnitTestsCreatures : UnitTests
                {"type": "LevelTargetTriggerAction", "fields": {"ActionType": "FireExtinguisher", "TargetObj": "./Root/Fire", "DestroyDelay": 1}}]}
             , {"name": "Fire"}
             """);
-        Touch(Unit("Zone"), Hero.gameObject);
+        Contact(Unit("Zone"), Hero.gameObject);
         Contact(Unit("Lava"), Unit("Ice"));
         Assert.Equal((float)PlayerController.EEmojiType.Happy, Observe.Float(HeroAnimator, "emojiType"));
 

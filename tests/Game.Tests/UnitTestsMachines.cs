@@ -13,8 +13,9 @@ public class UnitTestsMachines : UnitTests
     {
         Level(Ball + "," + Enemy("Zombie", 13) + """
             , {"name": "Laser", "components": [{"type": "Rigidbody2D", "fields": {"m_BodyType": "Kinematic"}},
-               {"type": "UnityEngine.Animation", "fields": {"m_Clips": [{"name": "Laser_Open", "m_Length": 0.5}, {"name": "Laser_Close", "m_Length": 0.5}]}},
-               {"type": "LaserUnit"}], "children": [{"name": "button", "components": [{"type": "BoxCollider2D"}]}]}
+               {"type": "UnityEngine.Animation", "fields": {"m_Clips": [{"name": "Laser_Open", "m_Length": 0.5, "m_Keys": [{"time": 0.1, "path": "Ray", "active": true}]},
+                {"name": "Laser_Close", "m_Length": 0.5, "m_Keys": [{"time": 0, "path": "Ray", "active": false}]}]}},
+               {"type": "LaserUnit"}], "children": [{"name": "button", "components": [{"type": "BoxCollider2D"}]}, {"name": "Ray", "active": false}]}
             , {"name": "Beam", "position": [10, 0.5, 0], "components": [{"type": "LineRenderer"}, {"type": "LaserLineUnit", "fields": {"MaxLength": 20}}]}
             , {"name": "Glass", "tag": "Glass", "position": [4, 0.5, 0], "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D"}]}
             """, heroX: -5);
@@ -26,10 +27,14 @@ public class UnitTestsMachines : UnitTests
         Assert.Equal(new Vector3(19, 0.5f, 0), Observe.Points(Unit("Beam").GetComponent<LineRenderer>())[2]);
 
         Animation laser = Unit("Laser").GetComponent<Animation>();
-        PhysicsDriver.Collide(Unit("Laser/button"), Unit("Ball"));
+        Contact(Unit("Laser/button"), Unit("Ball"));
         Assert.Equal("Laser_Open", Observe.Clip(laser));
-        PhysicsDriver.Collide(Unit("Laser/button"), Unit("Ball"), "Exit");
+        Assert.Null(Unit("Laser/Ray"));
+        Host.Wait(0.1f);
+        Assert.NotNull(Unit("Laser/Ray"));
+        Contact(Unit("Laser/button"), Unit("Ball"), "Exit");
         Assert.Equal("Laser_Close", Observe.Clip(laser));
+        Assert.Null(Unit("Laser/Ray"));
     }
 
     [Fact]
@@ -82,7 +87,7 @@ public class UnitTestsMachines : UnitTests
         Host.Wait(0.2f);
         Assert.Null(Unit("Zombie"));
 
-        PhysicsDriver.Collide(Unit("Door2/button"), Unit("Ball"), "Exit");
+        Contact(Unit("Door2/button"), Unit("Ball"), "Exit");
         Assert.Equal("SpaceDoor_Close", Observe.Clip(Unit("Door2").GetComponent<Animation>()));
         Assert.False(Observe.Bool(HeroAnimator, "fall"));
     }
@@ -100,9 +105,9 @@ public class UnitTestsMachines : UnitTests
         Assert.Equal(new Vector2(0, -5), Unit("Crate").GetComponent<Rigidbody2D>().velocity);
         Assert.True(Observe.Bool(HeroAnimator, "fall"));
 
-        Touch(Unit("Ball"), Unit("Hole"));
+        Contact(Unit("Ball"), Unit("Hole"));
         Assert.True(Unit("Hole").GetComponent<Collider2D>().enabled);
-        Touch(Unit("Crate"), Unit("Hole"));
+        Contact(Unit("Crate"), Unit("Hole"));
         Assert.False(Unit("Hole").GetComponent<Collider2D>().enabled);
         Assert.False(Unit("Crate").GetComponent<Collider2D>().enabled);
         Assert.Null(Unit("Hole/Swirl"));
@@ -124,12 +129,12 @@ public class UnitTestsMachines : UnitTests
             , {"name": "Pin1", "tag": "Plug", "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D"}]}
             , {"name": "Pin2", "tag": "Plug", "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D"}]}
             """);
-        Touch(Unit("Pin1"), Unit("Exit"), "Exit");
-        Touch(Unit("Pin2"), Unit("Exit"), "Stay");
+        Host.Run("leave Pin1 Exit");
+        Contact(Unit("Pin2"), Unit("Exit"), "Stay");
         Host.Wait(0.3f);
         Assert.Null(Unit("Bridge"));
 
-        Touch(Unit("Pin2"), Unit("Exit"), "Exit");
+        Host.Run("leave Pin2 Exit");
         Host.Wait(0.3f);
         Assert.NotNull(Unit("Bridge"));
         Assert.Equal("Gate_Open", Observe.Clip(Unit("Gate").GetComponent<Animation>()));
