@@ -167,7 +167,7 @@ namespace UnityEngine
             return BuildPrefab(root, prefab => Cache[path] = prefab);
         }
 
-        /// <summary>A prefab asset from JSON text in the format above, not cached (PrefabDriver).</summary>
+        /// <summary>A prefab asset from JSON text in the format above, not cached (the tests' PrefabDriver).</summary>
         internal static GameObject PrefabFromJson(string json)
         {
             using (JsonDocument doc = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))

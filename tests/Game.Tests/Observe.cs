@@ -1,6 +1,6 @@
-// Not Unity API: what the tests read of the engine's state that the game only writes (an
+// Test helper: what the tests read of the engine stand-in's state that the game only writes (an
 // animator's state and parameters, the clip an Animation plays, a line's points, a material's properties,
-// the texture a Spine slot shows). Nothing in src/ calls it.
+// the texture a Spine slot shows).
 using Spine;
 using Spine.Unity;
 using Spine.Unity.Modules.AttachmentTools;

@@ -1,6 +1,6 @@
-// Not Unity API: the stand-in call through which the tests build an arrangement of objects from JSON text
-// in the resource loader's format (see ResourceLoader.cs), as a prefab asset; Object.Instantiate makes
-// the live copy. Nothing in src/ calls it.
+// Test helper: builds an arrangement of objects from JSON text in the engine stand-in's resource loader
+// format (see stubs/UnityEngine/ResourceLoader.cs), as a prefab asset; Object.Instantiate makes the live
+// copy.
 namespace UnityEngine
 {
     public static class PrefabDriver
