@@ -134,7 +134,7 @@ public static partial class Host
                     GameObject target = Find(words[1]);
                     if (target == null || !InputDriver.Click(target))
                     {
-                        return "nothing to click at " + words[1];
+                        return "nothing to click at " + words[1] + BlockedBy(target);
                     }
                     Wait(Frame);
                     break;
@@ -142,9 +142,9 @@ public static partial class Host
             case "drag":
                 {
                     GameObject target = Find(words[1]);
-                    if (target == null)
+                    if (target == null || InputDriver.Blocker(target) != null)
                     {
-                        return "nothing to drag at " + words[1];
+                        return "nothing to drag at " + words[1] + BlockedBy(target);
                     }
                     InputDriver.Drag(target, new Vector2(Number(words[2]), Number(words[3])));
                     Wait(Frame);
@@ -219,6 +219,13 @@ public static partial class Host
                 return "unknown command: " + words[0];
         }
         return Status();
+    }
+
+    /// <summary>", blocked by " and the path of what stops a tap on target (InputDriver.Blocker), else "".</summary>
+    private static string BlockedBy(GameObject target)
+    {
+        GameObject blocker = target == null ? null : InputDriver.Blocker(target);
+        return blocker == null ? "" : ", blocked by " + PathOf(blocker.transform);
     }
 
     private static string PrefsFile

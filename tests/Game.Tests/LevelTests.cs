@@ -115,12 +115,6 @@ public class LevelTests : GameTest
         Assert.Equal(Vector3.zero, Position("Plug1"));
         Assert.Equal("", GameManager.Instance.GetPlugSequence());
 
-        // Pulled out, the key pin frees Plug2 as a target: the sub-level is done.
-        Click("Plug1");
-        Host.Wait(1);
-        Assert.NotNull(Host.Find("Plug2"));
-        Assert.True(Host.Find("Plug2").GetComponent<PlugUnit>().IsUnlock);
-
         // The slide goes to its other end by a drag, and back when blocked on the way.
         float home = Position("Slide/RootPlug").x;
         Host.Run("drag Slide 1 0");
@@ -131,6 +125,12 @@ public class LevelTests : GameTest
         Host.Run("contact Slide Plug2");
         Host.Wait(1);
         Assert.Equal(home + 2.6f, Position("Slide/RootPlug").x, 3);
+
+        // Pulled out, the key pin frees Plug2 as a target: the sub-level is done.
+        Click("Plug1");
+        Host.Wait(1);
+        Assert.NotNull(Host.Find("Plug2"));
+        Assert.True(Host.Find("Plug2").GetComponent<PlugUnit>().IsUnlock);
     }
 
     [Fact]
@@ -290,6 +290,7 @@ public class LevelTests : GameTest
         Assert.True(GameManager.Instance.IsNowLevelHint);
         Assert.NotNull(Host.Find("GamePlay/Mask"));
         Assert.Null(Host.Find("GamePlay/Btn_Hint"));
+        Assert.EndsWith("blocked by UIRoot(Clone)/RootWindow/GamePlay/Mask", Host.Run("click Plug1"));
         Host.Wait(2);
         Assert.Null(Host.Find("Plug2"));
         Assert.NotNull(Host.Find("Plug1"));

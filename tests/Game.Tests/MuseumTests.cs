@@ -109,6 +109,22 @@ public class MuseumTests : GameTest
     }
 
     [Fact]
+    public void ATapOnWhatTheGameCoversIsBlocked()
+    {
+        // The network warning covers the menu; the museum's first-visit tour takes no taps.
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 2, \"Coin\": 350");
+        Host.Run("offline");
+        Launch();
+        Assert.Equal("nothing to click at Btn_Museum, blocked by UIRoot(Clone)/RootWindow/NetWarning/Background", Host.Run("click Btn_Museum"));
+        Host.Run("online");
+        Host.Wait(0.1f);
+        Click("Btn_Museum");
+        Host.Wait(0.5f);
+        Assert.Equal("nothing to click at PartMuseumItem(Clone)#1, blocked by UIRoot(Clone)/RootWindow/Museum", Host.Run("click PartMuseumItem(Clone)#1"));
+        Assert.Equal(350, GameData.GetCoin());
+    }
+
+    [Fact]
     public void AtStartAnUnlockedTouristIsOfferedAndItsVideoPaysAndKeepsItInTheMuseum()
     {
         // Level 3 passed unlocks tourist1 only.

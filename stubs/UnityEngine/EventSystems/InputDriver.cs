@@ -12,11 +12,11 @@ namespace UnityEngine.EventSystems
         /// Presses and releases the pointer on target: IPointerDownHandler, IPointerUpHandler and
         /// IPointerClickHandler, each to every enabled component of the nearest object (the target, else
         /// its parents, as Unity's event bubbling) that handles it. Does nothing unless target is active in
-        /// the hierarchy. Returns whether any component received an event.
+        /// the hierarchy and nothing blocks the tap (Blocker). Returns whether any component received an event.
         /// </summary>
         public static bool Click(GameObject target)
         {
-            if (target == null || !target.activeInHierarchy)
+            if (target == null || !target.activeInHierarchy || Blocker(target) != null)
             {
                 return false;
             }
@@ -39,11 +39,11 @@ namespace UnityEngine.EventSystems
         /// Drags on target by delta screen pixels in steps moves: pointer down at the target's screen
         /// position (Camera.main.WorldToScreenPoint, or (0, 0) without a main camera), then per step the
         /// position moves by delta / steps (begin drag before the first drag event), then pointer up and end
-        /// drag, in Unity's order. A drag is not a click.
+        /// drag, in Unity's order. A drag is not a click. Nothing happens where a tap would be blocked (Blocker).
         /// </summary>
         public static void Drag(GameObject target, Vector2 delta, int steps = 5)
         {
-            if (target == null || !target.activeInHierarchy)
+            if (target == null || !target.activeInHierarchy || Blocker(target) != null)
             {
                 return;
             }
@@ -104,6 +104,87 @@ namespace UnityEngine.EventSystems
                 return;
             }
             field.EndEdit(text);
+        }
+
+        /// <summary>
+        /// What stops a tap on target, as Unity's raycast does with what the game sets: a CanvasGroup over it
+        /// whose blocksRaycasts is false; its Selectable, not interactable; else the top active full-screen
+        /// (stretched up to its canvas) raycast-target Graphic of a canvas drawn above target's (a higher
+        /// sorting order; any canvas is above the world's objects). Null when nothing does.
+        /// </summary>
+        public static GameObject Blocker(GameObject target)
+        {
+            GameObject group = GroupBlocking(target.transform);
+            if (group != null)
+            {
+                return group;
+            }
+            Selectable selectable = target.GetComponentInParent<Selectable>();
+            if (selectable != null && !selectable.interactable)
+            {
+                return selectable.gameObject;
+            }
+            int? order = SortingOrder(target.transform);
+            GameObject cover = null;
+            int? coverOrder = null;
+            foreach (Graphic graphic in Object.FindObjectsOfType<Graphic>())
+            {
+                int? drawn = SortingOrder(graphic.transform);
+                if (graphic.m_RaycastTarget && graphic.IsActiveAndEnabled() && drawn != null && (order == null || drawn > order)
+                    && (coverOrder == null || drawn > coverOrder) && FullScreen(graphic.transform) && GroupBlocking(graphic.transform) == null)
+                {
+                    cover = graphic.gameObject;
+                    coverOrder = drawn;
+                }
+            }
+            return cover;
+        }
+
+        private static GameObject GroupBlocking(Transform t)
+        {
+            for (; t != null; t = t.parent)
+            {
+                CanvasGroup group = t.GetComponent<CanvasGroup>();
+                if (group != null && group.enabled && !group.blocksRaycasts)
+                {
+                    return t.gameObject;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>The order t is drawn at: its nearest canvas that overrides sorting, else its outermost; null outside any canvas.</summary>
+        private static int? SortingOrder(Transform t)
+        {
+            Canvas outer = null;
+            for (; t != null; t = t.parent)
+            {
+                Canvas canvas = t.GetComponent<Canvas>();
+                if (canvas != null && canvas.overrideSorting)
+                {
+                    return canvas.sortingOrder;
+                }
+                outer = canvas ?? outer;
+            }
+            return outer != null ? outer.sortingOrder : (int?)null;
+        }
+
+        /// <summary>Whether t and each parent below its canvas (the screen) stretch over the whole of their parent.</summary>
+        private static bool FullScreen(Transform t)
+        {
+            for (; t != null; t = t.parent)
+            {
+                if (t.GetComponent<Canvas>() != null)
+                {
+                    return true;
+                }
+                RectTransform rect = t as RectTransform;
+                if (rect == null || rect.m_AnchorMin.x > 0f || rect.m_AnchorMin.y > 0f || rect.m_AnchorMax.x < 1f || rect.m_AnchorMax.y < 1f)
+                {
+                    return false;
+                }
+            }
+            return false;
         }
 
         private static Vector2 ScreenPosition(GameObject target)

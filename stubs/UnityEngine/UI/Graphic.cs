@@ -9,6 +9,10 @@ namespace UnityEngine.UI
         [SerializeField]
         private Color m_Color = Color.white;
 
+        // Whether a tap stops on it (Unity's raycastTarget, on by default); read by InputDriver.
+        [SerializeField]
+        internal bool m_RaycastTarget = true;
+
         public virtual Color color
         {
             get { return m_Color; }
