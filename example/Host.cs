@@ -41,6 +41,7 @@ public static partial class Host
     private static void BuildApplicationScene()
     {
         new GameObject("ApplicationScene").AddComponent<ApplicationScene>();
+        new GameObject("CommonSceneManager").AddComponent<CommonSceneManager>();
     }
 
     private static void BuildGameScene()
@@ -48,6 +49,7 @@ public static partial class Host
         GameObject background = new GameObject("UIBackground");
         new GameObject("Image").AddComponent<RawImage>().transform.SetParent(background.transform);
         new GameObject("Character");
+        new GameObject("CommonSceneManager").AddComponent<CommonSceneManager>();
         MainCamera();
     }
 

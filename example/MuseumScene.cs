@@ -1,7 +1,7 @@
 // The MuseumScene builder: the root objects the museum's code looks up, as the engine scene holds them:
 // the main camera, `CameraPoints` with its two stops, the MuseumSceneManager (its chapter prefabs under
 // Resources/Museum, the entrance hall first; the interview root with its Dialog; the tourist show root
-// with its CameraPoint and Dialog) and the MuseumController drag surface.
+// with its CameraPoint and Dialog), the MuseumController drag surface and the CommonSceneManager.
 using UnityEngine;
 
 public static partial class Host
@@ -32,6 +32,7 @@ public static partial class Host
         museum.TouristShowRoot = tourist;
 
         new GameObject("MuseumController").AddComponent<MuseumController>();
+        new GameObject("CommonSceneManager").AddComponent<CommonSceneManager>();
     }
 
     private static GameObject Point(GameObject parent, string name, Vector3 localPosition)

@@ -151,6 +151,7 @@ public class EconomyTests : GameTest
         Assert.Equal(LocalizationSetting.Instance.GetString("1058"), Host.Find("FloatingTips/Label_Info").GetComponent<Text>().text);
 
         // No banner in the level and no interstitial when it is won.
+        Device.Clear();
         Click("Btn_StartGame");
         Host.Wait(3);
         WinTheLevel();
@@ -264,7 +265,7 @@ public class EconomyTests : GameTest
     }
 
     [Fact]
-    public void TheBannerShowsInLevelsButNotInTheBonusLevel()
+    public void TheBannerShowsInLevelsAndOnTheMenuButNotInTheBonusLevel()
     {
         SavedData(Menu + "\"LevelIndex\": 3", Met);
         Launch();
@@ -279,7 +280,7 @@ public class EconomyTests : GameTest
         Click("GamePlay/Btn_Pause");
         Click("GamePause/Btn_Main");
         Host.Wait(3);
-        Assert.False(Device.BannerVisible);
+        Assert.True(Device.BannerVisible);
         Device.Clear();
         Click("Btn_StartGame");
         Host.Wait(3);

@@ -292,6 +292,21 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
+    public void OutsideTheLevelsTheScenesManagerHidesTheBannerUnderTheConsentAndPassesTheBackKey()
+    {
+        Environment.SetEnvironmentVariable("GAME_GDPR", "NO_USER_CONSENT");
+        MainMenu();
+        Launch();
+        Assert.Equal("GDPR", Host.Windows().Last());
+        Assert.False(Device.BannerVisible);
+        Click("GDPR/Page0/Btn_Accept");
+        Host.Wait(3);
+        Assert.True(Device.BannerVisible);
+        Host.Run("back");
+        Assert.Contains("CallAction_Void 16,", Device.Calls);
+    }
+
+    [Fact]
     public void InALevelTheBackKeyAsksTheNativeBackActionAndTheFirstPinIsGuided()
     {
         SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 1");
