@@ -188,7 +188,10 @@ public static partial class Host
                 Wait(Frame);
                 break;
             case "antiaddict":
-                Device.AntiAddiction(words[1]);
+                if (!Device.AntiAddiction(words[1]))
+                {
+                    return "the anti-addiction helper sends no " + words[1];
+                }
                 Wait(Frame);
                 break;
             case "offline":

@@ -25,7 +25,7 @@ namespace UnityEngine
             Record(methodName, args);
             if (ClassName == ModuHelper && methodName == "doIdAuth")
             {
-                global::Device.AntiAddiction("IdAuthFailed");
+                global::Device.SendToAntiAddictSystem("IdAuthFailed");
             }
         }
 

@@ -41,8 +41,19 @@ public static class Device
 
     // The native anti-addiction helper (ModuHelper) sends a message to the game's AntiAddictSystem object by name,
     // as UnitySendMessage does: "PlayRestricted" (a minor's play time is up), "JuvenilesAntiAddictNotify" (the player
-    // is a minor); it answers an id-auth with "IdAuthFailed" itself. Nothing happens while that object is missing.
-    public static void AntiAddiction(string message)
+    // is a minor); any other name is refused (false). Nothing happens while that object is missing.
+    public static bool AntiAddiction(string message)
+    {
+        if (message != "PlayRestricted" && message != "JuvenilesAntiAddictNotify")
+        {
+            return false;
+        }
+        SendToAntiAddictSystem(message);
+        return true;
+    }
+
+    // The helper's messages, its answer to an id-auth ("IdAuthFailed", from AndroidJavaObject) too.
+    internal static void SendToAntiAddictSystem(string message)
     {
         UnityEngine.GameObject receiver = UnityEngine.GameObject.Find("AntiAddictSystem");
         if (receiver != null)

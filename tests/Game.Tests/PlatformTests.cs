@@ -219,6 +219,15 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
+    public void TheAntiAddictionHelperSendsOnlyItsOwnNoticesAndNoIdAuthSuccess()
+    {
+        MainMenu();
+        Launch();
+        Assert.Equal("the anti-addiction helper sends no IdAuthSuccess", Host.Run("antiaddict IdAuthSuccess"));
+        Assert.False(AntiAddictSystem.IsAuthentication());
+    }
+
+    [Fact]
     public void TheNetWarningMessageBoxAndFloatingTextShowTheirTextAndGo()
     {
         SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 2");
