@@ -125,6 +125,21 @@ public class MuseumTests : GameTest
     }
 
     [Fact]
+    public void ABoughtExhibitOfTheSecondChapterIsInViewAtTheStopTheCameraPansTo()
+    {
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 4, \"Coin\": 1000, \"_FirstShowMuseum_\": 1", "\"PlayerMuseumData\": \"{\\\"Toursit\\\": [\\\"tourist1\\\", \\\"tourist7\\\"]}\"");
+        Launch();
+        Click("Btn_Museum");
+        Host.Wait(1.2f);
+        Host.Run("drag MuseumController -3000 0");
+        ClickExhibit("normal3");
+        Host.Wait(3f);
+        Assert.Equal(0f, CameraX);
+        Vector3 seen = Camera.main.WorldToViewportPoint(MuseumSceneManager.Instance.Units.Single(u => u.m_Config.Key == "normal3").transform.position);
+        Assert.InRange(seen.x, 0f, 1f);
+    }
+
+    [Fact]
     public void AtStartAnUnlockedTouristIsOfferedAndItsVideoPaysAndKeepsItInTheMuseum()
     {
         // Level 3 passed unlocks tourist1 only.
@@ -238,7 +253,7 @@ public class MuseumTests : GameTest
     {
         ContinueAfterLevelFoursFirstClear();
         // Chapter 2's interview spot, close up; the award appears after a second.
-        Assert.Equal(15f, CameraX);
+        Assert.Equal(-5f, CameraX);
         Assert.Equal(6f, Camera.main.orthographicSize);
         Assert.False(Shown("award1"));
         Host.Wait(1f);
