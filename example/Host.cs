@@ -194,6 +194,13 @@ public static partial class Host
                 }
                 Wait(Frame);
                 break;
+            case "adclick":
+                if (!Device.TapAd())
+                {
+                    return "no ad to click";
+                }
+                Wait(Frame);
+                break;
             case "offline":
                 Engine.Reachability = NetworkReachability.NotReachable;
                 break;

@@ -1,6 +1,6 @@
 // Stand-in helper (not vendor API): what the native side of the company SDK was asked to do
 // (notifications, vibration, share, URLs, message boxes, native calls, ads) and the ad/consent state it keeps;
-// AntiAddiction sends the native anti-addiction helper's messages to the game.
+// AntiAddiction sends the native anti-addiction helper's messages to the game; TapAd taps the ad being shown.
 using System.Collections.Generic;
 
 public static class Device
@@ -36,6 +36,7 @@ public static class Device
         GDPRAdsConsent = null;
         AndroidNotch = false;
         UnlockedVideoKeys.Clear();
+        FullScreenAd = 0;
         NativeStore.Reset();
     }
 
@@ -60,6 +61,24 @@ public static class Device
         {
             receiver.SendMessageInternal(message, null);
         }
+    }
+
+    // The interstitial (2) or rewarded video (3) shown last, kept for one tap: the stand-in plays them at once, so
+    // the last one stands for the ad on screen; 0 when none.
+    internal static int FullScreenAd;
+
+    // A tap on the ad being shown: the interstitial or video shown last, once, else the banner (1) while visible; the
+    // SDK raises its click event with the ad's code. False when no ad is shown.
+    public static bool TapAd()
+    {
+        int action = FullScreenAd != 0 ? FullScreenAd : BannerVisible ? 1 : 0;
+        FullScreenAd = 0;
+        if (action == 0)
+        {
+            return false;
+        }
+        WJUtils.RaiseAdsClick(action);
+        return true;
     }
 
     internal static readonly HashSet<string> UnlockedVideoKeys = new HashSet<string>();

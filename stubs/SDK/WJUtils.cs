@@ -64,6 +64,7 @@ public static class WJUtils
     internal static void ShowInterstitial()
     {
         Device.Record("ShowInterstitial");
+        Device.FullScreenAd = 2;
         if (onInterstitialStart != null)
         {
             onInterstitialStart();
@@ -83,6 +84,7 @@ public static class WJUtils
     public static void PlayGetFreeRewardVideo(string key, bool b)
     {
         Device.Record("PlayGetFreeRewardVideo " + key);
+        Device.FullScreenAd = 3;
         Device.UnlockedVideoKeys.Remove(key);
         if (OnGetFreeRewardVideoStart != null)
         {

@@ -265,6 +265,20 @@ public class EconomyTests : GameTest
     }
 
     [Fact]
+    public void ATapOnTheAdShownIsTrackedAndTheFifthOnAVideoReported()
+    {
+        SavedData(Menu + "\"ClickVideoTimes\": 4");
+        Launch();
+        Click("Btn_CoinAdd");
+        Click("VideoCoin/Btn_Claim");
+        Host.Run("adclick");
+        Assert.Contains("RenveVan ads rewardedVideo,4,5,None", TrackedEvents.All);
+        Assert.Contains("EventTracking click_reward_5", TrackedEvents.All);
+        Host.Run("adclick");
+        Assert.Contains("RenveVan ads banner,4,1,None", TrackedEvents.All);
+    }
+
+    [Fact]
     public void TheBannerShowsInLevelsAndOnTheMenuButNotInTheBonusLevel()
     {
         SavedData(Menu + "\"LevelIndex\": 3", Met);
