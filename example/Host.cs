@@ -41,6 +41,7 @@ public static partial class Host
     private static void BuildApplicationScene()
     {
         new GameObject("ApplicationScene").AddComponent<ApplicationScene>();
+        new GameObject("CommonSceneManager").AddComponent<CommonSceneManager>();
     }
 
     private static void BuildGameScene()
@@ -48,6 +49,7 @@ public static partial class Host
         GameObject background = new GameObject("UIBackground");
         new GameObject("Image").AddComponent<RawImage>().transform.SetParent(background.transform);
         new GameObject("Character");
+        new GameObject("CommonSceneManager").AddComponent<CommonSceneManager>();
         MainCamera();
     }
 
@@ -134,7 +136,7 @@ public static partial class Host
                     GameObject target = Find(words[1]);
                     if (target == null || !InputDriver.Click(target))
                     {
-                        return "nothing to click at " + words[1];
+                        return "nothing to click at " + words[1] + BlockedBy(target);
                     }
                     Wait(Frame);
                     break;
@@ -142,9 +144,9 @@ public static partial class Host
             case "drag":
                 {
                     GameObject target = Find(words[1]);
-                    if (target == null)
+                    if (target == null || InputDriver.Blocker(target) != null)
                     {
-                        return "nothing to drag at " + words[1];
+                        return "nothing to drag at " + words[1] + BlockedBy(target);
                     }
                     InputDriver.Drag(target, new Vector2(Number(words[2]), Number(words[3])));
                     Wait(Frame);
@@ -187,7 +189,17 @@ public static partial class Host
                 Wait(Frame);
                 break;
             case "antiaddict":
-                Device.AntiAddiction(words[1]);
+                if (!Device.AntiAddiction(words[1]))
+                {
+                    return "the anti-addiction helper sends no " + words[1];
+                }
+                Wait(Frame);
+                break;
+            case "adclick":
+                if (!Device.TapAd())
+                {
+                    return "no ad to click";
+                }
                 Wait(Frame);
                 break;
             case "offline":
@@ -220,6 +232,13 @@ public static partial class Host
                 return "unknown command: " + words[0];
         }
         return Status();
+    }
+
+    /// <summary>", blocked by " and the path of what stops a tap on target (InputDriver.Blocker), else "".</summary>
+    private static string BlockedBy(GameObject target)
+    {
+        GameObject blocker = target == null ? null : InputDriver.Blocker(target);
+        return blocker == null ? "" : ", blocked by " + PathOf(blocker.transform);
     }
 
     private static string PrefsFile

@@ -151,6 +151,7 @@ public class EconomyTests : GameTest
         Assert.Equal(LocalizationSetting.Instance.GetString("1058"), Host.Find("FloatingTips/Label_Info").GetComponent<Text>().text);
 
         // No banner in the level and no interstitial when it is won.
+        Device.Clear();
         Click("Btn_StartGame");
         Host.Wait(3);
         WinTheLevel();
@@ -303,7 +304,21 @@ public class EconomyTests : GameTest
     }
 
     [Fact]
-    public void TheBannerShowsInLevelsButNotInTheBonusLevel()
+    public void ATapOnTheAdShownIsTrackedAndTheFifthOnAVideoReported()
+    {
+        SavedData(Menu + "\"ClickVideoTimes\": 4");
+        Launch();
+        Click("Btn_CoinAdd");
+        Click("VideoCoin/Btn_Claim");
+        Host.Run("adclick");
+        Assert.Contains("RenveVan ads rewardedVideo,4,5,None", TrackedEvents.All);
+        Assert.Contains("EventTracking click_reward_5", TrackedEvents.All);
+        Host.Run("adclick");
+        Assert.Contains("RenveVan ads banner,4,1,None", TrackedEvents.All);
+    }
+
+    [Fact]
+    public void TheBannerShowsInLevelsAndOnTheMenuButNotInTheBonusLevel()
     {
         SavedData(Menu + "\"LevelIndex\": 3", Met);
         Launch();
@@ -318,7 +333,7 @@ public class EconomyTests : GameTest
         Click("GamePlay/Btn_Pause");
         Click("GamePause/Btn_Main");
         Host.Wait(3);
-        Assert.False(Device.BannerVisible);
+        Assert.True(Device.BannerVisible);
         Device.Clear();
         Click("Btn_StartGame");
         Host.Wait(3);

@@ -109,6 +109,37 @@ public class MuseumTests : GameTest
     }
 
     [Fact]
+    public void ATapOnWhatTheGameCoversIsBlocked()
+    {
+        // The network warning covers the menu; the museum's first-visit tour takes no taps.
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 2, \"Coin\": 350");
+        Host.Run("offline");
+        Launch();
+        Assert.Equal("nothing to click at Btn_Museum, blocked by UIRoot(Clone)/RootWindow/NetWarning/Background", Host.Run("click Btn_Museum"));
+        Host.Run("online");
+        Host.Wait(0.1f);
+        Click("Btn_Museum");
+        Host.Wait(0.5f);
+        Assert.Equal("nothing to click at PartMuseumItem(Clone)#1, blocked by UIRoot(Clone)/RootWindow/Museum", Host.Run("click PartMuseumItem(Clone)#1"));
+        Assert.Equal(350, GameData.GetCoin());
+    }
+
+    [Fact]
+    public void ABoughtExhibitOfTheSecondChapterIsInViewAtTheStopTheCameraPansTo()
+    {
+        SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 4, \"Coin\": 1000, \"_FirstShowMuseum_\": 1", "\"PlayerMuseumData\": \"{\\\"Toursit\\\": [\\\"tourist1\\\", \\\"tourist7\\\"]}\"");
+        Launch();
+        Click("Btn_Museum");
+        Host.Wait(1.2f);
+        Host.Run("drag MuseumController -3000 0");
+        ClickExhibit("normal3");
+        Host.Wait(3f);
+        Assert.Equal(0f, CameraX);
+        Vector3 seen = Camera.main.WorldToViewportPoint(MuseumSceneManager.Instance.Units.Single(u => u.m_Config.Key == "normal3").transform.position);
+        Assert.InRange(seen.x, 0f, 1f);
+    }
+
+    [Fact]
     public void AtStartAnUnlockedTouristIsOfferedAndItsVideoPaysAndKeepsItInTheMuseum()
     {
         // Level 3 passed unlocks tourist1 only.
@@ -222,7 +253,7 @@ public class MuseumTests : GameTest
     {
         ContinueAfterLevelFoursFirstClear();
         // Chapter 2's interview spot, close up; the award appears after a second.
-        Assert.Equal(15f, CameraX);
+        Assert.Equal(-5f, CameraX);
         Assert.Equal(6f, Camera.main.orthographicSize);
         Assert.False(Shown("award1"));
         Host.Wait(1f);

@@ -219,6 +219,15 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
+    public void TheAntiAddictionHelperSendsOnlyItsOwnNoticesAndNoIdAuthSuccess()
+    {
+        MainMenu();
+        Launch();
+        Assert.Equal("the anti-addiction helper sends no IdAuthSuccess", Host.Run("antiaddict IdAuthSuccess"));
+        Assert.False(AntiAddictSystem.IsAuthentication());
+    }
+
+    [Fact]
     public void TheNetWarningMessageBoxAndFloatingTextShowTheirTextAndGo()
     {
         SavedData("\"CutScenes_Opening\": 1, \"LevelIndex\": 2");
@@ -300,6 +309,21 @@ public class PlatformTests : GameTest
         Assert.NotNull(Host.Find("MainMenu/Btn_Setting"));
         Assert.Null(Host.Find("MainMenu/Btn_Shop"));
         Assert.Null(Host.Find("MainMenu/Btn_NoAds"));
+    }
+
+    [Fact]
+    public void OutsideTheLevelsTheScenesManagerHidesTheBannerUnderTheConsentAndPassesTheBackKey()
+    {
+        Environment.SetEnvironmentVariable("GAME_GDPR", "NO_USER_CONSENT");
+        MainMenu();
+        Launch();
+        Assert.Equal("GDPR", Host.Windows().Last());
+        Assert.False(Device.BannerVisible);
+        Click("GDPR/Page0/Btn_Accept");
+        Host.Wait(3);
+        Assert.True(Device.BannerVisible);
+        Host.Run("back");
+        Assert.Contains("CallAction_Void 16,", Device.Calls);
     }
 
     [Fact]
