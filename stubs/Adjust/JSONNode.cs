@@ -42,11 +42,6 @@ namespace com.adjust.sdk
             }
         }
 
-        internal JSONNode this[int index]
-        {
-            get { return index >= 0 && index < Items.Count ? Items[index] : null; }
-        }
-
         // The text of a string, number or bool ("null" for a JSON null, empty for an object or array).
         internal string Value
         {

@@ -14,11 +14,6 @@ namespace DG.Tweening
             Engine.Ticked += Update;
         }
 
-        internal static int Count
-        {
-            get { return Running.Count; }
-        }
-
         internal static T Add<T>(T tween) where T : Tween
         {
             Running.Add(tween);

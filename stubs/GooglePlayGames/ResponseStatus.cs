@@ -5,12 +5,5 @@ namespace GooglePlayGames.BasicApi
 {
     public enum ResponseStatus
     {
-        Success = 1,
-        SuccessWithStale = 2,
-        LicenseCheckFailed = -1,
-        InternalError = -2,
-        NotAuthorized = -3,
-        VersionUpdateRequired = -4,
-        Timeout = -5
     }
 }

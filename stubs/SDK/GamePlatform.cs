@@ -2,6 +2,5 @@
 
 public enum GamePlatform
 {
-    IOS = 0,
     ANDROID = 1
 }

@@ -40,12 +40,6 @@ namespace Spine
             return entry;
         }
 
-        /// <summary>The entry on the track, or null (Spine's GetCurrent).</summary>
-        internal TrackEntry GetCurrent(int trackIndex)
-        {
-            return trackIndex >= 0 && trackIndex < m_Tracks.Count ? m_Tracks[trackIndex] : null;
-        }
-
         internal void Update(float deltaTime)
         {
             foreach (TrackEntry entry in m_Tracks)

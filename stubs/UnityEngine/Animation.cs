@@ -22,11 +22,6 @@ namespace UnityEngine
             set { m_Clip = value; }
         }
 
-        internal bool isPlaying
-        {
-            get { return m_IsPlaying; }
-        }
-
         /// <summary>The clip last started by Play (it stays current after Stop).</summary>
         internal AnimationClip playingClip
         {

@@ -8,12 +8,6 @@ namespace UnityEngine
         internal float[] times = new float[0];
         internal float[] values = new float[0];
 
-        internal void SetKeys(float[] keyTimes, float[] keyValues)
-        {
-            times = keyTimes;
-            values = keyValues;
-        }
-
         public float Evaluate(float time)
         {
             int count = times == null || values == null ? 0 : System.Math.Min(times.Length, values.Length);

@@ -84,12 +84,6 @@ namespace UnityEngine
             get { return m_Parameters.ToArray(); }
         }
 
-        internal float speed
-        {
-            get { return m_Speed; }
-            set { m_Speed = value; }
-        }
-
         /// <summary>The state the animator is in, or null before the first.</summary>
         internal string CurrentState
         {
@@ -112,12 +106,6 @@ namespace UnityEngine
         {
             Values();
             m_Triggers.Add(name);
-        }
-
-        internal void SetInteger(string name, int value)
-        {
-            Values();
-            m_Ints[name] = value;
         }
 
         internal bool GetBool(string name)
@@ -146,17 +134,6 @@ namespace UnityEngine
         {
             Values();
             return m_Triggers.Contains(name);
-        }
-
-        internal void ResetTrigger(string name)
-        {
-            Values();
-            m_Triggers.Remove(name);
-        }
-
-        internal void Play(string stateName)
-        {
-            EnterState(stateName);
         }
 
         /// <summary>Leaves the current state (OnStateExit on its behaviours) and enters the given one (OnStateEnter).</summary>

@@ -15,21 +15,6 @@ namespace UnityEngine
             m_NormalizedTime = normalizedTime;
         }
 
-        internal bool IsName(string name)
-        {
-            return m_Name == name;
-        }
-
-        internal string name
-        {
-            get { return m_Name; }
-        }
-
-        internal float length
-        {
-            get { return m_Length; }
-        }
-
         /// <summary>Time in the state over its length (1 = one full pass).</summary>
         internal float normalizedTime
         {

@@ -34,11 +34,6 @@ namespace UnityEngine
             }
         }
 
-        internal static string streamingAssetsPath
-        {
-            get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); }
-        }
-
         public static void OpenURL(string url)
         {
             Engine.RecordOpenUrl(url);

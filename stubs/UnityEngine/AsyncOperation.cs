@@ -10,16 +10,6 @@ namespace UnityEngine
         {
         }
 
-        internal bool isDone
-        {
-            get { return m_IsDone; }
-        }
-
-        internal float progress
-        {
-            get { return m_IsDone ? 1f : 0f; }
-        }
-
         internal override bool KeepWaiting
         {
             get { return !m_IsDone; }

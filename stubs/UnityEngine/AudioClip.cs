@@ -9,10 +9,5 @@ namespace UnityEngine
         internal AudioClip()
         {
         }
-
-        internal float length
-        {
-            get { return m_Length; }
-        }
     }
 }

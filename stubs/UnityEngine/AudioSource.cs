@@ -25,21 +25,5 @@ namespace UnityEngine
         {
             get { return m_IsPlaying; }
         }
-
-        internal bool loop
-        {
-            get { return m_Loop; }
-            set { m_Loop = value; }
-        }
-
-        internal void Play()
-        {
-            m_IsPlaying = true;
-        }
-
-        internal void Stop()
-        {
-            m_IsPlaying = false;
-        }
     }
 }

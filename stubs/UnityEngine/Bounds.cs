@@ -26,11 +26,6 @@ namespace UnityEngine
             set { m_Extents = value * 0.5f; }
         }
 
-        internal Vector3 extents
-        {
-            get { return m_Extents; }
-        }
-
         internal Vector3 min
         {
             get { return m_Center - m_Extents; }
@@ -39,13 +34,6 @@ namespace UnityEngine
         internal Vector3 max
         {
             get { return m_Center + m_Extents; }
-        }
-
-        internal bool Contains(Vector3 point)
-        {
-            Vector3 lo = min;
-            Vector3 hi = max;
-            return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
         }
 
         public override string ToString()

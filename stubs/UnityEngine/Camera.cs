@@ -38,12 +38,6 @@ namespace UnityEngine
             set { m_OrthographicSize = value; }
         }
 
-        internal bool orthographic
-        {
-            get { return m_Orthographic; }
-            set { m_Orthographic = value; }
-        }
-
         /// <summary>Screen width over height (1 when the screen has no size).</summary>
         internal float aspect
         {

@@ -25,11 +25,5 @@ namespace UnityEngine
             get { return m_ScaleFactor; }
             set { m_ScaleFactor = value; }
         }
-
-        internal Camera worldCamera
-        {
-            get { return m_Camera; }
-            set { m_Camera = value; }
-        }
     }
 }

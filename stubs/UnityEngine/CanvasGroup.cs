@@ -18,11 +18,5 @@ namespace UnityEngine
             get { return m_BlocksRaycasts; }
             set { m_BlocksRaycasts = value; }
         }
-
-        internal bool interactable
-        {
-            get { return m_Interactable; }
-            set { m_Interactable = value; }
-        }
     }
 }

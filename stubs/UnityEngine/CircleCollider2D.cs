@@ -8,12 +8,6 @@ namespace UnityEngine
     {
         internal float m_Radius = 0.5f;
 
-        internal float radius
-        {
-            get { return m_Radius; }
-            set { m_Radius = value; }
-        }
-
         internal float WorldRadius()
         {
             Vector3 s = WorldQuery.LossyScale(transform);

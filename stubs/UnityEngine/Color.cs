@@ -18,16 +18,9 @@ namespace UnityEngine
             this.a = a;
         }
 
-        internal Color(float r, float g, float b)
-            : this(r, g, b, 1f)
-        {
-        }
-
         public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
         public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
         internal static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-        internal static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-        internal static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
         public override string ToString()
         {

@@ -16,10 +16,5 @@ namespace UnityEngine
         {
             get { return m_Point; }
         }
-
-        internal Vector2 normal
-        {
-            get { return m_Normal; }
-        }
     }
 }

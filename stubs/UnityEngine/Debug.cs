@@ -33,14 +33,6 @@ namespace UnityEngine
             Write(null, string.Format(format, args));
         }
 
-        internal static void Assert(bool condition)
-        {
-            if (!condition)
-            {
-                Write("Assertion failed", string.Empty);
-            }
-        }
-
         internal static void ResetLogger()
         {
             s_Logger.logEnabled = true;

@@ -53,43 +53,11 @@ namespace UnityEngine
             set { s_Reachability = value; }
         }
 
-        /// <summary>The URLs the game opened with Application.OpenURL, oldest first.</summary>
-        public static IReadOnlyList<string> OpenedUrls
-        {
-            get { return s_OpenedUrls; }
-        }
-
         /// <summary>True once the game called Application.Quit(); the host ends on it.</summary>
         public static bool QuitRequested { get; private set; }
 
         /// <summary>The exceptions the game's code threw in messages, coroutines and callbacks (logged and caught, as the engine does).</summary>
         public static readonly List<Exception> Exceptions = new List<Exception>();
-
-        /// <summary>Screen.width in pixels (default 1080).</summary>
-        public static int ScreenWidth
-        {
-            get { return Screen.s_Width; }
-            set { Screen.s_Width = value; }
-        }
-
-        /// <summary>Screen.height in pixels (default 1920).</summary>
-        public static int ScreenHeight
-        {
-            get { return Screen.s_Height; }
-            set { Screen.s_Height = value; }
-        }
-
-        /// <summary>Screen.dpi (default 440).</summary>
-        public static float ScreenDpi
-        {
-            get { return Screen.s_Dpi; }
-            set { Screen.s_Dpi = value; }
-        }
-
-        internal static bool InFrame
-        {
-            get { return s_InFrame; }
-        }
 
         internal static bool InEndOfFrame
         {

@@ -13,12 +13,6 @@ namespace UnityEngine
 
         private int m_Mask;
 
-        internal int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
-
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName))
@@ -33,15 +27,6 @@ namespace UnityEngine
                 }
             }
             return -1;
-        }
-
-        internal static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer >= s_LayerNames.Length)
-            {
-                return "";
-            }
-            return s_LayerNames[layer];
         }
 
         public static implicit operator LayerMask(int intVal)

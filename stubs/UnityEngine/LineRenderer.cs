@@ -33,14 +33,5 @@ namespace UnityEngine
                 m_Positions[index] = position;
             }
         }
-
-        internal Vector3 GetPosition(int index)
-        {
-            if (index >= 0 && index < m_Positions.Count)
-            {
-                return m_Positions[index];
-            }
-            return Vector3.zero;
-        }
     }
 }

@@ -48,16 +48,6 @@ namespace UnityEngine
             set { SetTexture("_MainTex", value); }
         }
 
-        internal Color color
-        {
-            get
-            {
-                Color c;
-                return m_Colors.TryGetValue("_Color", out c) ? c : Color.white;
-            }
-            set { m_Colors["_Color"] = value; }
-        }
-
         public void SetFloat(string name, float value)
         {
             m_Floats[name] = value;

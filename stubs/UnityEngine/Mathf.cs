@@ -72,48 +72,9 @@ namespace UnityEngine
             return a + (b - a) * Clamp01(t);
         }
 
-        internal static float Sign(float f)
-        {
-            return f >= 0f ? 1f : -1f;
-        }
-
-        internal static float Min(float a, float b)
-        {
-            return a < b ? a : b;
-        }
-
         internal static float Max(float a, float b)
         {
             return a > b ? a : b;
-        }
-
-        internal static int RoundToInt(float f)
-        {
-            return (int)Math.Round(f, MidpointRounding.ToEven);
-        }
-
-        internal static int FloorToInt(float f)
-        {
-            return (int)Math.Floor(f);
-        }
-
-        internal static float Repeat(float t, float length)
-        {
-            return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
-        }
-
-        internal static float InverseLerp(float a, float b, float value)
-        {
-            if (a == b)
-            {
-                return 0f;
-            }
-            return Clamp01((value - a) / (b - a));
-        }
-
-        internal static bool Approximately(float a, float b)
-        {
-            return Math.Abs(b - a) < Max(1E-06f * Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
         }
     }
 }

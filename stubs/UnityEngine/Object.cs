@@ -31,11 +31,6 @@ namespace UnityEngine
             }
         }
 
-        internal bool IsAlive
-        {
-            get { return !m_Destroyed; }
-        }
-
         public string name
         {
             get { return GetName(); }

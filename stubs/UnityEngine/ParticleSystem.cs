@@ -12,21 +12,6 @@ namespace UnityEngine
             get { return new ParticleSystem.MainModule(this); }
         }
 
-        internal bool isPlaying
-        {
-            get { return m_IsPlaying; }
-        }
-
-        internal void Play()
-        {
-            m_IsPlaying = true;
-        }
-
-        internal void Stop()
-        {
-            m_IsPlaying = false;
-        }
-
         /// <summary>A view on the system's main settings; writing through it changes the system.</summary>
         public struct MainModule
         {

@@ -61,34 +61,5 @@ namespace UnityEngine
             }
             return best;
         }
-
-        /// <summary>The first live collider on the masked layers whose shape reaches within radius of point.</summary>
-        internal static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask = DefaultRaycastLayers)
-        {
-            foreach (Collider2D c in Object.FindObjectsOfType<Collider2D>())
-            {
-                if (!WorldQuery.IsLive(c))
-                {
-                    continue;
-                }
-                int layer = c.gameObject.layer;
-                if (layer < 0 || layer > 31 || (layerMask & (1 << layer)) == 0)
-                {
-                    continue;
-                }
-                Bounds b = c.bounds;
-                Vector3 lo = b.min;
-                Vector3 hi = b.max;
-                float nx = Mathf.Clamp(point.x, lo.x, hi.x);
-                float ny = Mathf.Clamp(point.y, lo.y, hi.y);
-                float dx = point.x - nx;
-                float dy = point.y - ny;
-                if (dx * dx + dy * dy <= radius * radius)
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
     }
 }

@@ -67,41 +67,6 @@ namespace UnityEngine
             return Euler(euler.x, euler.y, euler.z);
         }
 
-        /// <summary>Euler angles in degrees, each in [0, 360), for the order Euler uses.</summary>
-        internal Vector3 eulerAngles
-        {
-            get
-            {
-                Quaternion q = Normalized(this);
-                float r12 = 2f * (q.y * q.z - q.x * q.w);
-                float sx = Mathf.Clamp(-r12, -1f, 1f);
-                double ax = Math.Asin(sx);
-                double ay;
-                double az;
-                if (Math.Abs(sx) < 0.99999f)
-                {
-                    float r02 = 2f * (q.x * q.z + q.y * q.w);
-                    float r22 = 1f - 2f * (q.x * q.x + q.y * q.y);
-                    float r10 = 2f * (q.x * q.y + q.z * q.w);
-                    float r11 = 1f - 2f * (q.x * q.x + q.z * q.z);
-                    ay = Math.Atan2(r02, r22);
-                    az = Math.Atan2(r10, r11);
-                }
-                else
-                {
-                    float r00 = 1f - 2f * (q.y * q.y + q.z * q.z);
-                    float r20 = 2f * (q.x * q.z - q.y * q.w);
-                    ay = Math.Atan2(-r20, r00);
-                    az = 0.0;
-                }
-                return new Vector3(WrapDegrees(ax), WrapDegrees(ay), WrapDegrees(az));
-            }
-            set
-            {
-                this = Euler(value);
-            }
-        }
-
         internal static Quaternion Inverse(Quaternion q)
         {
             float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
@@ -119,29 +84,6 @@ namespace UnityEngine
             Vector3 u = new Vector3(q.x, q.y, q.z);
             Vector3 t = Vector3.Cross(u, v) * 2f;
             return v + t * q.w + Vector3.Cross(u, t);
-        }
-
-        /// <summary>The shortest rotation that turns fromDirection into toDirection.</summary>
-        internal static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
-        {
-            Vector3 a = fromDirection.normalized;
-            Vector3 b = toDirection.normalized;
-            float d = Vector3.Dot(a, b);
-            if (d >= 0.999999f)
-            {
-                return identity;
-            }
-            if (d <= -0.999999f)
-            {
-                Vector3 axis = Vector3.Cross(Vector3.right, a);
-                if (axis.sqrMagnitude < 1E-06f)
-                {
-                    axis = Vector3.Cross(Vector3.up, a);
-                }
-                return AngleAxis(180f, axis);
-            }
-            Vector3 c = Vector3.Cross(a, b);
-            return Normalized(new Quaternion(c.x, c.y, c.z, 1f + d));
         }
 
         /// <summary>The quaternion scaled to unit length; the all-zero default counts as identity.</summary>

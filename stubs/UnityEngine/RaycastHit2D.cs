@@ -27,19 +27,6 @@ namespace UnityEngine
             get { return m_Collider != null ? m_Collider.attachedRigidbody : null; }
         }
 
-        internal Transform transform
-        {
-            get
-            {
-                Rigidbody2D body = rigidbody;
-                if (body != null)
-                {
-                    return body.transform;
-                }
-                return m_Collider != null ? m_Collider.transform : null;
-            }
-        }
-
         public Vector2 point
         {
             get { return m_Point; }
@@ -50,12 +37,6 @@ namespace UnityEngine
         {
             get { return m_Normal; }
             set { m_Normal = value; }
-        }
-
-        internal float distance
-        {
-            get { return m_Distance; }
-            set { m_Distance = value; }
         }
     }
 }

@@ -62,16 +62,6 @@ namespace UnityEngine
             }
         }
 
-        internal Vector2 center
-        {
-            get { return new Vector2(m_XMin + m_Width * 0.5f, m_YMin + m_Height * 0.5f); }
-        }
-
-        internal bool Contains(Vector2 point)
-        {
-            return point.x >= m_XMin && point.x < m_XMin + m_Width && point.y >= m_YMin && point.y < m_YMin + m_Height;
-        }
-
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", m_XMin, m_YMin, m_Width, m_Height);

@@ -31,12 +31,6 @@ namespace UnityEngine
             set { m_SizeDelta = value; }
         }
 
-        internal Vector2 pivot
-        {
-            get { return m_Pivot; }
-            set { m_Pivot = value; }
-        }
-
         public Vector2 anchoredPosition
         {
             get
@@ -48,23 +42,6 @@ namespace UnityEngine
             {
                 Vector2 reference = AnchorReference();
                 m_LocalPosition = new Vector3(value.x + reference.x, value.y + reference.y, m_LocalPosition.z);
-            }
-        }
-
-        internal Vector2 offsetMin
-        {
-            get
-            {
-                Vector2 a = anchoredPosition;
-                return new Vector2(a.x - m_SizeDelta.x * m_Pivot.x, a.y - m_SizeDelta.y * m_Pivot.y);
-            }
-            set
-            {
-                Vector2 current = offsetMin;
-                Vector2 offset = new Vector2(value.x - current.x, value.y - current.y);
-                m_SizeDelta = new Vector2(m_SizeDelta.x - offset.x, m_SizeDelta.y - offset.y);
-                Vector2 a = anchoredPosition;
-                anchoredPosition = new Vector2(a.x + offset.x * (1f - m_Pivot.x), a.y + offset.y * (1f - m_Pivot.y));
             }
         }
 

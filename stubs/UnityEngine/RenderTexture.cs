@@ -6,11 +6,5 @@ namespace UnityEngine
         internal RenderTexture()
         {
         }
-
-        internal RenderTexture(int width, int height)
-        {
-            m_Width = width;
-            m_Height = height;
-        }
     }
 }

@@ -28,32 +28,10 @@ namespace UnityEngine
             }
         }
 
-        internal Material sharedMaterial
-        {
-            get { return m_SharedMaterial; }
-            set
-            {
-                m_SharedMaterial = value;
-                m_Material = null;
-            }
-        }
-
         public int sortingOrder
         {
             get { return m_SortingOrder; }
             set { m_SortingOrder = value; }
-        }
-
-        internal string sortingLayerName
-        {
-            get { return m_SortingLayerName; }
-            set { m_SortingLayerName = value; }
-        }
-
-        internal bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
         }
     }
 }

@@ -59,17 +59,6 @@ namespace UnityEngine
             set { m_Mass = value > 0f ? value : 0.0001f; }
         }
 
-        internal bool simulated
-        {
-            get { return m_Simulated; }
-            set { m_Simulated = value; }
-        }
-
-        internal bool IsAwake()
-        {
-            return m_Awake;
-        }
-
         /// <summary>The body's world position (its object's position).</summary>
         internal Vector2 position
         {
@@ -79,11 +68,6 @@ namespace UnityEngine
                 Vector3 p = transform.position;
                 transform.position = new Vector3(value.x, value.y, p.z);
             }
-        }
-
-        internal void MovePosition(Vector2 target)
-        {
-            position = target;
         }
 
         /// <summary>Force: velocity += force / mass * fixedDeltaTime; Impulse: velocity += force / mass. Only dynamic bodies move.</summary>

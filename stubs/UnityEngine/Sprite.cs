@@ -29,16 +29,5 @@ namespace UnityEngine
                 return m_Texture;
             }
         }
-
-        internal Rect rect
-        {
-            get { return m_Rect; }
-            set { m_Rect = value; }
-        }
-
-        internal float pixelsPerUnit
-        {
-            get { return m_PixelsPerUnit; }
-        }
     }
 }

@@ -26,17 +26,5 @@ namespace UnityEngine
             get { return m_Color; }
             set { m_Color = value; }
         }
-
-        internal bool flipX
-        {
-            get { return m_FlipX; }
-            set { m_FlipX = value; }
-        }
-
-        internal bool flipY
-        {
-            get { return m_FlipY; }
-            set { m_FlipY = value; }
-        }
     }
 }

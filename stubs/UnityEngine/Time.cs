@@ -45,21 +45,6 @@ namespace UnityEngine
             set { s_TimeScale = value < 0f ? 0f : value; }
         }
 
-        internal static float time
-        {
-            get { return (float)s_Time; }
-        }
-
-        internal static float unscaledTime
-        {
-            get { return (float)s_UnscaledTime; }
-        }
-
-        internal static int frameCount
-        {
-            get { return s_FrameCount; }
-        }
-
         internal static double TimeExact
         {
             get { return s_Time; }

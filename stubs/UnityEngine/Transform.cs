@@ -53,22 +53,10 @@ namespace UnityEngine
             set { m_LocalRotation = (object)m_Parent == null ? value : Inverse(m_Parent.rotation) * value; }
         }
 
-        internal Quaternion localRotation
-        {
-            get { return m_LocalRotation; }
-            set { m_LocalRotation = value; }
-        }
-
         public Vector3 localEulerAngles
         {
             get { return ToEuler(m_LocalRotation); }
             set { m_LocalRotation = FromEuler(value); }
-        }
-
-        internal Vector3 eulerAngles
-        {
-            get { return ToEuler(rotation); }
-            set { rotation = FromEuler(value); }
         }
 
         public Vector3 localScale
@@ -98,11 +86,6 @@ namespace UnityEngine
         {
             get { return rotation * Vector3.up; }
             set { rotation = FromToRotation(Vector3.up, value); }
-        }
-
-        internal Vector3 forward
-        {
-            get { return rotation * Vector3.forward; }
         }
 
         public Transform Find(string n)
@@ -135,11 +118,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return m_Children[index];
-        }
-
-        internal int GetSiblingIndex()
-        {
-            return (object)m_Parent == null ? Engine.RootIndex(m_GameObject) : Engine.IndexOfRef(m_Parent.m_Children, this);
         }
 
         public void SetAsFirstSibling()
@@ -229,11 +207,6 @@ namespace UnityEngine
         {
             Vector3 inParent = (object)m_Parent == null ? position : m_Parent.InverseTransformPoint(position);
             return Divide(InverseRotate(m_LocalRotation, inParent - m_LocalPosition), m_LocalScale);
-        }
-
-        internal Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
         }
 
         public Vector3 InverseTransformDirection(Vector3 direction)

@@ -4,8 +4,5 @@ namespace YJ
 {
     public enum EIAPSource
     {
-        MainMenu = 1,
-        Shop = 2,
-        SaleBundle = 3
     }
 }

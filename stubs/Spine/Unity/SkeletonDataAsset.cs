@@ -71,12 +71,6 @@ namespace Spine.Unity
             return m_SkeletonData;
         }
 
-        /// <summary>Forgets the built data, so the next GetSkeletonData reads the description again.</summary>
-        internal void Clear()
-        {
-            m_SkeletonData = null;
-        }
-
         private SkeletonData Build()
         {
             SkeletonData data = new SkeletonData();

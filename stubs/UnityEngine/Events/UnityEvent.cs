@@ -16,11 +16,6 @@ namespace UnityEngine.Events
             Listeners.Add(call);
         }
 
-        internal int ListenerCount
-        {
-            get { return Listeners.Count; }
-        }
-
         internal void Invoke()
         {
             InvokePersistentCalls(null, null);

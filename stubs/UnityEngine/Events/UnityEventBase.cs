@@ -28,26 +28,6 @@ namespace UnityEngine.Events
             m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
         }
 
-        internal int PersistentCallCount
-        {
-            get { return m_PersistentCalls.Count; }
-        }
-
-        /// <summary>
-        /// For Instantiate: a new event of the same type with the same persistent calls, each target passed
-        /// through remap (the copy of a target inside the copied tree); runtime listeners are not copied.
-        /// </summary>
-        internal UnityEventBase CloneWith(Func<Object, Object> remap)
-        {
-            UnityEventBase copy = (UnityEventBase)Activator.CreateInstance(GetType(), true);
-            foreach (PersistentCall call in m_PersistentCalls)
-            {
-                Object target = remap != null ? remap(call.target) : call.target;
-                copy.AddPersistentCall(target, call.methodName, call.argument);
-            }
-            return copy;
-        }
-
         /// <summary>
         /// Runs the persistent calls in order. A call whose target is destroyed is skipped. A method with one
         /// parameter gets the fixed argument, or else the event's own argument when it fits, or else the

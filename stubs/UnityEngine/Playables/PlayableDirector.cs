@@ -115,24 +115,6 @@ namespace UnityEngine.Playables
             return null;
         }
 
-        internal void SetGenericBinding(Object key, Object value)
-        {
-            if (m_BindingOverrides == null)
-            {
-                m_BindingOverrides = new Dictionary<Object, Object>();
-            }
-            m_BindingOverrides[key] = value;
-        }
-
-        internal void SetReferenceValue(string name, Object value)
-        {
-            if (m_ExposedOverrides == null)
-            {
-                m_ExposedOverrides = new Dictionary<string, Object>();
-            }
-            m_ExposedOverrides[name] = value;
-        }
-
         internal bool TryGetReferenceValue(string name, out Object value)
         {
             if (m_ExposedOverrides != null && m_ExposedOverrides.TryGetValue(name, out value))

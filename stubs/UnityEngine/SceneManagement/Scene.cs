@@ -12,11 +12,6 @@ namespace UnityEngine.SceneManagement
             m_Name = name;
         }
 
-        internal int handle
-        {
-            get { return m_Handle; }
-        }
-
         public string name
         {
             get { return m_Name; }

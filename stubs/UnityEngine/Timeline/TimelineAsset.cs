@@ -79,10 +79,5 @@ namespace UnityEngine.Timeline
             }
             return root;
         }
-
-        internal void AddTrack(TrackAsset track)
-        {
-            m_Tracks.Add(track);
-        }
     }
 }

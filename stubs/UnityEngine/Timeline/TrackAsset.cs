@@ -47,10 +47,5 @@ namespace UnityEngine.Timeline
         {
             return graph.CreatePlain(inputCount);
         }
-
-        internal void AddClip(double start, double clipDuration, PlayableAsset asset)
-        {
-            m_Clips.Add(new TimelineClipData { start = start, duration = clipDuration, asset = asset });
-        }
     }
 }
