@@ -66,7 +66,6 @@ namespace UnityEngine
         internal List<Animator.State> m_States = new List<Animator.State>();
         /// <summary>The state entered on the first Tick (none when empty).</summary>
         internal string m_EntryState = "";
-        internal float m_Speed = 1f;
 
         /// <summary>Each animator's own copies of its states' behaviours, made on first use, as Unity does.</summary>
         private static readonly ConditionalWeakTable<Animator, Dictionary<string, List<StateMachineBehaviour>>> s_Instances =
@@ -180,7 +179,7 @@ namespace UnityEngine
                 return;
             }
             float before = m_StateTime;
-            m_StateTime += Time.deltaTime * m_Speed;
+            m_StateTime += Time.deltaTime;
             Animator.State current = FindState(m_CurrentState);
             if (current == null)
             {

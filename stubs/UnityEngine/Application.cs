@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Application (Unity engine): reachability (set by the host through
 // Engine.Reachability), the data folder (environment variable GAME_DATA_DIR, default ~/.pinpuzzle-data),
-// opened URLs (kept in Engine.OpenedUrls) and Quit (writes PlayerPrefs, as Unity does on quitting, and sets
+// opened URLs (recorded in Device.Calls) and Quit (writes PlayerPrefs, as Unity does on quitting, and sets
 // Engine.QuitRequested).
 using System;
 using System.IO;
@@ -36,7 +36,7 @@ namespace UnityEngine
 
         public static void OpenURL(string url)
         {
-            Engine.RecordOpenUrl(url);
+            global::Device.Record("OpenURL " + url);
         }
 
         public static void Quit()

@@ -4,8 +4,6 @@ namespace UnityEngine
 {
     internal sealed class AudioClip : Object
     {
-        internal float m_Length;
-
         internal AudioClip()
         {
         }

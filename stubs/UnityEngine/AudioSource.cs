@@ -6,7 +6,6 @@ namespace UnityEngine
     {
         internal float m_Volume = 1f;
         internal bool m_Mute;
-        internal bool m_Loop;
         internal bool m_IsPlaying;
 
         public float volume

@@ -26,16 +26,6 @@ namespace UnityEngine
             set { m_Extents = value * 0.5f; }
         }
 
-        internal Vector3 min
-        {
-            get { return m_Center - m_Extents; }
-        }
-
-        internal Vector3 max
-        {
-            get { return m_Center + m_Extents; }
-        }
-
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "Center: {0}, Extents: {1}", m_Center, m_Extents);

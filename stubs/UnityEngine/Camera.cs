@@ -5,7 +5,6 @@ namespace UnityEngine
     public sealed class Camera : Behaviour
     {
         internal float m_OrthographicSize = 5f;
-        internal bool m_Orthographic = true;
 
         /// <summary>The first enabled camera on an active object tagged "MainCamera"; else the first enabled one.</summary>
         public static Camera main

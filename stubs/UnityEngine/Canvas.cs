@@ -6,7 +6,6 @@ namespace UnityEngine
         internal bool m_OverrideSorting;
         internal int m_SortingOrder;
         internal float m_ScaleFactor = 1f;
-        internal Camera m_Camera;
 
         public bool overrideSorting
         {

@@ -4,7 +4,6 @@ namespace UnityEngine
     public sealed class CanvasGroup : Behaviour
     {
         internal float m_Alpha = 1f;
-        internal bool m_Interactable = true;
         internal bool m_BlocksRaycasts = true;
 
         public float alpha

@@ -26,7 +26,6 @@ namespace UnityEngine
         private static readonly List<Object> s_PendingDestroy = new List<Object>();
         private static readonly List<KeyValuePair<Object, double>> s_TimedDestroy = new List<KeyValuePair<Object, double>>();
         private static readonly List<PendingLoad> s_PendingLoads = new List<PendingLoad>();
-        private static readonly List<string> s_OpenedUrls = new List<string>();
 
         private static bool s_InFrame;
         private static bool s_InEndOfFrame;
@@ -187,7 +186,7 @@ namespace UnityEngine
         /// <summary>
         /// Starts afresh: destroys every object (OnDisable/OnDestroy run), forgets scenes, pending loads,
         /// coroutines and invokes and the sceneLoaded/sceneUnloaded handlers, resets the clock, the screen,
-        /// reachability, input, opened URLs and the quit flag, and drops the PlayerPrefs cache so that the
+        /// reachability, input and the quit flag, and drops the PlayerPrefs cache so that the
         /// next use reads prefs.json from the current GAME_DATA_DIR. Registered scene builders stay.
         /// </summary>
         public static void Reset()
@@ -214,7 +213,6 @@ namespace UnityEngine
             PlayerPrefs.Unload();
             Debug.ResetLogger();
             s_Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            s_OpenedUrls.Clear();
             Exceptions.Clear();
             QuitRequested = false;
             Action resetting = Resetting;
@@ -222,11 +220,6 @@ namespace UnityEngine
             {
                 resetting();
             }
-        }
-
-        internal static void RecordOpenUrl(string url)
-        {
-            s_OpenedUrls.Add(url);
         }
 
         internal static void RequestQuit()
@@ -248,11 +241,6 @@ namespace UnityEngine
         internal static void RemoveRoot(GameObject go)
         {
             RemoveRef(s_Roots, go);
-        }
-
-        internal static int RootIndex(GameObject go)
-        {
-            return IndexOfRef(s_Roots, go);
         }
 
         internal static void MoveRoot(GameObject go, bool first)

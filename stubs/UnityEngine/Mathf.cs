@@ -9,7 +9,6 @@ namespace UnityEngine
         public const float PI = 3.14159274f;
         public const float Deg2Rad = PI / 180f;
         internal const float Rad2Deg = 180f / PI;
-        internal const float Epsilon = 1.401298E-45f;
 
         public static float Abs(float f)
         {
@@ -70,11 +69,6 @@ namespace UnityEngine
         public static float Lerp(float a, float b, float t)
         {
             return a + (b - a) * Clamp01(t);
-        }
-
-        internal static float Max(float a, float b)
-        {
-            return a > b ? a : b;
         }
     }
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
     public sealed class ParticleSystem : Component
     {
         internal float m_Duration = 1f;
-        internal bool m_IsPlaying;
 
         public ParticleSystem.MainModule main
         {

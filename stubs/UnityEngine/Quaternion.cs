@@ -56,17 +56,6 @@ namespace UnityEngine
             return RotateVector(rotation, point);
         }
 
-        /// <summary>Unity's order: z degrees around z, then x around x, then y around y.</summary>
-        internal static Quaternion Euler(float x, float y, float z)
-        {
-            return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
-        }
-
-        internal static Quaternion Euler(Vector3 euler)
-        {
-            return Euler(euler.x, euler.y, euler.z);
-        }
-
         internal static Quaternion Inverse(Quaternion q)
         {
             float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
@@ -95,21 +84,6 @@ namespace UnityEngine
                 return identity;
             }
             return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
-        }
-
-        private static float WrapDegrees(double radians)
-        {
-            float deg = (float)(radians * (180.0 / Math.PI));
-            deg %= 360f;
-            if (deg < 0f)
-            {
-                deg += 360f;
-            }
-            if (deg >= 360f - 1E-04f)
-            {
-                deg = 0f;
-            }
-            return deg;
         }
 
         public override string ToString()

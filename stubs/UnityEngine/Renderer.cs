@@ -7,8 +7,6 @@ namespace UnityEngine
         internal Material m_SharedMaterial;
         internal Material m_Material;
         internal int m_SortingOrder;
-        internal string m_SortingLayerName = "Default";
-        internal bool m_Enabled = true;
 
         public Material material
         {

@@ -6,7 +6,6 @@ namespace UnityEngine
     {
         internal Texture2D m_Texture;
         internal Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
-        internal float m_PixelsPerUnit = 100f;
 
         internal Sprite()
         {

@@ -6,8 +6,6 @@ namespace UnityEngine
         internal Sprite m_Sprite;
         internal Vector2 m_Size = new Vector2(1f, 1f);
         internal Color m_Color = Color.white;
-        internal bool m_FlipX;
-        internal bool m_FlipY;
 
         public Sprite sprite
         {

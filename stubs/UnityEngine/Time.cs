@@ -50,11 +50,6 @@ namespace UnityEngine
             get { return s_Time; }
         }
 
-        internal static double RealtimeExact
-        {
-            get { return s_UnscaledTime; }
-        }
-
         internal static int FrameCountExact
         {
             get { return s_FrameCount; }

@@ -15,7 +15,6 @@
 //   m_ExposedReferences [{ "name": <exposed name>, "value": <object path> }]: what ExposedReference<T>
 //                       fields with that exposedName resolve to.
 using System;
-using System.Collections.Generic;
 using UnityEngine.Timeline;
 
 namespace UnityEngine.Playables
@@ -44,12 +43,6 @@ namespace UnityEngine.Playables
 
         [SerializeField]
         internal ExposedEntry[] m_ExposedReferences = new ExposedEntry[0];
-
-        [NonSerialized]
-        private Dictionary<Object, Object> m_BindingOverrides;
-
-        [NonSerialized]
-        private Dictionary<string, Object> m_ExposedOverrides;
 
         [NonSerialized]
         private PlayableGraph m_Graph;
@@ -96,14 +89,9 @@ namespace UnityEngine.Playables
 
         public Object GetGenericBinding(Object key)
         {
-            Object value;
             if (key == null)
             {
                 return null;
-            }
-            if (m_BindingOverrides != null && m_BindingOverrides.TryGetValue(key, out value))
-            {
-                return value;
             }
             foreach (BindingEntry entry in m_Bindings)
             {
@@ -117,10 +105,6 @@ namespace UnityEngine.Playables
 
         internal bool TryGetReferenceValue(string name, out Object value)
         {
-            if (m_ExposedOverrides != null && m_ExposedOverrides.TryGetValue(name, out value))
-            {
-                return true;
-            }
             foreach (ExposedEntry entry in m_ExposedReferences)
             {
                 if (entry != null && entry.name == name)
