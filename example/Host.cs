@@ -144,11 +144,10 @@ public static partial class Host
             case "drag":
                 {
                     GameObject target = Find(words[1]);
-                    if (target == null || InputDriver.Blocker(target) != null)
+                    if (target == null || !InputDriver.Drag(target, new Vector2(Number(words[2]), Number(words[3]))))
                     {
                         return "nothing to drag at " + words[1] + BlockedBy(target);
                     }
-                    InputDriver.Drag(target, new Vector2(Number(words[2]), Number(words[3])));
                     Wait(Frame);
                     break;
                 }

@@ -40,12 +40,13 @@ namespace UnityEngine.EventSystems
         /// position (Camera.main.WorldToScreenPoint, or (0, 0) without a main camera), then per step the
         /// position moves by delta / steps (begin drag before the first drag event), then pointer up and end
         /// drag, in Unity's order. A drag is not a click. Nothing happens where a tap would be blocked (Blocker).
+        /// Returns whether the drag was made.
         /// </summary>
-        public static void Drag(GameObject target, Vector2 delta, int steps = 5)
+        public static bool Drag(GameObject target, Vector2 delta, int steps = 5)
         {
             if (target == null || !target.activeInHierarchy || Blocker(target) != null)
             {
-                return;
+                return false;
             }
             if (steps < 1)
             {
@@ -86,6 +87,7 @@ namespace UnityEngine.EventSystems
             {
                 Execute<IEndDragHandler>(drag, h => h.OnEndDrag(data));
             }
+            return true;
         }
 
         /// <summary>
