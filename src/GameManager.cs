@@ -199,6 +199,8 @@ public class GameManager : PBase {
 		m_NowIndex++;
 		PlayerController.Instance.MoveToPoint(GetLevelObjTransform("PlayerStartPoint"));
 		CameraController.Instance.MotionState = CameraController.EState.Follow;
+		yield return new WaitWhile(() => PlayerController.Instance.IsMoveToPoint);
+		CameraController.Instance.MotionState = CameraController.EState.Lerp;
 	}
 
 	public IEnumerator ShowHintStep() {

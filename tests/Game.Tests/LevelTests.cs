@@ -116,6 +116,25 @@ public class LevelTests : GameTest
         Assert.Equal(Vector3.zero, Position("Plug1"));
         Assert.Equal("", GameManager.Instance.GetPlugSequence());
 
+        // Pulled out, the key pin frees Plug2 as a target: the sub-level is done.
+        Click("Plug1");
+        Host.Wait(1);
+        Assert.NotNull(Host.Find("Plug2"));
+        Assert.True(Host.Find("Plug2").GetComponent<PlugUnit>().IsUnlock);
+    }
+
+    [Fact]
+    public void TheNextSubLevelStartsOnceTheCameraSettlesOnItAndItsPinsWinTheLevel()
+    {
+        Play(1);
+        Click("Plug1");
+        Host.Wait(4);
+        // While the hero walks on, the Mask keeps the next sub-level's pins from a tap.
+        Assert.Contains("blocked by", Host.Run("drag Slide 1 0"));
+        Host.Wait(3);
+        Assert.Equal(1, GameManager.Instance.NowLevelIndex);
+        Assert.InRange(Camera.main.transform.position.x, 0.99f, 1f);
+
         // The slide goes to its other end by a drag, and back when blocked on the way.
         float home = Position("Slide/RootPlug").x;
         Host.Run("drag Slide 1 0");
@@ -127,11 +146,9 @@ public class LevelTests : GameTest
         Host.Wait(1);
         Assert.Equal(home + 2.6f, Position("Slide/RootPlug").x, 3);
 
-        // Pulled out, the key pin frees Plug2 as a target: the sub-level is done.
-        Click("Plug1");
-        Host.Wait(1);
-        Assert.NotNull(Host.Find("Plug2"));
-        Assert.True(Host.Find("Plug2").GetComponent<PlugUnit>().IsUnlock);
+        // The last sub-level's targets all free: the level is won.
+        Host.Wait(8);
+        Assert.NotNull(Host.Find("GameOver/Win"));
     }
 
     [Fact]
