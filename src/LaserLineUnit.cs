@@ -52,10 +52,8 @@ public class LaserLineUnit : MonoBehaviour
         hit = Physics2D.Raycast(origin, dir, MaxLength - nowLength, castLayer);
         if (hit.collider != null)
         {
-            // Measures from the emitter, not from this segment's origin, so after a reflection the
-            // length used is overstated. For example, origin (0,0) with a mirror at (6,0) and a
-            // return hit at (2,0) counts 6 + 2, not 6 + 4.
-            nowLength += Vector2.Distance(transform.position, hit.point);
+            // Each segment counts its own length, from its origin to the hit.
+            nowLength += Vector2.Distance(origin, hit.point);
             m_Line.positionCount++;
             m_Line.SetPosition(m_Line.positionCount - 1, hit.point);
             if (hit.rigidbody != null)

@@ -220,10 +220,12 @@ public class MuseumSceneManager : MonoBehaviour
 
     private IEnumerator WaitShowAward(MuseumItemUnit item)
     {
+        // The lock goes back to what it was, so an interview keeps its camera.
+        bool isMove = IsMove;
         IsMove = true;
         yield return new WaitForSeconds(1f);
         item.Show();
-        IsMove = false;
+        IsMove = isMove;
     }
 
     /// <summary>
@@ -234,6 +236,8 @@ public class MuseumSceneManager : MonoBehaviour
     {
         IsMove = true;
         yield return StartCoroutine(MoveTo(CameraPoints[CameraPoints.Length - 1].position, 0f));
+        // MoveTo lets go of the lock when it arrives; the tour holds it until it is over.
+        IsMove = true;
         yield return new WaitForSeconds(1f);
         Camera.main.transform.position = CameraPoints[CameraPoints.Length - 1].position;
 

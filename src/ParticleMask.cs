@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 [RequireComponent(typeof(ParticleSystem))]
@@ -8,6 +9,8 @@ public class ParticleMask : MonoBehaviour
 
 	RectMask2D mask;
 	List<Material> renderers = new List<Material>();
+	ScrollRect scroll;
+	UnityAction<Vector2> onScroll;
 
 	void Awake()
 	{
@@ -21,10 +24,20 @@ public class ParticleMask : MonoBehaviour
 		mask = GetComponentInParent<RectMask2D>();
 		// A RectMask2D and a ScrollRect must exist in the parents. Scrolling moves the mask's
 		// corners, so the clip is recomputed on every scroll change.
-		GetComponentInParent<ScrollRect>().onValueChanged.AddListener( e => {
+		scroll = GetComponentInParent<ScrollRect>();
+		scroll.onValueChanged.AddListener(onScroll = e => {
 			setClip();
 		});
 		setClip();
+	}
+
+	// The listener goes with the particles, so the scroll view stops clipping them once they are gone.
+	void OnDestroy()
+	{
+		if (scroll != null)
+		{
+			scroll.onValueChanged.RemoveListener(onScroll);
+		}
 	}
 
 	void setClip()

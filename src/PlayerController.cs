@@ -60,6 +60,7 @@ public class PlayerController : MonoBehaviour, ILevelTarget, IReactor, IVelocity
     private float moveDelay;
     private bool b_CanMove;
     private bool b_IsFinish;
+    private bool b_IsLoseSent;
 
     public bool IsMoveToPoint { get { return movePoint != null; } }
     public SpineAttachmentChange SpineAttach { get { return m_SpineAttach; } }
@@ -546,6 +547,7 @@ public class PlayerController : MonoBehaviour, ILevelTarget, IReactor, IVelocity
     }
     private void GameLose()
     {
+        b_IsLoseSent = true;
         if (GameManager.Instance != null)
         {
             GameManager.Instance.GameOver(false);
@@ -554,8 +556,8 @@ public class PlayerController : MonoBehaviour, ILevelTarget, IReactor, IVelocity
     private void OnDestroy()
     {
         // If destroyed after finishing but before the delayed GameLose fires, the loss is still
-        // reported.
-        if (b_IsFinish)
+        // reported; once it has been, it is not reported again.
+        if (b_IsFinish && !b_IsLoseSent)
         {
             GameLose();
         }

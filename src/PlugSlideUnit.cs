@@ -104,7 +104,7 @@ public class PlugSlideUnit : PlugUnitBase, IPointerClickHandler,IPointerDownHand
         yield return new WaitUntil(() =>
         {
             // Framerate-independent lerp, snapped once within 0.05.
-            RootPlug.localPosition = Vector2.Lerp(RootPlug.localPosition, targetPos, Time.fixedDeltaTime * MoveSpeed);
+            RootPlug.localPosition = Vector2.Lerp(RootPlug.localPosition, targetPos, Time.deltaTime * MoveSpeed);
             return Vector2.Distance(RootPlug.localPosition, targetPos) < 0.05f;
         });
         RootPlug.localPosition = targetPos;
@@ -153,7 +153,8 @@ public class PlugSlideUnit : PlugUnitBase, IPointerClickHandler,IPointerDownHand
         {
             return !LockAllPlug;
         });
-        // Hints move the plug for real and count the move.
+        // Hints move the plug for real and count the move, holding the shared lock as UnlockMove does.
+        LockAllPlug = true;
         yield return StartCoroutine(MoveTo(b_IsNowLeft));
         yield return new WaitForSeconds(HintDelay);
     }

@@ -146,9 +146,8 @@ public class PlugUnit : PlugUnitBase, IPointerDownHandler, IPointerUpHandler, IP
         Vector3 startPos = transform.position;
         float duration = 0f;
         yield return new WaitUntil (delegate () {
-            // Advances by the fixed step on every check, so the slide is tied to frame count
-            // rather than real time.
-            duration += Time.fixedDeltaTime;
+            // Advances by the frame's time, so the slide lasts PlugMoveDuration seconds.
+            duration += Time.deltaTime;
             transform.position = Vector3.Lerp (startPos, pos, duration / GameSetting.PlugMoveDuration);
             return duration >= GameSetting.PlugMoveDuration;
         });

@@ -86,6 +86,6 @@ public class RemoteConfig
             return 0;
         }
 
-        return float.Parse(value);
+        return float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
     }
 }

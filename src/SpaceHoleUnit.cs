@@ -81,7 +81,7 @@ public class SpaceHoleUnit : MonoBehaviour {
         // back.
         if (!blockObject.gameObject.CompareTag ("Player")) {
             foreach (Rigidbody2D item in m_Targets) {
-                if (item != blockObject) {
+                if (item != null && item != blockObject) {
                     if (item.gameObject.CompareTag ("Player")) {
                         item.GetComponent<PlayerController> ().SetFallOutControll (false);
                         break;

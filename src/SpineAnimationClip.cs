@@ -4,7 +4,7 @@ using UnityEngine.Timeline;
 using Spine.Unity;
 
 [System.Serializable]
-public class SpineAnimationClip : PlayableAsset {
+public class SpineAnimationClip : PlayableAsset, ITimelineClipAsset {
 	public SpineAnimationBehaviour template = new SpineAnimationBehaviour();
 
 	public override double duration {

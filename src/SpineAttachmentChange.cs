@@ -18,6 +18,10 @@ public class SpineAttachmentChange : MonoBehaviour
 	/// the new skin.
 	/// </summary>
 	private Dictionary<Skin.AttachmentKeyTuple, string> m_AttachmentDict = new Dictionary<Skin.AttachmentKeyTuple, string>();
+	/// <summary>
+	/// The attachment each swap replaced, so that resetting the slot puts it back.
+	/// </summary>
+	private Dictionary<Skin.AttachmentKeyTuple, Attachment> m_SourceAttachmentDict = new Dictionary<Skin.AttachmentKeyTuple, Attachment>();
 	private SkeletonRenderer skeleton;
 	private MeshRenderer render;
 	private Skin customSkin;
@@ -71,10 +75,12 @@ public class SpineAttachmentChange : MonoBehaviour
 	{
 		Skin oldSkin = skeleton.Skeleton.Skin;
 		Skin newSkin = skeleton.Skeleton.Data.FindSkin(skinName);
-		// Swapped attachments are cloned into the new skin's table before SetSkin, so the
-		// customised parts survive the switch.
-		if (keepChanged)
+		// Swapped attachments are cloned into a copy of the new skin before SetSkin, so the
+		// customised parts survive the switch and the skeleton data's own skin stays as it is.
+		// With no skin set yet there is nothing to keep.
+		if (keepChanged && oldSkin != null)
 		{
+			newSkin = newSkin.GetClone();
 			var oAttachments = oldSkin.Attachments;
 			var nAttachments = newSkin.Attachments;
 			foreach (var item in oAttachments)
@@ -109,9 +115,9 @@ public class SpineAttachmentChange : MonoBehaviour
 		Slot slot = skeleton.skeleton.FindSlot(slotName);
 		if (slot == null) return;
 
-		// A null texture on a slot with a recorded swap destroys that material and restores the
-		// setup attachment; on a slot without one it falls through and applies TextureNone
-		// instead.
+		// A null texture on a slot with a recorded swap destroys that material, puts back the
+		// attachments its swaps replaced and restores the setup attachment; on a slot without one
+		// it falls through and applies TextureNone instead.
 		if(texture == null)
         {
 			texture = this.TextureNone;
@@ -121,7 +127,12 @@ public class SpineAttachmentChange : MonoBehaviour
 				m_slotDict.TryGetValue(slot.Data.Name, out oldMat);
 				Destroy(oldMat);
 				m_slotDict.Remove(slot.Data.Name);
-				m_AttachmentDict.Remove(new Skin.AttachmentKeyTuple(slot.Data.Index, slot.Data.AttachmentName));
+				foreach (var swapped in m_AttachmentDict.Where(x => x.Value == slot.Data.Name).ToList())
+				{
+					m_AttachmentDict.Remove(swapped.Key);
+					customSkin.Attachments[swapped.Key] = m_SourceAttachmentDict[swapped.Key];
+					m_SourceAttachmentDict.Remove(swapped.Key);
+				}
 				slot.SetAttachmentToSetupPose();
 				
 				return;
@@ -160,9 +171,21 @@ public class SpineAttachmentChange : MonoBehaviour
 		customSkin.SetAttachment(slot.Data.index, key, newAtt);
 
 		skeleton.skeleton.SetSlotsToSetupPose();
-		// The material is recorded so a later reset can destroy it.
+		// The material is recorded so a later reset can destroy it; the one of an earlier swap on
+		// the slot is no longer drawn and goes now.
+		Material lastMat;
+		if (m_slotDict.TryGetValue(slot.Data.Name, out lastMat))
+		{
+			Destroy(lastMat);
+		}
 		m_slotDict[slot.Data.Name] = newAtt.GetMaterial();
 		m_AttachmentDict[new Skin.AttachmentKeyTuple(slot.Data.Index, key)] = slot.Data.Name;
+		// Only the first swap of a key keeps what it replaced: later ones replace a swapped part.
+		Skin.AttachmentKeyTuple swapKey = new Skin.AttachmentKeyTuple(slot.Data.Index, key);
+		if (!m_SourceAttachmentDict.ContainsKey(swapKey))
+		{
+			m_SourceAttachmentDict[swapKey] = attachment;
+		}
 	}
 
 	/// <summary>

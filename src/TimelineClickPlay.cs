@@ -10,6 +10,9 @@ public class TimelineClickPlay : MonoBehaviour,IPointerClickHandler,IDragHandler
     }
 
     public void OnDrag(PointerEventData eventData) {
+        if(targetDirector == null){
+            return;
+        }
         // Signed swipe length against transform.right, so only swipes in the reverse direction can
         // unlock.
         float drag = Vector2.Dot(eventData.position - eventData.pressPosition, -transform.right);

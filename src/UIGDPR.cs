@@ -206,7 +206,8 @@ public class UIGDPR : UIWindowBase
 
 	private void OnApplicationFocus(bool focus)
 	{
-		if (!focus)
+		// As in CloseTrue, nothing is tracked while the saved consent has analytics off.
+		if (!focus && GameData.GetGDPR_Analytics())
 		{
 			RenveVanHelper.Track("gdpr", 4);
 		}

@@ -29,12 +29,13 @@ public class UIMessageBox : UIWindowBase
 		Text_Info.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 		Im_mask.gameObject.SetActive(false);
 		Btn_Sure.gameObject.SetActive(false);
-		// Any running fade is stopped so a new message gets its full 1 second on screen.
+		// Any running fade is stopped and undone so a new message gets its full 1 second on screen.
 		if (Co_FloatClose != null)
 		{
 			StopCoroutine(Co_FloatClose);
 		}
 
+		m_CanvasGroup.alpha = 1;
 		Co_FloatClose = StartCoroutine(FloatClose());
 	}
 

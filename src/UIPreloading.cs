@@ -79,7 +79,7 @@ public class UIPreloading : UIWindowBase
         // the window.
         yield return new WaitWhile(() =>
         {
-            duration -= Time.fixedUnscaledDeltaTime;
+            duration -= Time.unscaledDeltaTime;
             if (duration <= 0)
             {
                 Label_Txt.text = ".".PadRight(count, '.');
@@ -104,7 +104,7 @@ public class UIPreloading : UIWindowBase
 
         yield return new WaitWhile(() =>
         {
-            duration -= Time.fixedDeltaTime;
+            duration -= Time.unscaledDeltaTime;
             // Alpha reaches 0 after 1 s of the countdown, so any close duration over 1 s holds
             // full opacity at first.
             m_Group.alpha = Mathf.Lerp(1, 0, 1 - duration);

@@ -119,12 +119,15 @@ public class UISlotMachine : UIWindowBase
                 // stops changing once the speed is 2 or less.
                 downSpeed = Mathf.Lerp(MoveSpeed * SpeedCurve.Evaluate(1), 2, disMove / MoveSpeed);
             }
+            // The whole column moves one way, and no further than the award is from the arrow, so it
+            // cannot swing past the arrow for ever.
+            Vector3 move = (awardItem.transform.localPosition.y > 0 ? Vector3.down : Vector3.up) * Mathf.Min(downSpeed, disMove);
             List_Item.ForEach(x =>
             {
-                x.transform.localPosition += (awardItem.transform.localPosition.y > 0 ? Vector3.down : Vector3.up) * downSpeed;
+                x.transform.localPosition += move;
             });
-            // Finishes once the award is within 1 unit of the arrow.
-            return disMove < 1;
+            // Finishes once the award, moved, is within 1 unit of the arrow.
+            return Mathf.Abs(awardItem.transform.localPosition.y) < 1;
         });
 
         if (MuseumDataManager.Instance != null)

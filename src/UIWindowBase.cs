@@ -130,7 +130,7 @@ public class UIWindowBase : MonoBehaviour
             // unscaled time, then closes.
             transform.position = Vector3.Lerp(startPos, endPos, 1f - (duration / 0.5f));
             transform.localScale = Vector3.one * (duration / 0.5f);
-            duration -= Time.fixedUnscaledDeltaTime;
+            duration -= Time.unscaledDeltaTime;
             return duration > 0;
         });
         Close();

@@ -25,14 +25,15 @@ namespace UnityEngine
             m_RelativeVelocity = relativeVelocity;
         }
 
+        /// <summary>As in Unity: the other body's object when it has a body, else the other object.</summary>
         public GameObject gameObject
         {
-            get { return m_GameObject; }
+            get { return m_Rigidbody != null ? m_Rigidbody.gameObject : m_GameObject; }
         }
 
         public Transform transform
         {
-            get { return m_GameObject != null ? m_GameObject.transform : null; }
+            get { return gameObject != null ? gameObject.transform : null; }
         }
 
         public Collider2D collider

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Component (Unity engine): the base of everything attached to a GameObject.
+// Stand-in for UnityEngine.Component (Unity engine): the base of everything attached to a GameObject; as
+// in Unity, asking a destroyed one for its gameObject throws.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +10,14 @@ namespace UnityEngine
 
         public GameObject gameObject
         {
-            get { return m_GameObject; }
+            get
+            {
+                if (m_Destroyed)
+                {
+                    throw new System.InvalidOperationException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+                }
+                return m_GameObject;
+            }
         }
 
         public Transform transform

@@ -15,6 +15,11 @@ namespace UnityEngine
             return Math.Abs(f);
         }
 
+        public static float Min(float a, float b)
+        {
+            return Math.Min(a, b);
+        }
+
         public static float Sin(float f)
         {
             return (float)Math.Sin(f);

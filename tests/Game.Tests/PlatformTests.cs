@@ -104,6 +104,17 @@ public class PlatformTests : GameTest
         Assert.NotNull(Host.Find("GDPR/Page2/Toggle_Ads/Off"));
         Assert.Null(Host.Find("Btn_GDPRWarning"));
 
+        // With analytics saved off as well, leaving the app while the window is open tracks nothing.
+        Click("GDPR/Page2/Toggle_Analytics");
+        Click("GDPR/Page2/Btn_Accept");
+        Click("GDPR/Page3/Btn_Next");
+        Assert.False(GameData.GetGDPR_Analytics());
+        Host.Wait(6);
+        Click("Btn_GDPRWarning");
+        Engine.Focus(false);
+        Engine.Focus(true);
+        Assert.Single(TrackedEvents.All, "RenveVan gdpr 4");
+
         // In a level neither the tips nor the warning button show.
         Click("GDPR/Page2/Btn_Accept");
         Click("GDPR/Page3/Btn_Next");
@@ -241,6 +252,10 @@ public class PlatformTests : GameTest
         UIMessageBox.CreatFloat("已保存");
         Assert.Equal("已保存", TextAt("MessageBox/Text_Info"));
         Assert.Null(Host.Find("MessageBox/Btn_Sure"));
+        // A second message while the first fades out shows in full for its own second.
+        Host.Wait(1.2f);
+        UIMessageBox.CreatFloat("已保存");
+        Assert.Equal(1f, Host.Find("MessageBox").GetComponent<CanvasGroup>().alpha);
         Host.Wait(1.6f);
         Assert.DoesNotContain("MessageBox", Host.Windows());
 
@@ -349,6 +364,22 @@ public class PlatformTests : GameTest
         Assert.Null(RemoteConfig.GetRemoteConfigValue("nothing"));
         Assert.Equal(0, RemoteConfig.GetRemoteConfigIntValue("nothing"));
         Assert.Equal(0f, RemoteConfig.GetRemoteConfigFloatValue("nothing"));
+
+        // A decimal reads the same on a device whose culture writes a decimal comma.
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        System.Globalization.CultureInfo.CurrentCulture = comma;
+        try
+        {
+            PlayerPrefs.SetString("rmtcfg_rate", "1.5");
+            Assert.Equal(1.5f, RemoteConfig.GetRemoteConfigFloatValue("rate"));
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

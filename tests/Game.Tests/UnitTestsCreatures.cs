@@ -67,6 +67,30 @@ public class UnitTestsCreatures : UnitTests
     }
 
     [Fact]
+    public void ASkinChangeKeepsASwappedPartInItsOwnSkinAndAResetSlotShowsItsOwnPartAgain()
+    {
+        Level("");
+        Spine.Unity.SkeletonAnimator spine = Hero.GetComponentInChildren<Spine.Unity.SkeletonAnimator>();
+        SpineAttachmentChange change = spine.GetComponent<SpineAttachmentChange>();
+        Spine.SkeletonData data = spine.Skeleton.Data;
+
+        // With no skin set yet there is nothing to keep: the skin changes.
+        change.ChangeSkin("skin1");
+        Assert.Same(data.FindSkin("skin1"), spine.Skeleton.Skin);
+
+        // A swapped part goes on into the next skin, which the skeleton data shares with others: it stays as it was.
+        change.ChangeTexture("mask", Resources.Load<Texture2D>("Texture/SpineAttach/Mask"));
+        change.ChangeSkin("skin2");
+        Assert.Equal("Mask", Observe.SlotTexture(spine, "mask"));
+        Assert.Empty(data.FindSkin("skin2").Attachments);
+
+        // Reset, the slot draws its own part again, not the swapped one whose material is gone.
+        change.ChangeTexture("mask", null);
+        Host.Wait(Host.Frame);
+        Assert.True(Spine.Unity.SkeletonExtensions.GetMaterial(spine.Skeleton.FindSlot("mask").Attachment) != null);
+    }
+
+    [Fact]
     public void EnemiesDieToFireElectricityGasDeadlyObjectsFastStonesAndListedEnemies()
     {
         Level(Enemy("Burnt", 10) + "," + Enemy("Shocked", 14) + "," + Enemy("Gassed", 18) + ","

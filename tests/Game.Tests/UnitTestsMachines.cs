@@ -97,9 +97,10 @@ public class UnitTestsMachines : UnitTests
     {
         Level(Ball + """
             , {"name": "Hole", "position": [3, 0, 0], "components": [{"type": "CircleCollider2D", "fields": {"m_IsTrigger": true}},
-               {"type": "SpaceHoleUnit", "fields": {"m_Targets": ["./Player", "./Root/Crate"]}}],
+               {"type": "SpaceHoleUnit", "fields": {"m_Targets": ["./Root/Rock", "./Player", "./Root/Crate"]}}],
              "children": [{"name": "Swirl", "components": [{"type": "ParticleSystem"}]}]}
             , {"name": "Crate", "position": [3, 4, 0], "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D"}]}
+            , {"name": "Rock", "position": [3, -4, 0], "components": [{"type": "Rigidbody2D"}, {"type": "BoxCollider2D"}]}
             """);
         Assert.Equal(new Vector2(5, 0), Hero.GetComponent<Rigidbody2D>().velocity);
         Assert.Equal(new Vector2(0, -5), Unit("Crate").GetComponent<Rigidbody2D>().velocity);
@@ -107,6 +108,9 @@ public class UnitTestsMachines : UnitTests
 
         Contact(Unit("Ball"), Unit("Hole"));
         Assert.True(Unit("Hole").GetComponent<Collider2D>().enabled);
+        // A target already gone when another plugs the hole is passed over: the hero is let go.
+        Object.Destroy(Unit("Rock"));
+        Host.Wait(Host.Frame);
         Contact(Unit("Crate"), Unit("Hole"));
         Assert.False(Unit("Hole").GetComponent<Collider2D>().enabled);
         Assert.False(Unit("Crate").GetComponent<Collider2D>().enabled);

@@ -16,6 +16,11 @@ namespace UnityEngine.Events
             Listeners.Add(call);
         }
 
+        public void RemoveListener(UnityAction<T0> call)
+        {
+            Listeners.Remove(call);
+        }
+
         internal void Invoke(T0 arg0)
         {
             InvokePersistentCalls(typeof(T0), arg0);

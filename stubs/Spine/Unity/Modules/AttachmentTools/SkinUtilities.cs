@@ -1,5 +1,5 @@
 // Stand-in for Spine.Unity.Modules.AttachmentTools.SkinUtilities (spine-unity 3.6/3.7): skin editing
-// helpers: put an attachment into a skin, and give a skeleton its own copy of its skin.
+// helpers: put an attachment into a skin, copy a skin, and give a skeleton its own copy of its skin.
 namespace Spine.Unity.Modules.AttachmentTools
 {
     public static class SkinUtilities
@@ -33,6 +33,14 @@ namespace Spine.Unity.Modules.AttachmentTools
                 skeleton.SetSlotsToSetupPose();
             }
             return copy;
+        }
+
+        /// <summary>A new skin holding the same attachments as the original (not copies of them).</summary>
+        public static Skin GetClone(this Skin original)
+        {
+            Skin clone = new Skin(original.name + " clone");
+            CopyInto(clone, original, false);
+            return clone;
         }
 
         private static void CopyInto(Skin target, Skin source, bool cloneAttachments)
