@@ -179,9 +179,9 @@ public class SpineAttachmentChange : MonoBehaviour
 			Destroy(lastMat);
 		}
 		m_slotDict[slot.Data.Name] = newAtt.GetMaterial();
-		m_AttachmentDict[new Skin.AttachmentKeyTuple(slot.Data.Index, key)] = slot.Data.Name;
-		// Only the first swap of a key keeps what it replaced: later ones replace a swapped part.
 		Skin.AttachmentKeyTuple swapKey = new Skin.AttachmentKeyTuple(slot.Data.Index, key);
+		m_AttachmentDict[swapKey] = slot.Data.Name;
+		// Only the first swap of a key keeps what it replaced: later ones replace a swapped part.
 		if (!m_SourceAttachmentDict.ContainsKey(swapKey))
 		{
 			m_SourceAttachmentDict[swapKey] = attachment;
