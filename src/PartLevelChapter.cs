@@ -34,7 +34,7 @@ public class PartLevelChapter : MonoBehaviour
 		// The opening button appears once the player has reached the chapter's first level. The
 		// ending button appears only after the last level is passed, so the comparison is strict.
 		this.Btn_Opening.gameObject.SetActive(levelIndex >= this.m_Config.Levels[0].Index);
-		// While its button is shown, the static opening image is hidden. Line 37 hides the whole
+		// While its button is shown, the static opening image is hidden. The next line hides the whole
 		// marker when the chapter has no opening cutscene.
 		this.Im_Opening.enabled = (!this.Btn_Opening.gameObject.activeSelf);
 		this.Im_Opening.gameObject.SetActive(!string.IsNullOrEmpty(this.m_Config.Levels[0].AnimeOpeningName));

@@ -10,7 +10,6 @@ public class PlugSetSortOrder : MonoBehaviour
     }
     private void SetSortOrder(int sort)
     {
-        // Not called in the shown code.
         m_Sort.sortingOrder = sort;
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Screen (Unity engine): the screen size and density, set by the host through
-// Engine.ScreenWidth/ScreenHeight/ScreenDpi (default a 1080×1920 phone at 440 dpi).
+// Stand-in for UnityEngine.Screen (Unity engine): the screen size and density, a 1080×1920 phone at
+// 440 dpi.
 namespace UnityEngine
 {
     public static class Screen
