@@ -189,6 +189,6 @@ public class PlugSlideUnit : PlugUnitBase, IPointerClickHandler,IPointerDownHand
         plugRootSize.x = 1.7f; //mainCollider的宽设置为1.7
         plugRootSize.y += 0.96f;
         rootCollider.size = plugRootSize;
-        rootCollider.offset = (Vector2)stickCollider.offset + Vector2.up * 0.48f + (Vector2)RootPlug.Find("root").localPosition;
+        rootCollider.offset = stickCollider.offset + Vector2.up * 0.48f + (Vector2)RootPlug.Find("root").localPosition;
     }
 }

@@ -38,7 +38,7 @@ public class SpaceHoleUnit : MonoBehaviour {
                 blockObject.velocity = Vector2.zero;
                 blockObject.angularVelocity = 0f;
                 Vector2 realTargetPos = transform.position;
-                blockObject.transform.position = Vector2.Lerp ((Vector2)blockObject.transform.position, realTargetPos, Time.deltaTime * Force);
+                blockObject.transform.position = Vector2.Lerp (blockObject.transform.position, realTargetPos, Time.deltaTime * Force);
             }
             return;
         }

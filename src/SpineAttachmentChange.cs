@@ -158,7 +158,7 @@ public class SpineAttachmentChange : MonoBehaviour
 				break;
 			}
 		}
-		Attachment attachment = (Attachment)customSkin.GetAttachment(slot.Data.Index, key);
+		Attachment attachment = customSkin.GetAttachment(slot.Data.Index, key);
 		AtlasRegion newRegion = CreateRegion(texture, sourceMaterial);
 		#endregion
 		// The region is only used when the current attachment is wider than 16 pixels; 0.01

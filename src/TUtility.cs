@@ -168,13 +168,13 @@ public static class TUtility
         if (ignore != null)
         {
             // Loops forever if every weighted award is in ignore.
-            while (ignore.Contains(awards[ret] as AwardConfig))
+            while (ignore.Contains(awards[ret]))
             {
                 ret = ran[Random.Range(0, ran.Count)];
             }
         }
 
-        return awards[ret] as AwardConfig;
+        return awards[ret];
     }
 
     public static int GetAwardIndexByWeight(AwardConfig[] awards)
@@ -188,7 +188,7 @@ public static class TUtility
     {
         var indexValuePair = CaculatWeight(awards);
 
-        return awards[indexValuePair[0].Key] as AwardConfig;
+        return awards[indexValuePair[0].Key];
     }
 
     public static AwardConfig[] GetSortAwardByWeight(AwardConfig[] awards)

@@ -364,7 +364,7 @@ public class UIGameOver : UIWindowBase
         hintTime -= Time.deltaTime;
         // A 10 s countdown, e.g. 7.3 s left shows 73% fill and the label "8".
         Im_HintProgress.fillAmount = hintTime / 10;
-        Label_HintProgress.text = string.Empty + (int)Mathf.CeilToInt(hintTime);
+        Label_HintProgress.text = string.Empty + Mathf.CeilToInt(hintTime);
         if (hintTime <= 0)
         {
             // The interstitial is deferred until after the scene load instead of showing over this

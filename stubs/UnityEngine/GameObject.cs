@@ -177,7 +177,7 @@ namespace UnityEngine
             }
             old.m_Children.Clear();
             old.m_Destroyed = true;
-            m_Components[Engine.IndexOfRef(m_Components, (Component)old)] = replacement;
+            m_Components[Engine.IndexOfRef(m_Components, old)] = replacement;
             m_Transform = replacement;
         }
 
