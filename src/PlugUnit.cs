@@ -21,9 +21,6 @@ public class PlugUnit : PlugUnitBase, IPointerDownHandler, IPointerUpHandler, IP
     // 自定义委托方法
     public System.Action OnUnlockMove;  // 当管道解锁移动
 
-    // 静态变量
-    private static System.Action ms;
-
 
 
 

@@ -29,8 +29,6 @@ public class SpineAnimationClip : PlayableAsset, ITimelineClipAsset {
 
 	public override Playable CreatePlayable(PlayableGraph graph, GameObject owner) {
 		// Create clones the template, so runtime changes do not reach the asset.
-		var playable = ScriptPlayable<SpineAnimationBehaviour>.Create(graph, template);
-		var clone = playable.GetBehaviour();
-		return playable;
+		return ScriptPlayable<SpineAnimationBehaviour>.Create(graph, template);
 	}
 }

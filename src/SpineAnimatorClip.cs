@@ -7,7 +7,6 @@ public class SpineAnimatorClip : PlayableAsset {
 
     public override Playable CreatePlayable (PlayableGraph graph, GameObject owner) {
         // Create clones the template, so each clip instance gets its own behaviour.
-        var playable = ScriptPlayable<SpineAnimatorBehaviour>.Create (graph, template);
-		return playable;
+        return ScriptPlayable<SpineAnimatorBehaviour>.Create (graph, template);
     }
 }

@@ -6,10 +6,7 @@ public class TimelineGrayScreenAsset : PlayableAsset {
 
     public override Playable CreatePlayable(PlayableGraph graph, GameObject go) {
 
-        var playable = ScriptPlayable<TimelineGrayScreenPlayable>.Create(graph);
-        var TimeGragPlayable = playable.GetBehaviour();
-         
-        return playable;
+        return ScriptPlayable<TimelineGrayScreenPlayable>.Create(graph);
     }
 }
 

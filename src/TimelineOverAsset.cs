@@ -5,10 +5,7 @@ public class TimelineOverAsset : PlayableAsset {
 
 	public override Playable CreatePlayable (PlayableGraph graph, GameObject go) {
 
-		var playable = ScriptPlayable<TimelineOverPlayable>.Create(graph);
-		var TimeGragPlayable = playable.GetBehaviour();
-			
-		return playable;
+		return ScriptPlayable<TimelineOverPlayable>.Create(graph);
 	}
 }
 

@@ -73,6 +73,4 @@ public class UIBonusLevel : UIWindowBase
         };
         Close();
     }
-
-    private static System.Action nl;
 }

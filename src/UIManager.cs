@@ -50,7 +50,6 @@ public class UIManager : MonoBehaviour
             SceneManager.sceneLoaded += OnSceneLoaded;
             Instance = this;
 
-            Vector2 rt = Vector2.zero;
             // Diagonal in inches, pixels over dpi; a 1536x2048 screen at 264 dpi gives 2560 / 264
             // ≈ 9.7, so it counts as a pad. If dpi is reported as 0 the result is infinite and the
             // device is treated as a pad.
@@ -69,8 +68,7 @@ public class UIManager : MonoBehaviour
             }
             // On notch devices the top edge of both roots is pulled down by 107 units; both roots
             // share the same offset so windows and other UI line up.
-            rt = WJUtils.IsAndroidNotchSupport() ? new Vector2(0, IPHONEX_OFFSET) : Vector2.zero;
-            m_RootWindow.offsetMax = rt;
+            m_RootWindow.offsetMax = WJUtils.IsAndroidNotchSupport() ? new Vector2(0, IPHONEX_OFFSET) : Vector2.zero;
             m_RootOther.offsetMax = m_RootWindow.offsetMax;
             Root_FPS.SetActive(GameSetting.ShowFPS);
         }

@@ -112,7 +112,6 @@ public class UISlotMachine : UIWindowBase
         yield return new WaitUntil(() =>
         {
             var disMove = Mathf.Abs(awardItem.transform.localPosition.y);
-            var disDown = disMove - MoveSpeed;
             if (downSpeed > 2)
             {
                 // Slows from the end-curve speed toward 2 as the remaining distance shrinks, and

@@ -13,8 +13,7 @@ public class WindowUnit : MonoBehaviour {
     private void Start () {
         List_Gas = new List<FluidUnit> ();
         // Collects only gas fluids once at start; gas spawned later isn't pulled.
-        FluidUnit[] tmp = GameManager.Instance.GetLevelObjControllers<FluidUnit> ();
-        foreach (FluidUnit item in tmp) {
+        foreach (FluidUnit item in GameManager.Instance.GetLevelObjControllers<FluidUnit> ()) {
             if (item.FluidType == FluidUnit.State.Gas)
                 List_Gas.Add (item);
         }

@@ -377,7 +377,7 @@ namespace UnityEngine
             {
                 DestroyGameObject(go);
             }
-            else if (obj is Transform transform)
+            else if (obj is Transform)
             {
                 obj.m_Destroying = false;
                 Debug.LogError("Destroying the transform component is not allowed.");
