@@ -131,10 +131,10 @@ public class PartMuseumItem : MonoBehaviour
 		MuseumSceneManager.Instance.UnlockItemMove(LevelSetting.Instance.GetLevelChapter(this.m_Unit.m_Config.UnlockLevel).ChapterIndex);
 	}
 
-	public void MoveTo(Vector3 newPos, float duration)
+	public void MoveTo(Vector3 newPos, float speed)
 	{
 		base.StopAllCoroutines();
-		base.StartCoroutine(this._MoveTo(newPos, duration));
+		base.StartCoroutine(this._MoveTo(newPos, speed));
 	}
 
 	/// <summary>

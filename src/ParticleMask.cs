@@ -8,18 +8,18 @@ public class ParticleMask : MonoBehaviour
 {
 
 	RectMask2D mask;
-	List<Material> renderers = new List<Material>();
+	List<Material> materials = new List<Material>();
 	ScrollRect scroll;
 	UnityAction<Vector2> onScroll;
 
 	void Awake()
 	{
-		var allParticleRenderer = GetComponentsInChildren<ParticleSystem>();
-		foreach (var ps in allParticleRenderer)
+		var particleSystems = GetComponentsInChildren<ParticleSystem>();
+		foreach (var ps in particleSystems)
 		{
 			// Renderer.material gives each renderer its own instance, so setting clip values here
 			// leaves the shared asset untouched.
-			renderers.Add(ps.GetComponent<Renderer>().material);
+			materials.Add(ps.GetComponent<Renderer>().material);
 		}
 		mask = GetComponentInParent<RectMask2D>();
 		// A RectMask2D and a ScrollRect must exist in the parents. Scrolling moves the mask's
@@ -47,7 +47,7 @@ public class ParticleMask : MonoBehaviour
 		// Corner 0 is bottom-left and corner 2 is top-right, giving (minX, minY, maxX, maxY) in
 		// world space.
 		var clipRect = new Vector4(worldCorners[0].x, worldCorners[0].y, worldCorners[2].x, worldCorners[2].y);
-		renderers.ForEach(x => {
+		materials.ForEach(x => {
 			x.SetVector("_ClipRect", clipRect);
 			x.SetFloat("_UseClipRect", 1);
 		});

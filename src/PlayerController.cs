@@ -52,7 +52,7 @@ public class PlayerController : MonoBehaviour, ILevelTarget, IReactor, IVelocity
     /// Bit flags of the items worn. It is tested with CheckAttach, so one attach type can cover
     /// several items.
     /// </summary>
-    private ESpineAttach AttackState;
+    private ESpineAttach AttachState;
 
     private EFinishType FinishState;
     private int getTreatureNum;
@@ -86,7 +86,7 @@ public class PlayerController : MonoBehaviour, ILevelTarget, IReactor, IVelocity
             {
                 // OR-ing keeps any flags already set. The level's start item is applied before the
                 // first collision can test it.
-                AttackState |= SpineAttachSetting.Instance.GetItemAttachType(GameManager.CurrentLevel.StartAttach);
+                AttachState |= SpineAttachSetting.Instance.GetItemAttachType(GameManager.CurrentLevel.StartAttach);
                 SpineAttachSetting.Instance.SetPlayerAttach(GameManager.CurrentLevel.StartAttach, m_SpineAttach, true);
             }
         }
@@ -522,12 +522,12 @@ public class PlayerController : MonoBehaviour, ILevelTarget, IReactor, IVelocity
         ESpineAttach attachSkin = SpineAttachSetting.Instance.GetItemAttachType(item);
         if (isOn)
         {
-            AttackState |= attachSkin;
+            AttachState |= attachSkin;
         }
         else
         {
             //clear bit
-            AttackState &= ~attachSkin;
+            AttachState &= ~attachSkin;
         }
         m_Animator.SetBool("victory", false);
         // The mask is shown through animator triggers, not a skin attachment.
@@ -543,7 +543,7 @@ public class PlayerController : MonoBehaviour, ILevelTarget, IReactor, IVelocity
    
     private bool CheckAttach(ESpineAttach type)
     {
-        return ((AttackState & type) != 0);
+        return ((AttachState & type) != 0);
     }
     private void GameLose()
     {

@@ -25,8 +25,8 @@ public class RemoteConfig
         }
 
         defaultValueDict = new Dictionary<string, string>();
-        string iapFileContent = WJUtils.ReadStreamingAssetsFileAllText(localConfigFile);
-        List<object> list = (List<object>)PlistCS.Plist.readPlist(Encoding.UTF8.GetBytes(iapFileContent));
+        string configFileContent = WJUtils.ReadStreamingAssetsFileAllText(localConfigFile);
+        List<object> list = (List<object>)PlistCS.Plist.readPlist(Encoding.UTF8.GetBytes(configFileContent));
 
         foreach (object item in list)
         {

@@ -508,9 +508,9 @@ public class UIManager : MonoBehaviour
         // The icon file is written once and reused on later shares.
         if (!File.Exists(iconpath))
         {
-            var toy = Resources.Load<Texture2D>("ShareIcon");
-            File.WriteAllBytes(iconpath, toy.EncodeToPNG());
-            Resources.UnloadAsset(toy);
+            var icon = Resources.Load<Texture2D>("ShareIcon");
+            File.WriteAllBytes(iconpath, icon.EncodeToPNG());
+            Resources.UnloadAsset(icon);
         }
         NCUtils.ShareMore(string.Format(LocalizationSetting.Instance.GetString("1005"), 0), "market://details?id=com.example.puzzlegame", iconpath);
     }

@@ -63,9 +63,9 @@ public class UIMuseumTourist : UIWindowBase
             {
                 list.Remove(LastShowConfig);
             }
-            TouristConfig touishitConfig = list[Random.Range(0, list.Count)];
-            LastShowConfig = touishitConfig;
-            MuseumSceneManager.SetMuseumTourist(touishitConfig, nextConfig);
+            TouristConfig touristConfig = list[Random.Range(0, list.Count)];
+            LastShowConfig = touristConfig;
+            MuseumSceneManager.SetMuseumTourist(touristConfig, nextConfig);
             UIManager.Instance.OpenWindow<UIPreloading>(EUIName.Preloading);
             SceneManager.LoadScene("MuseumScene");
             return true;

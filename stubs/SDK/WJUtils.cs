@@ -165,9 +165,9 @@ public static class WJUtils
 
     // ---- Device
 
-    public static void AddCommonLocalNotifications(string a, string b, string c)
+    public static void AddCommonLocalNotifications(string nextDay, string thirdDay, string fourthDay)
     {
-        Device.Record("AddCommonLocalNotifications " + a + "|" + b + "|" + c);
+        Device.Record("AddCommonLocalNotifications " + nextDay + "|" + thirdDay + "|" + fourthDay);
     }
 
     public static void ClearAllLocalNotifications()
